@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; its behaviour comes only from View.
+/// </summary>
+public class OnLoadingView : View
+{
+
+	
+	
+}
