@@ -23,6 +23,12 @@ public class FromServiceManager : MonoBehaviour
 		_instance = this;
 	}
 	
+	//关闭游戏时存档
+	void OnApplicationQuit()
+	{
+		FromUser.getInstance().saveData(true);
+	}
+
 	public static FromServiceManager getInstance()
 	{
 		return _instance;

@@ -112,8 +112,14 @@ public class InitService : Service
         }
     }
 
+    private void CheckVersionOKEvent(NotifyArgs e)
+    {
+        new LoginCommand().Login();
+    }
+
     protected override void RegisterEventHandler()
     {
+        AddEventHandler(NotifyEventTypes.ActionCheckVersionOK.ToString(), CheckVersionOKEvent);
         AddEventHandler(NotifyEventTypes.ActionLoginGateServer.ToString(), LogInGateServerEvent);
     }
 }

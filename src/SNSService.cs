@@ -24,6 +24,7 @@ public class SNSService : Service
 
     public void LoginGateServerGetFriendListAction(object obj)
     {
+        FromServiceManager.getInstance().RequestAction("SnsService", "getFriendList", new Hashtable(), new ResponeHandle(GetFriendListRespone), string.Empty);
     }
 
     public void LoginGateServerGetWorldRankPlayerListAction(object obj)

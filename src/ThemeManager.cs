@@ -3,16 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Each value is a single bit, so the cast works directly as a culling mask. The member names must
-/// also match GameObject names in BGs.
-/// </summary>
-public enum BGLayer
-{
-    BG_Ground = 1,
-    BG_Block = 8,
-    BG_Island = 64,
-}
 public class ThemeManager : MonoBehaviour
 {
     public List<GameObject> BGs;

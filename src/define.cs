@@ -246,6 +246,10 @@ public enum LucasStates
     Rescue,
     Dying,
     Struggle,
+    /// <summary>
+    /// 之前的都是普通运动状态.
+    /// </summary>
+    Start,
     //Prepare
     PrepareFeverTime = 0x64,
     EnterFeverTime = 0x65,
@@ -303,6 +307,8 @@ public enum LucasAdditionState
     WithShield = 1 << 5,
     GetHurt = 1 << 6,
     HurtAfter = 1 << 7,
+    Rescue = 1 << 8,
+    Rush = 1 << 9,
 }
 
 /// <summary>
@@ -463,6 +469,7 @@ public struct Colliders
 }
 
 public delegate void CancelButton(); //无返回值无参数委托
+public delegate void OKButton();
 
 public struct ItemIDAndPos
 {
@@ -853,3 +860,155 @@ public enum MB_ObjsToCombineTypes
     sceneObjOnly = 1,
     dontCare = 2
 }
+
+#region UI
+//界面状态
+public enum UIStatus
+{
+    MainView,
+    GameOver
+}
+
+//主界面子页面
+public enum UIMainSubStatus
+{
+    Ready,
+    Rank,
+    Mission,
+    Setting,
+    Shop,
+    DiamondShop,
+    EnergyShop,
+    CoinShop,
+    CreamShop,
+    PersonalInfo,
+    Help,
+    Propaganda,
+    DaylyFever,
+    NearBy,
+    AvartarInfo
+}
+
+//结算子页面
+public enum UIGameOverSubStatus
+{
+    Countting,
+    LevelUp
+}
+
+//弹框
+public enum UINoticeStatus
+{
+    TwoButtonConfirm,
+    Close,
+    CloseTwoButton,
+    OneButtonNotice,
+    CloseOneButton,
+    Warming,
+    Loading,
+    CloseLoading,
+    CloseLoadingWithPet,
+    Share,
+    CloseShare,
+    Rescue,
+    CloseRescue,
+    GameDiamondShop,
+    CloseChallengeTask,
+    CloseFangchenmi,
+    CloseNoticeInfo,
+    CloseQuiteConfirm
+}
+
+//商店页面
+public enum ShopStatus
+{
+    SelectShop,
+    Pet,
+    Avatar,
+    Growing,
+    LiBao
+}
+
+public enum ShopPetStatus
+{
+    Egg,
+    Pet
+}
+
+//宣传页面
+public enum PropagandaType
+{
+    FirstInGame,
+    Pet,
+    Growing,
+    Avatar
+}
+
+//分享内容
+public enum ShareType
+{
+    Countting,
+    RankChange,
+    BeFirst
+}
+
+//分享平台
+public enum PlatformType
+{
+    SinaWeibo,
+    TencentWeibo,
+    QQZone,
+    IAround
+}
+
+//界面音效
+public enum UIAudioTypes
+{
+    Energy,
+    CounttingTing,
+    LevelUp,
+    RankUp,
+    GetPet,
+    EggBreak
+}
+#endregion
+
+#region goods
+//价格类型
+public enum PriceType
+{
+    Coin = 0,
+    Gold = 0,
+    Diamond,
+    RMB
+}
+
+//技能类型
+public enum SkillType
+{
+    None,
+    Score,
+    Coin,
+    Exp,
+    Item,
+    Life
+}
+
+//技能升级
+public enum SkillUpgradeType
+{
+    None,
+    Upgrade,
+    NewSkill
+}
+
+//物理元素类型
+public enum PhyItemTypes
+{
+    Normal,
+    Obstacle,
+    Spring,
+    SpringLeaf,
+    Fan
+}
+#endregion

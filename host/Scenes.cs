@@ -1,0 +1,196 @@
+// The scenes and prefabs of the game, which Unity keeps as assets: each is a few lines naming its objects
+// and the project's components on them. Every serialized reference left unset is filled as the scene
+// would have it (Fill), and missing art stays blank.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+public static class Scenes
+{
+    // A line: "[-]path: Component ..." makes an object (inactive with '-') with those components;
+    // "path.Field = name ..." fills a list or array field with the children of those names, or with
+    // the prefabs named "@name"; sets a reference to the object at a path; or sets a text field.
+    static readonly Dictionary<string, string[]> s_scenes = new Dictionary<string, string[]>
+    {
+        ["splash"] = new[] { "splash: splash" },
+        ["EnterPoint"] = new[]
+        {
+            "LoadingUI", "-LoadingUI/LoadingView", "LoadingUI/LoadingText: UILabel", "-LoadingUI/ReadyText: UILabel", "WelComeView: WelComeView",
+            "LoadingUI/LoadingText.mText = 正在加载……", "LoadingUI/ReadyText.mText = 点击屏幕继续", "WelComeView.LoadingUI = LoadingUI",
+            "WelComeView.LoadingText = LoadingUI/LoadingText", "WelComeView.ReadyText = LoadingUI/ReadyText", "WelComeView.LoadingView = LoadingUI/LoadingView",
+            "FromServiceManager: FromServiceManager", "GameManager: GameManager", "TipsView: TipsView",
+        },
+        ["OutsideScene"] = new[]
+        {
+            "UI Root", "UI Root/UICamera: Camera", "UI Root/SubView: SubView", "-UI Root/SubView/MainView: MainView",
+            "-UI Root/SubView/ReadyView: ReadyView", "-UI Root/SubView/RankView: RankView", "-UI Root/SubView/MissionView: MissionView",
+            "-UI Root/SubView/SettingView: SettingView", "-UI Root/SubView/ShopView: ShopView", "-UI Root/SubView/DiamondShopView: DiamondShopView",
+            "-UI Root/SubView/BuyEnegyView: BuyEnegyView", "-UI Root/SubView/BuyCoinView: BuyCoinView", "-UI Root/SubView/buyCreamView: BuyCreamView",
+            "-UI Root/SubView/PersonalInfoView: PersonalInfoView", "-UI Root/SubView/HelpView: HelpView", "-UI Root/SubView/PropagandaView: PropagandaView",
+            "-UI Root/SubView/DaylyFeverView: DaylyFeverView", "-UI Root/SubView/NearByView: NearByView", "-UI Root/SubView/MessageView: MessageView",
+            "-UI Root/SubView/InvitationView: invitationView", "-UI Root/SubView/LiBaoModel: LiBaoShop",
+            "-UI Root/SubView/GetEnergyFromFrdView: GetEnergyFromFrdView", "-UI Root/SubView/AvartarPreviewView: AvartarPreviewView",
+            "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView",
+            "-UI Root/SubView/ShopView/AvatarModel: AvatarmodelView", "-UI Root/SubView/ShopView/GrowingModel: GrowingModelView",
+            "UI Root/SubView/DaylyFeverView.m_daylyItemList = Day1 Day2 Day3 Day4 Day5 Day6 Day7",
+            "UI Root/NoticeView: NoticeView", "-UI Root/NoticeView/GamePause: GamePauseView", "-UI Root/NoticeView/OneButtonNoticeView: OneButtonNoticeView",
+            "-UI Root/NoticeView/LoadingView: LoadingView", "-UI Root/NoticeView/QuitConfirmView: QuitConfirmView",
+            "-UI Root/NoticeView/TwoButtonConfirmView: TwoButtonConfirmView", "-UI Root/NoticeView/WarmingView: WarningView",
+            "-UI Root/NoticeView/LoadingWithPetView: LoadingWithPetView", "-UI Root/NoticeView/ShareTipsView: ShareTipsView",
+            "-UI Root/NoticeView/GetGeographPos: GetGeographyView", "-UI Root/NoticeView/ShareView: ShareView",
+            "-UI Root/NoticeView/ChallengeTaskView: ChallengeTaskView", "-UI Root/NoticeView/RescueNoticView: Rescue",
+            "-UI Root/NoticeView/diamondShopView: GameDiamondShopView", "-UI Root/NoticeView/toastView: ToastView",
+            "-UI Root/NoticeView/noticeInfoView: NoticeInfoView", "-UI Root/NoticeView/FangchenmiNoticeView: FangchenmiNoticeView",
+            "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
+            "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
+            "PetViewFactory: PetViewFactory",
+        },
+    };
+
+    // A prefab: the components of its root; a path not named here holds the project class of its last name.
+    static readonly Dictionary<string, string> s_prefabs = new Dictionary<string, string>
+    {
+        ["BuyEnegyItem"] = "DiamondShopItemView",
+        ["BuyDiamondItem"] = "DiamondShopItemView",
+        ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView",
+        ["HelpItem"] = "HelpItemView",
+        ["PetIconItem"] = "PetIconItemView UIButtonMessage",
+        ["SelectItem"] = "SelectObject UICheckbox",
+    };
+
+    static readonly Assembly s_game = typeof(View).Assembly;
+    static readonly string[] s_engineParts = { "UIWidget", "UILabel", "UISprite", "UITexture", "UIAtlas", "UIPanel", "UIDraggablePanel", "UIButton", "UIButtonMessage", "UICheckbox", "UISlider", "UITable", "UIGrid", "UITweener", "TweenPosition", "TweenScale" };
+
+    static Type TypeOf(string name)
+    {
+        return s_game.GetType(name) ?? s_game.GetType("UnityEngine." + name) ?? throw new ArgumentException("no class " + name);
+    }
+
+    /// <summary>Builds a scene: its objects first, then every unset reference, then the components wake.</summary>
+    public static void Build(string scene)
+    {
+        if (!s_scenes.TryGetValue(scene, out string[] lines)) throw new ArgumentException("no scene " + scene);
+        List<Component> made = new List<Component>();
+        List<string> lists = new List<string>();
+        foreach (string line in lines)
+        {
+            if (line.Contains(" = ")) { lists.Add(line); continue; }
+            bool inactive = line.StartsWith("-");
+            string[] parts = line.TrimStart('-').Split(':');
+            GameObject go = Path(parts[0].Trim());
+            if (inactive) go.SetActive(false);
+            if (go.name == "UICamera" || go.name == "Main Camera") go.tag = "MainCamera";
+            if (parts.Length > 1)
+                foreach (string type in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                    made.Add(go.AddComponent(TypeOf(type), null));
+        }
+        foreach (string line in lists) SetList(line);
+        foreach (Component c in made) Fill(c);
+        if (scene == "OutsideScene") PetPrefabs();
+    }
+
+    static GameObject Path(string path)
+    {
+        string[] names = path.Split('/');
+        GameObject go = Engine.SceneRoots().FirstOrDefault(r => r.name == names[0]) ?? Engine.Placeholder(names[0], null);
+        foreach (string name in names.Skip(1)) go = go.transform.Find(name).gameObject;
+        return go;
+    }
+
+    /// <summary>"path.Field = a b c": the list or array gets the children (or "@prefabs") of those names.</summary>
+    static void SetList(string line)
+    {
+        string[] sides = line.Split(" = ");
+        int dot = sides[0].LastIndexOf('.');
+        GameObject go = Path(sides[0].Substring(0, dot));
+        foreach (Component c in go.GetComponents<Component>())
+        {
+            FieldInfo f = c.GetType().GetField(sides[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            if (f == null) continue;
+            if (f.FieldType == typeof(string)) { f.SetValue(c, sides[1]); continue; }
+            if (IsReference(f.FieldType)) { f.SetValue(c, Reference(Path(sides[1]).transform, string.Empty, f.FieldType)); continue; }
+            Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+            IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
+            foreach (string name in sides[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
+                items.Add(name.StartsWith("@") ? Resources.Load(name.Substring(1)) : Reference(c, name, element));
+            if (f.FieldType.IsArray)
+            {
+                Array array = Array.CreateInstance(element, items.Count);
+                items.CopyTo(array, 0);
+                f.SetValue(c, array);
+            }
+            else f.SetValue(c, items);
+        }
+    }
+
+    /// <summary>The pet models the pet factory makes, one prefab a pet, named as ModelFactory names them.</summary>
+    static void PetPrefabs()
+    {
+        PetViewFactory factory = UnityEngine.Object.FindObjectOfType<PetViewFactory>();
+        factory.PetPrefabs = new ConfigDB<PetData>("Pets")._dataTable
+            .Select(p => (GameObject)Resources.Load("Pets/" + ModelFactory.GetPetModelByData(p).AvatarName)).ToList();
+    }
+
+    /// <summary>A blank prefab for a Resources path, holding the component its name says.</summary>
+    public static GameObject Prefab(string path)
+    {
+        string name = path.Split('/').Last();
+        GameObject prefab = Engine.Prefab(name);
+        string types = s_prefabs.TryGetValue(name, out string t) ? t
+            : path.StartsWith("Pets/") ? "PetView"
+            : s_game.GetType(name) != null ? name : string.Empty;
+        List<Component> made = types.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
+        if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
+        foreach (Component c in made) Fill(c);
+        return prefab;
+    }
+
+    static bool IsReference(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
+
+    /// <summary>Sets every unset serialized reference of the component, as the scene would have it.</summary>
+    public static void Fill(Component c)
+    {
+        foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
+        {
+            object value = f.GetValue(c);
+            if (value is UnityEngine.Object o ? o : value != null) continue;
+            Type t = f.FieldType;
+            if (IsReference(t)) f.SetValue(c, Reference(c, f.Name, t));
+            else if (t.IsArray && IsReference(t.GetElementType())) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+            else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && IsReference(t.GetGenericArguments()[0]))
+                f.SetValue(c, Activator.CreateInstance(t));
+        }
+    }
+
+    /// <summary>
+    /// The child of that name; else, for a class of the game, the one already in the scene; else a blank
+    /// child named after the field, holding the component asked for.
+    /// </summary>
+    static UnityEngine.Object Reference(Component owner, string name, Type type)
+    {
+        Transform child = name.Length == 0 ? owner.transform : owner.transform.Cast<Transform>().FirstOrDefault(t => t.name == name);
+        if (child == null && typeof(Component).IsAssignableFrom(type) && type.Namespace == null && !s_engineParts.Contains(type.Name))
+        {
+            // A prefab cannot point into a scene: the code sets such a field when it makes the copy.
+            if (IsPrefab(owner)) return null;
+            UnityEngine.Object existing = Resources.FindObjectsOfTypeAll(type).FirstOrDefault();
+            if (existing != null) return existing;
+        }
+        GameObject go = child != null ? child.gameObject : Engine.Placeholder(name, owner.transform);
+        if (type == typeof(GameObject)) return go;
+        if (type == typeof(Transform)) return go.transform;
+        Component found = go.GetComponent(type);
+        if (found != null) return found;
+        Component made = go.AddComponent(type, null);
+        Fill(made);
+        return made;
+    }
+
+    static bool IsPrefab(Component c)
+    {
+        return !Engine.SceneRoots().Contains(c.transform.root.gameObject);
+    }
+}

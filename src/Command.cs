@@ -1,0 +1,6 @@
+/// <summary>
+/// 命令基类.
+/// </summary>
+public class Command
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 消息数量.
+/// </summary>
+public class EventMailCountArgs : NotifyArgs
+{
+    public int mailCount;
+}

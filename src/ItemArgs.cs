@@ -1,0 +1,7 @@
+/// <summary>
+/// 碰到的道具.
+/// </summary>
+public class ItemArgs : NotifyArgs
+{
+    public ItemView TargetView;
+}

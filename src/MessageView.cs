@@ -1,0 +1,6 @@
+/// <summary>
+/// 消息.
+/// </summary>
+public class MessageView : View
+{
+}

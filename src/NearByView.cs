@@ -1,0 +1,6 @@
+/// <summary>
+/// 附近的人.
+/// </summary>
+public class NearByView : View
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 数值变化量.
+/// </summary>
+public class NumChangeArgs : NotifyArgs
+{
+    public int Num;
+}

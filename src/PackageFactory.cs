@@ -1,0 +1,27 @@
+using System.Linq;
+
+/// <summary>
+/// 取得背包里的数据.
+/// </summary>
+public class PackageFactory
+{
+    /// <summary>
+    /// 商店里的商品 (体力, 钻石, 金币, 宠物精华).
+    /// </summary>
+    public static DiamondShopItemData GetDiamondShopItemData(int itemID)
+    {
+        PackageModel pkg = ObjectManager.MyPkgModel;
+        return pkg.EnergyItemList.Concat(pkg.DiamondItemList).Concat(pkg.CoinItemList).Concat(pkg.CreamItemList)
+            .FirstOrDefault(item => item.ItemID == itemID);
+    }
+
+    /// <summary>
+    /// 一只新的宠物 (配置表中的宠物, 设定等级).
+    /// </summary>
+    public static PetData GetPetData(int petID, int level)
+    {
+        PetData pet = new ConfigDB<PetData>("Pets")._dataTable.First(item => item.PetID == petID);
+        pet.PetLevel = level;
+        return pet;
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 加载好的图片.
+/// </summary>
+public class PicLoadOKArgs : NotifyArgs
+{
+    public string Name;
+}

@@ -1,0 +1,46 @@
+/// <summary>
+/// 结算: 和服务器一样算经验 (层数的两倍, 暴击再翻倍) 和金币 (暴击翻倍, 升级每级 100, 任务奖励), 记下最高分, 显示结算界面.
+/// </summary>
+public class SettleCommand : Command
+{
+    public void Execute(int score, int coin, int posLevel, float isExpDouble, float isCoinDouble, int serverScore, int taskPrize)
+    {
+        PackageModel pkg = ObjectManager.MyPkgModel;
+        int exp = posLevel * 2 * (isExpDouble != 0 ? 2 : 1);
+        int gainCoin = coin * (isCoinDouble != 0 ? 2 : 1);
+        int oldLevel = pkg.Level;
+        pkg.AddExp(exp);
+        GameOverView.hasLevelUp = pkg.Level > oldLevel;
+        if (GameOverView.hasLevelUp)
+        {
+            gainCoin += 100 * (pkg.Level - oldLevel);
+            if (pkg.Energy < 5)
+            {
+                pkg.AddEnergy(5 - pkg.Energy);
+            }
+        }
+        pkg.AddCoin(gainCoin + taskPrize);
+        AchiModel.CollectCoins += coin;
+        bool newRecord = serverScore > AchiModel.maxScore;
+        if (newRecord)
+        {
+            AchiModel.maxScore = serverScore;
+        }
+        ObjectManager.MyAchiModel.SumUp(LogRecordTypes.HaveScore, AchiModel.maxScore);
+        ObjectManager.MyAchiModel.SumUp(LogRecordTypes.HaveCoin, AchiModel.CollectCoins);
+        ObjectManager.MyAchiModel.SumUp(LogRecordTypes.HaveLevel, pkg.Level);
+        ObjectManager.MyAchiModel.SumUp(LogRecordTypes.HaveArrive, posLevel);
+        SettleOverEventArgs args = new SettleOverEventArgs()
+        {
+            Score = serverScore.ToString(),
+            Coin = gainCoin.ToString(),
+            Exp = exp.ToString(),
+            IsCoinDouble = isCoinDouble,
+            IsExpDouble = isExpDouble,
+            NewRecordScore = newRecord
+        };
+        SceneManager.UIChangeTo(UIStatus.GameOver, UIMainSubStatus.Ready, UIGameOverSubStatus.Countting);
+        GameOverView gameOver = UnityEngine.Resources.FindObjectsOfTypeAll(typeof(GameOverView))[0] as GameOverView;
+        gameOver.GameOverCounttingView.SetData(args);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// 邀请好友.
+/// </summary>
+public class invitationView : View
+{
+}

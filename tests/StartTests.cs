@@ -1,0 +1,30 @@
+using System.IO;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void StartLogsInAndShowsTheNewPlayersWalletAndTheNextStartReadsItBack()
+    {
+        string dataDir;
+        using (Game game = new Game())
+        {
+            dataDir = game.DataDir;
+            string welcome = game.Run("click splash onBtnClicked", "wait 3", "screen");
+            Assert.Contains("ReadyText: 点击屏幕继续", welcome);
+            string main = game.Run("click WelComeView GoOnButton", "wait 1", "screen");
+            Assert.Contains("MainView/CoinNumLable: 500", main);
+            Assert.Contains("MainView/DiamondLable: 0", main);
+            Assert.Contains("MainView/CreamNumLable: 0", main);
+            Assert.Contains("MainView/EnergyNumSprite: [2_5]", main);
+            Assert.Contains("MainView/LVLable: 1", main);
+            Assert.DoesNotContain("ReadyText", main);
+            game.Set("FromUser", "coin", 1234, game.User);
+        }
+        Assert.True(File.Exists(Path.Combine(dataDir, "playerprefs.json")));
+        using (Game again = new Game(dataDir))
+        {
+            Assert.Contains("MainView/CoinNumLable: 1234", again.Login());
+        }
+    }
+}
