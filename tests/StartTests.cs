@@ -28,3 +28,27 @@ public class StartTests
         }
     }
 }
+
+public class LoginRuleTests
+{
+    static int LoginCountAfter(int daysSinceLastLogin, int loginCount)
+    {
+        using (Game game = new Game())
+        {
+            object user = game.User;
+            game.Set("FromUser", "lastLoginTime", (int)(System.DateTimeOffset.Now.AddDays(-daysSinceLastLogin).ToUnixTimeSeconds()), user);
+            game.Set("FromUser", "loginCount", loginCount, user);
+            game.Login();
+            return (int)game.Get("FromUser", "loginCount", user);
+        }
+    }
+
+    [Fact]
+    public void ConsecutiveDaysCountUpToSevenThenStartAgainAndAGapResets()
+    {
+        Assert.Equal(4, LoginCountAfter(1, 3));
+        Assert.Equal(1, LoginCountAfter(1, 7));
+        Assert.Equal(1, LoginCountAfter(3, 5));
+        Assert.Equal(5, LoginCountAfter(0, 5));
+    }
+}
