@@ -48,9 +48,37 @@ public static class Scenes
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
             "PetViewFactory: PetViewFactory",
         },
+        ["JumpingScene"] = new[]
+        {
+            "JumpingScene: JumpingScene", "JumpingScene/Main Camera: Camera", "JumpingScene/GamingView: GamingView",
+            "JumpingScene/GamingView/B: UISprite TweenScale", "JumpingScene/GamingView/B.spriteName = letter_B",
+            "JumpingScene/GamingView/O: UISprite TweenScale", "JumpingScene/GamingView/O.spriteName = letter_O",
+            "JumpingScene/GamingView/N: UISprite TweenScale", "JumpingScene/GamingView/N.spriteName = letter_N",
+            "JumpingScene/GamingView/U: UISprite TweenScale", "JumpingScene/GamingView/U.spriteName = letter_U",
+            "JumpingScene/GamingView/S: UISprite TweenScale", "JumpingScene/GamingView/S.spriteName = letter_S",
+            "JumpingScene/GamingViewItems/Magnet: UISprite", "JumpingScene/GamingViewItems/Magnet.spriteName = icon_magnet",
+            "JumpingScene/GamingViewItems/AntiMagnet: UISprite", "JumpingScene/GamingViewItems/AntiMagnet.spriteName = icon_antimagnet",
+            "JumpingScene/GamingViewItems/IronBall: UISprite", "JumpingScene/GamingViewItems/IronBall.spriteName = icon_ironball",
+            "JumpingScene/GamingViewItems/Rocket: UISprite", "JumpingScene/GamingViewItems/Rocket.spriteName = icon_rocket",
+            "JumpingScene/GamingViewItems/Parachute: UISprite", "JumpingScene/GamingViewItems/Parachute.spriteName = icon_parachute",
+            "JumpingScene/GamingViewItems/Shield: UISprite", "JumpingScene/GamingViewItems/Shield.spriteName = icon_shield",
+            "JumpingScene/GamingViewItems/SuperShoe: UISprite", "JumpingScene/GamingViewItems/SuperShoe.spriteName = icon_supershoe",
+            "JumpingScene/GamingView/TimeLable: UILabel", "JumpingScene/GamingView/TimeCountter: UISprite", "JumpingScene/GamingView/TimeCountter.spriteName = fever_bar",
+            "JumpingScene/GamingView.BONUS = B O N U S", "JumpingScene/GamingViewItems: GamingViewItems",
+            "JumpingScene/GamingViewItems.Items = Magnet AntiMagnet IronBall Rocket Parachute Shield SuperShoe",
+            "JumpingScene/ThemeManager: ThemeManager", "JumpingScene/ThemeManager.BGs = BG_Ground BG_Island BG_Block",
+            "JumpingScene/ThemeManager.MyAvatars = Normal Princess Ninja Paratrooper RocketMan Magician DeathWarrior",
+            "JumpingScene/PlaneLucasFactory: PlaneLucasFactory", "JumpingScene/PlaneLucasFactory.MaleLucasPref = @Lucas",
+            "JumpingScene/PlaneLucasFactory.FemaleLucasPref = @Lucas", "JumpingScene/PlaneLucasFactory.PlanePref = @Planet",
+            "JumpingScene/LucasEffectFactory: LucasEffectFactory", "JumpingScene/TextFactory: TextFactory",
+            "JumpingScene/TextFactory.EffectCoinPref = @EffectText", "JumpingScene/TextFactory.EffectClearPref = @EffectText",
+            "JumpingScene/TextFactory.EffectScorePref = @EffectText", "JumpingScene/TextFactory.EffectBrklinePref = @EffectText",
+            "JumpingScene/Camera3DView: Camera3DView Camera", "JumpingScene/RootPanelManager: RootPanelManager",
+        },
     };
 
-    // A prefab: the components of its root; a path not named here holds the project class of its last name.
+    // A prefab: the components of its root (and "Component.field=text"); a path not named here holds the
+    // project class of its last name.
     static readonly Dictionary<string, string> s_prefabs = new Dictionary<string, string>
     {
         ["BuyEnegyItem"] = "DiamondShopItemView",
@@ -58,7 +86,9 @@ public static class Scenes
         ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView",
         ["HelpItem"] = "HelpItemView",
         ["PetIconItem"] = "PetIconItemView UIButtonMessage",
-        ["SelectItem"] = "SelectObject UICheckbox",
+        ["SelectItem"] = "SelectObject UICheckbox UICheckbox.functionName=OnSelectItem",
+        ["Lucas"] = "LucasBody MyCollider",
+        ["Planet"] = "PlanetView",
     };
 
     static readonly Assembly s_game = typeof(View).Assembly;
@@ -82,7 +112,7 @@ public static class Scenes
             string[] parts = line.TrimStart('-').Split(':');
             GameObject go = Path(parts[0].Trim());
             if (inactive) go.SetActive(false);
-            if (go.name == "UICamera" || go.name == "Main Camera") go.tag = "MainCamera";
+            if (go.name == "Main Camera") go.tag = "MainCamera";
             if (parts.Length > 1)
                 foreach (string type in parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
                     made.Add(go.AddComponent(TypeOf(type), null));
@@ -111,7 +141,11 @@ public static class Scenes
             FieldInfo f = c.GetType().GetField(sides[0].Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             if (f == null) continue;
             if (f.FieldType == typeof(string)) { f.SetValue(c, sides[1]); continue; }
-            if (IsReference(f.FieldType)) { f.SetValue(c, Reference(Path(sides[1]).transform, string.Empty, f.FieldType)); continue; }
+            if (IsReference(f.FieldType))
+            {
+                f.SetValue(c, sides[1].StartsWith("@") ? Resources.Load(sides[1].Substring(1)) : Reference(Path(sides[1]).transform, string.Empty, f.FieldType));
+                continue;
+            }
             Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
             IList items = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
             foreach (string name in sides[1].Split(' ', StringSplitOptions.RemoveEmptyEntries))
@@ -142,7 +176,10 @@ public static class Scenes
         string types = s_prefabs.TryGetValue(name, out string t) ? t
             : path.StartsWith("Pets/") ? "PetView"
             : s_game.GetType(name) != null ? name : string.Empty;
-        List<Component> made = types.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
+        string[] words = types.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        List<Component> made = words.Where(w => !w.Contains('=')).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
+        foreach (string[] set in words.Where(w => w.Contains('=')).Select(w => w.Split('.', '=')))
+            TypeOf(set[0]).GetField(set[1]).SetValue(prefab.GetComponent(TypeOf(set[0])), set[2]);
         if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
         return prefab;
@@ -150,9 +187,10 @@ public static class Scenes
 
     static bool IsReference(Type t) { return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t); }
 
-    /// <summary>Sets every unset serialized reference of the component, as the scene would have it.</summary>
+    /// <summary>Sets every unset serialized reference of a game component, as the scene would have it.</summary>
     public static void Fill(Component c)
     {
+        if (c.GetType().Namespace != null || s_engineParts.Contains(c.GetType().Name)) return;
         foreach (FieldInfo f in Engine.SerializedFields(c.GetType()))
         {
             object value = f.GetValue(c);

@@ -37,7 +37,42 @@ public class GameManager : MonoBehaviour
 
     public void GotoState(GameState state)
     {
+        GotoState(state, null);
+    }
+
+    /// <summary>
+    /// 游戏中: 隐藏主界面, 加载游戏场景, 加载好后调用 onLoaded; 界面: 卸掉游戏场景.
+    /// </summary>
+    public void GotoState(GameState state, System.Action onLoaded)
+    {
         State = state;
+        if (state == GameState.JumpingScene)
+        {
+            ((SubView)Resources.FindObjectsOfTypeAll(typeof(SubView))[0]).gameObject.SetActive(false);
+            StartCoroutine(LoadJumpingScene(onLoaded));
+        }
+        else
+        {
+            CommonTools.ApplyAllItem(Resources.FindObjectsOfTypeAll(typeof(JumpingScene)), scene => Destroy(((JumpingScene)scene).gameObject));
+            Time.timeScale = 1;
+        }
+    }
+
+    private System.Collections.IEnumerator LoadJumpingScene(System.Action onLoaded)
+    {
+        yield return Application.LoadLevelAdditiveAsync("JumpingScene");
+        if (onLoaded != null)
+        {
+            onLoaded();
+        }
+    }
+
+    void Update()
+    {
+        if (State == GameState.JumpingScene)
+        {
+            StartJumpingCommand.Timing();
+        }
     }
 
     /// <summary>

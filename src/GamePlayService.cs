@@ -143,11 +143,11 @@ public class GamePlayService : Service
 
     private void GameOverRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
-        // Success settles with the local score, coin and level. The server's exp and coin are
-        // divided by 100, so 250 becomes 2.5.
+        // Success settles with the local score, coin and level, and the server's exp and coin strike
+        // flags (0 or 1).
         if (theType == RET_TYPE.SUCESS_GATE_RET) {       
 			AchiModel.gameCount ++;
-            new SettleCommand().Execute(ObjectManager.MyLucasModel.Score, ObjectManager.MyLucasModel.Coin, ObjectManager.MyLucasModel.PosLevel, float.Parse(responeHashtable["exp"].ToString()) / 100, float.Parse(responeHashtable["coin"].ToString()) / 100, int.Parse(responeHashtable["score"].ToString()), int.Parse(responeHashtable["taskPrize"].ToString()));
+            new SettleCommand().Execute(ObjectManager.MyLucasModel.Score, ObjectManager.MyLucasModel.Coin, ObjectManager.MyLucasModel.PosLevel, float.Parse(responeHashtable["exp"].ToString()), float.Parse(responeHashtable["coin"].ToString()), int.Parse(responeHashtable["score"].ToString()), int.Parse(responeHashtable["taskPrize"].ToString()));
             new ExitJumpingCommand().Execute();
             ReturnRetErrorEventArgs obj = new ReturnRetErrorEventArgs();
             obj.RetType = theType;

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 主角的身体: 每帧按模型的速度, 重力和电扇的风移动; 开始下落时发出 EventDropBegin, 爬过的层数写进 PosLevel;
+/// 主角的身体: 每帧按模型的速度, 重力和电扇的风移动; 开始下落时发出 EventDropBegin, 爬过的层数写进 PosLevel (挣扎时不算);
 /// 相机跟着向上, 掉出屏幕时发出 EventStruggle.
 /// </summary>
 public class LucasBody : MonoBehaviour
@@ -13,7 +13,7 @@ public class LucasBody : MonoBehaviour
     /// <summary>
     /// 左右能到的范围.
     /// </summary>
-    public const float HalfWidth = 160;
+    public const float HalfWidth = 300;
     /// <summary>
     /// 站在上面的平台, 没有为 null (MyCollider 设置).
     /// </summary>
@@ -62,7 +62,7 @@ public class LucasBody : MonoBehaviour
             NotifyManager.RaiseEvent(NotifyEventTypes.EventDropBegin.ToString(), null);
         }
         int floor = (int)(pos.y / FloorHeight);
-        if (floor > m_model.PosLevel)
+        if (floor > m_model.PosLevel && m_model.State != LucasStates.Struggle)
         {
             m_model.PosLevel = floor;
         }

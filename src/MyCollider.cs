@@ -20,13 +20,13 @@ public class MyCollider : MonoBehaviour
     }
 
     /// <summary>
-    /// 碰撞盒的中心和大小 (世界坐标).
+    /// 碰撞盒 (世界坐标); 没有 BoxCollider 时是脚在位置上的 30 x 30.
     /// </summary>
     public static Rect Box(Component view)
     {
         BoxCollider box = view.GetComponent<BoxCollider>();
-        Vector3 size = box == null ? new Vector3(10, 10, 1) : Vector3.Scale(box.size, view.transform.lossyScale);
-        Vector3 center = view.transform.position + (box == null ? Vector3.zero : box.center);
+        Vector3 size = box == null ? new Vector3(30, 30, 1) : Vector3.Scale(box.size, view.transform.lossyScale);
+        Vector3 center = view.transform.position + (box == null ? new Vector3(0, 15, 0) : box.center);
         return new Rect(center.x - size.x / 2, center.y - size.y / 2, size.x, size.y);
     }
 
@@ -64,7 +64,7 @@ public class MyCollider : MonoBehaviour
             if (type == PhyItemTypes.Normal || type == PhyItemTypes.Spring || type == PhyItemTypes.SpringLeaf)
             {
                 float top = box.y + box.height;
-                if (!dying && m_body.Ground == null && m_model.MovingSpeed.y <= 0 && OverX(me, box) && prevBottom >= top && me.y <= top)
+                if (!dying && m_body.Ground == null && m_model.MovingSpeed.y <= 0 && OverX(me, box) && prevBottom >= top - 0.01f && me.y <= top)
                 {
                     transform.position = new Vector3(transform.position.x, transform.position.y + top - me.y, transform.position.z);
                     me = Box(this);

@@ -13,6 +13,7 @@ public class PetView : MonoBehaviour
     {
         m_petModel = petModel;
         m_target = target;
+        transform.parent = target.parent;
     }
 
     void Update()

@@ -14,7 +14,7 @@ public class PlaneLucasFactory : MonoBehaviour {
 
 	public static PlaneLucasFactory Instance{ get { return m_instance; }}
 
-	void Start () {
+	void Awake () {
 		m_instance = this;
 	}
 

@@ -1,12 +1,13 @@
 /// <summary>
-/// 结算: 和服务器一样算经验 (层数的两倍, 暴击再翻倍) 和金币 (暴击翻倍, 升级每级 100, 任务奖励), 记下最高分, 显示结算界面.
+/// 结算: 和服务器一样算经验 (这一局经验的两倍, 暴击再翻倍) 和金币 (暴击翻倍, 升级每级 100, 任务奖励), 记下最高分,
+/// 排名上升时显示排名变化, 显示结算界面.
 /// </summary>
 public class SettleCommand : Command
 {
     public void Execute(int score, int coin, int posLevel, float isExpDouble, float isCoinDouble, int serverScore, int taskPrize)
     {
         PackageModel pkg = ObjectManager.MyPkgModel;
-        int exp = posLevel * 2 * (isExpDouble != 0 ? 2 : 1);
+        int exp = ObjectManager.MyLucasModel.Exp * 2 * (isExpDouble != 0 ? 2 : 1);
         int gainCoin = coin * (isCoinDouble != 0 ? 2 : 1);
         int oldLevel = pkg.Level;
         pkg.AddExp(exp);
@@ -39,8 +40,22 @@ public class SettleCommand : Command
             IsExpDouble = isExpDouble,
             NewRecordScore = newRecord
         };
+        FrdModel frd = ObjectManager.MyFrdModel;
+        int oldRank = frd.GetRank();
+        FriendData me = frd.FrdList.Find(item => item.FriendID == PlayerSetting.GameID);
+        if (me != null && serverScore > me.Score)
+        {
+            me.Score = serverScore;
+            frd.FrdList.Sort((a, b) => b.Score.CompareTo(a.Score));
+        }
+        GameOverView.hasRankChange = me != null && frd.GetRank() < oldRank;
         SceneManager.UIChangeTo(UIStatus.GameOver, UIMainSubStatus.Ready, UIGameOverSubStatus.Countting);
         GameOverView gameOver = UnityEngine.Resources.FindObjectsOfTypeAll(typeof(GameOverView))[0] as GameOverView;
         gameOver.GameOverCounttingView.SetData(args);
+        if (GameOverView.hasRankChange)
+        {
+            int rank = frd.GetRank();
+            gameOver.GameOverRankChangeView.SetData(new RankChangeArgs() { CurrentRank = rank, MyData = me, FriendData = frd.FrdList[rank] });
+        }
     }
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// 开始一局: 重置主角, 初始化所有能力 (只创建一次), 进入游戏场景, 使用选中的道具.
+/// 开始一局: 重置主角, 初始化所有能力 (只创建一次), 进入游戏场景, 场景加载好后使用选中的道具.
 /// </summary>
 public class StartJumpingCommand : Command
 {
@@ -26,7 +26,8 @@ public class StartJumpingCommand : Command
                 new TimelyStruggleAbility(), new TimelyRescueAbility(), new TimelyExitGuideAbility(), new TimelyRushAbility(),
                 new TimelyHurtAbility(), new TimelyHurtAfterAbility(), new TimelyDyingAbility(), new TimelyPrepareFeverAbility(),
                 new TimelyEnterFeverAbility(), new TimelyInFeverAbility(), new TimelyExitFeverAbility(), new TimelyOutFeverAbility(),
-                new TimelyPrepareThemeAbility(), new TimelyChangeThemeAbility()
+                new TimelyPrepareThemeAbility(), new TimelyChangeThemeAbility(),
+                new TimelyShieldAbility(), new TimelySuperShoeAbility()
             };
         }
         foreach (Ability ability in m_abilities)
@@ -45,11 +46,13 @@ public class StartJumpingCommand : Command
             }
         }
         ServiceManager.Instance.Request(ServiceManager.Instance._GamePlayService.GetMapAction, ObjectManager.MyPkgModel.Level.ToString());
-        GameManager.Instance.GotoState(GameManager.GameState.JumpingScene);
-        foreach (int id in data.BoostIDs)
+        GameManager.Instance.GotoState(GameManager.GameState.JumpingScene, () =>
         {
-            NotifyManager.RaiseEvent(NotifyEventTypes.OperateBoost.ToString(), new BoostArgs() { BoostID = id });
-        }
+            foreach (int id in data.BoostIDs)
+            {
+                NotifyManager.RaiseEvent(NotifyEventTypes.OperateBoost.ToString(), new BoostArgs() { BoostID = id });
+            }
+        });
     }
 
     /// <summary>

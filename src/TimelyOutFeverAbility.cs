@@ -22,8 +22,9 @@ public class TimelyOutFeverAbility : TimelyAbility
 
     protected override void Lose()
     {
-        // This resets the fever group count and restores normal falling.
+        // This resets the fever group count and the bonus word and restores normal falling.
         m_lucasModel.FeverGroup = 0;
+        m_lucasModel.ClearBonusWord();
         m_lucasModel.Gravity = 500;
         m_lucasModel.State = LucasStates.Stand;
 

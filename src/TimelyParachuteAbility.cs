@@ -37,6 +37,7 @@ public class TimelyParachuteAbility : TimelyAbility
 
     protected override void Lose()
     {
+        base.Lose();
         m_lucasModel.RemoveAdditionState(LucasAdditionState.LittleGravity);
     }
 

@@ -26,6 +26,7 @@ public class TimelyRescueAbility : TimelyAbility
     protected override void Gain(float time)
     {
         base.Gain(time);
+        m_lucasModel.AddAdditonState(LucasAdditionState.Rescue);
         m_lucasModel.Gravity = 0; //恢复为0
         m_lucasModel.IsMoving = true;
         m_lucasModel.MovingSpeed.y = 200;
@@ -35,6 +36,7 @@ public class TimelyRescueAbility : TimelyAbility
 
     protected override void Lose()
     {
+        m_lucasModel.RemoveAdditionState(LucasAdditionState.Rescue);
         m_lucasModel.Gravity = 500;
         m_lucasModel.State = LucasStates.RescueEnd;
     }

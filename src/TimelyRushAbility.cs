@@ -52,6 +52,7 @@ public class TimelyRushAbility : TimelyAbility
     {
         base.Gain(time);
         SetWarning(ItemTypes.Rocket);
+        m_lucasModel.AddAdditonState(LucasAdditionState.Rush);
 
         m_lucasModel.State = LucasStates.Rush;
         m_lucasModel.MovingSpeed.y = 200;//在fever之前的速度速度为200
@@ -61,6 +62,8 @@ public class TimelyRushAbility : TimelyAbility
 
     protected override void Lose()
     {
+        base.Lose();
+        m_lucasModel.RemoveAdditionState(LucasAdditionState.Rush);
         // Gravity and the end state are restored only if nothing has replaced Rush meanwhile.
         if (m_lucasModel.State == LucasStates.Rush)
         {

@@ -63,7 +63,7 @@ public class UIButtonMessage : MonoBehaviour
     }
 }
 
-/// <summary>A checkbox: a click toggles it and tells functionName on eventReceiver.</summary>
+/// <summary>A checkbox: a click toggles it and tells functionName on eventReceiver (or its own object).</summary>
 public class UICheckbox : MonoBehaviour
 {
     [SerializeField] bool mChecked;
@@ -76,8 +76,8 @@ public class UICheckbox : MonoBehaviour
         {
             if (mChecked == value) return;
             mChecked = value;
-            if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
-                eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
+            if (!string.IsNullOrEmpty(functionName))
+                (eventReceiver ?? gameObject).SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
         }
     }
     void OnClick() { isChecked = !isChecked; }

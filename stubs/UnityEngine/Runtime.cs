@@ -146,7 +146,7 @@ namespace UnityEngine
     {
         public int cullingMask = -1;
         public float farClipPlane = 1000;
-        public float orthographicSize = 1;
+        public float orthographicSize = Screen.height / 2f;
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public static Camera main
         {

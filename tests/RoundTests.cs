@@ -1,0 +1,224 @@
+using System;
+using System.Collections;
+using System.Linq;
+using Xunit;
+
+public class RoundTests
+{
+    const string Jump = "press 320 300";
+
+    /// <summary>A player past the guide logs in to Ready, picks boosts and begins a round.</summary>
+    static Game Round(Action<Game> before = null, params string[] picks)
+    {
+        Game game = new Game();
+        game.Set("FromUser", "newGuide", 0, game.User);
+        before?.Invoke(game);
+        game.Login();
+        game.Run(picks);
+        game.Run("click ReadyView MyBeginButton", "wait 2");
+        return game;
+    }
+
+    static object Lucas(Game game, string member) { return game.Get(null, member, game.Get("ObjectManager", "MyLucasModel")); }
+
+    static float Y(Game game, object component)
+    {
+        return (float)game.Get(null, "y", game.Get(null, "position", game.Get(null, "transform", component)));
+    }
+
+    static float X(Game game, object component)
+    {
+        return (float)game.Get(null, "x", game.Get(null, "position", game.Get(null, "transform", component)));
+    }
+
+    /// <summary>The lowest thing of that kind on the straight climb above a height (first floor: its coin or platform) becomes another.</summary>
+    static void FirstIs(Game game, string views, string modelField, string model, string type, Action<object> set = null, float above = 50)
+    {
+        object view = ((IList)game.Get(views, "All")).Cast<object>().Where(v => Y(game, v) > above && Math.Abs(X(game, v)) < 20).OrderBy(v => Y(game, v)).First();
+        object made = Activator.CreateInstance(game.TypeOf(model));
+        game.Set(null, "Type", game.Enum(model == "ItemModel" ? "ItemTypes" : "PhyItemTypes", type), made);
+        set?.Invoke(made);
+        game.Set(null, modelField, made, view);
+    }
+
+    static void FirstItemIs(Game game, string type, int duration, float above = 50)
+    {
+        FirstIs(game, "ItemView", "ItemModel", "ItemModel", type, m => game.Set(null, "Duration", duration, m), above);
+    }
+
+    [Fact]
+    public void ARoundClimbsPicksACoinDiesUnpaidAndSettlesIntoTheSavedWallet()
+    {
+        string dataDir, wallet;
+        using (Game game = Round())
+        {
+            dataDir = game.DataDir;
+            game.Run(Jump, "release", "wait 1.5", Jump, "release", "wait 1.5");
+            Assert.Contains("GamingView/CoinLable: 5", game.Run("screen"));
+            Assert.Equal(2, Lucas(game, "PosLevel"));
+            game.Run(Jump, "move 340 300", "wait 14", "release", "wait 4");
+            Assert.Contains("RescueNoticView/Lable: 立即复活", game.Run("screen"));
+            int coin = (int)Lucas(game, "Coin");
+            game.Run("click RescueNoticView OnRescueButtonClick", "wait 5");
+            Assert.Contains("GameOverCounttingView/CoinLable: +" + coin, game.Run("screen"));
+            game.Run("click GameOverCounttingView RecieveReturnButton", "wait 1");
+            wallet = "MainView/CoinNumLable: " + (500 + coin);
+            Assert.Contains(wallet, game.Run("screen"));
+        }
+        using (Game again = new Game(dataDir))
+        {
+            Assert.Contains(wallet, again.Login());
+        }
+    }
+
+    [Fact]
+    public void PressJumpsReleaseReadiesTheNinjasDoubleJumpAndAHeldPressGlidesTheParatrooper()
+    {
+        using (Game game = Round())
+        {
+            game.Set(null, "Type", game.Enum("LucasTypes", "Ninja"), game.Get("ObjectManager", "MyLucasModel"));
+            game.Run(Jump, "wait 0.2");
+            Assert.Equal("Jump", Lucas(game, "State").ToString());
+            game.Run("release", Jump);
+            Assert.Equal("DJump", Lucas(game, "State").ToString());
+            game.Run("release", "wait 3");
+            game.Set(null, "Type", game.Enum("LucasTypes", "Paratrooper"), game.Get("ObjectManager", "MyLucasModel"));
+            game.Run(Jump, "wait 1");
+            Assert.Equal("Glide", Lucas(game, "State").ToString());
+            game.Run("release");
+            Assert.Equal("GlideEnd", Lucas(game, "State").ToString());
+        }
+    }
+
+    [Fact]
+    public void TheRoundsExpLevelsThePlayerUpWithTheLevelBonus()
+    {
+        using (Game game = Round())
+        {
+            game.Set(null, "Exp", 100, game.Get("ObjectManager", "MyLucasModel"));
+            game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
+            game.Run("click GameOverCounttingView RecieveReturnButton", "wait 2");
+            Assert.Contains("GameOverLevelUpView", game.Run("screen"));
+            game.Run("click GameOverLevelUpView MyCloseButton", "wait 1");
+            string main = game.Run("screen");
+            Assert.Contains("MainView/LVLable: 2", main);
+            Assert.Contains("MainView/CoinNumLable: 600", main);
+            Assert.Contains("MainView/EnergyNumSprite: [2_5]", main);
+        }
+    }
+
+    [Fact]
+    public void APickedUpMagnetShowsItsIconWhileItLasts()
+    {
+        using (Game game = Round())
+        {
+            FirstItemIs(game, "Magnet", 5);
+            game.Run(Jump, "release", "wait 1");
+            Assert.Contains("GamingViewItems/Magnet: [icon_magnet]", game.Run("screen"));
+            game.Run("wait 5");
+            Assert.DoesNotContain("icon_magnet", game.Run("screen"));
+        }
+    }
+
+    [Fact]
+    public void AnAntiMagnetLastsForItsFloors()
+    {
+        using (Game game = Round())
+        {
+            FirstItemIs(game, "AntiMagnet", 2, 200);
+            game.Run(Jump, "release", "wait 1.5", Jump, "release", "wait 1.5");
+            Assert.Contains("icon_antimagnet", game.Run("screen"));
+            game.Run(Jump, "release", "wait 1.5");
+            Assert.DoesNotContain("icon_antimagnet", game.Run("screen"));
+        }
+    }
+
+    [Fact]
+    public void ARocketBoostChosenOnReadyRushesTheHeroUp()
+    {
+        using (Game game = Round(g => g.Set("FromUser", "exp", 4000L, g.User), "click 4 OnClick"))
+        {
+            Assert.Equal("Rush", Lucas(game, "State").ToString());
+            Assert.Contains("icon_rocket", game.Run("screen"));
+            Assert.Equal(200, game.Get(null, "Coin", game.Get("ObjectManager", "MyPkgModel")));
+        }
+    }
+
+    [Fact]
+    public void ASpringThrowsTheHeroHigherAndAnObstacleCostsTheLastLife()
+    {
+        using (Game game = Round())
+        {
+            FirstIs(game, "PhyItemView", "PhyItemModel", "SpringModel", "Spring", m => game.Set(null, "SpeedAddY", 700f, m));
+            game.Run(Jump, "release", "wait 2");
+            Assert.True((int)Lucas(game, "PosLevel") >= 4);
+        }
+        using (Game game = Round())
+        {
+            FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
+            game.Run(Jump, "release", "wait 1");
+            Assert.Equal(0, Lucas(game, "Life"));
+            Assert.Equal("Dying", Lucas(game, "State").ToString());
+        }
+    }
+
+    [Fact]
+    public void AFullBonusWordStartsFeverAndTheHeroLandsAfterIt()
+    {
+        using (Game game = Round())
+        {
+            foreach (string letter in new[] { "B", "O", "N", "U", "S" })
+                game.Call(null, "AddBonusWord", game.Get("ObjectManager", "MyLucasModel"), letter);
+            game.Run("wait 5");
+            string fever = game.Run("screen");
+            Assert.Contains("TimeCountter: [fever_bar]", fever);
+            Assert.Equal("InFeverTime", Lucas(game, "State").ToString());
+            Assert.Equal(1, game.Get("AchiModel", "EnterfeverTimes"));
+            game.Run("wait 15");
+            Assert.Equal("Stand", Lucas(game, "State").ToString());
+            Assert.Empty((IList)Lucas(game, "BonusWord"));
+        }
+    }
+
+    [Fact]
+    public void TheLevelsThemeMarkChangesTheThemeAndTheHeroLandsOnTheNewOne()
+    {
+        using (Game game = Round())
+        {
+            object ids = game.Get(null, "NetLevelIDs", game.Get("ObjectManager", "MyPlanetModel"));
+            game.Call(null, "Clear", ids);
+            game.Call(null, "Enqueue", ids, "00001");
+            for (int i = 0; i < 10; i++) game.Run(Jump, "release", "wait 1.5");
+            game.Run("wait 12");
+            object theme = game.Get("ThemeManager", "Instance");
+            Assert.Equal("BG_Island", game.Get(null, "CrtBGLayer", theme).ToString());
+            Assert.Equal("Stand", Lucas(game, "State").ToString());
+        }
+    }
+
+    [Fact]
+    public void APaidRescueRevivesTheHeroAndTheRoundGoesOn()
+    {
+        using (Game game = Round())
+        {
+            game.Set("SDKManager", "Paid", true, game.Get("SDKManager", "getInstance"));
+            FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
+            game.Run(Jump, "release", "wait 5", "click RescueNoticView OnRescueButtonClick", "wait 1");
+            Assert.Equal("Rescue", Lucas(game, "State").ToString());
+            Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
+            Assert.DoesNotContain("RescueNoticView", game.Run("screen"));
+        }
+    }
+
+    [Fact]
+    public void TheChosenPetFollowsTheHero()
+    {
+        using (Game game = Round())
+        {
+            object pet = ((Array)game.Call("UnityEngine.Resources", "FindObjectsOfTypeAll", null, game.TypeOf("PetView"))).Cast<object>().Single(p => (bool)game.Get(null, "enabled", p));
+            object hero = ((Array)game.Call("UnityEngine.Resources", "FindObjectsOfTypeAll", null, game.TypeOf("LucasBody"))).GetValue(0);
+            game.Run(Jump, "release", "wait 1.5");
+            Assert.Equal(Y(game, hero) + 10, Y(game, pet), 1);
+        }
+    }
+}
