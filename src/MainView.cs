@@ -133,6 +133,8 @@ public class MainView : View
             {
                 m_viewEnergy = ObjectManager.MyPkgModel.Energy;
                 m_hasInitViewEnergy = true;
+                //取体力恢复的倒计时
+                ServiceManager.Instance.Request(ServiceManager.Instance._UserService.GetLifeInfoAction);
             }
             if (ObjectManager.MyPkgModel != null)
             {
@@ -607,6 +609,7 @@ public class MainView : View
                 CreamAddView.ChangeCount(ObjectManager.MyPkgModel.Cream, args.Num);
             }
         }
+        CreamNumLable.text = ObjectManager.MyPkgModel.Cream.ToString();
     }
     void GameStartEvent(NotifyArgs e)
     {

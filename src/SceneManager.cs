@@ -290,6 +290,8 @@ public class SceneManager
                 notice.RescueNoticView.ok = ok;
                 notice.RescueNoticView.cancel = cancel;
                 notice.RescueNoticView.Lable.text = text;
+                // 从钻石商店返回到复活框时关掉商店
+                notice.diamondShopView.gameObject.SetActive(false);
                 break;
             case UINoticeStatus.CloseRescue:
                 popup = notice.RescueNoticView.gameObject;

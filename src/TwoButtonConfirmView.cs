@@ -36,16 +36,16 @@ public class TwoButtonConfirmView : MonoBehaviour {
 
 
     /// <summary>
-    /// The optional callback runs first, then the dialog always closes, whichever button was
-    /// pressed.
+    /// The dialog closes first, then the optional callback runs, so a callback that opens another
+    /// confirm leaves that one open.
     /// </summary>
     void MyOKButton()
     {
+        SceneManager.UINotice(UINoticeStatus.Close, string.Empty, string.Empty);
         if (_UINoticePopOutArgs.MyOKButton != null)
         {
             _UINoticePopOutArgs.MyOKButton();
         }
-        SceneManager.UINotice(UINoticeStatus.Close, string.Empty, string.Empty);
     }
     void MyCancelButton()
     {
