@@ -58,7 +58,7 @@ public class HostSession
         }
     }
 
-    /// <summary>Every active label's text and sprite's name, with its object's path.</summary>
+    /// <summary>Every active label's text (unless faded out) and sprite's name, with its object's path.</summary>
     static string Screen()
     {
         StringBuilder text = new StringBuilder();
@@ -66,7 +66,7 @@ public class HostSession
         {
             UILabel label = go.GetComponent<UILabel>();
             UISprite sprite = go.GetComponent<UISprite>();
-            string shown = label != null && label.enabled && label.text.Length > 0 ? label.text.Replace("\n", " ").Replace("\r", "")
+            string shown = label != null && label.enabled && label.alpha > 0 && label.text.Length > 0 ? label.text.Replace("\n", " ").Replace("\r", "")
                 : sprite != null && sprite.enabled && sprite.spriteName.Length > 0 ? "[" + sprite.spriteName + "]" : null;
             if (shown == null) continue;
             string path = go.name;

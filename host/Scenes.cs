@@ -33,6 +33,8 @@ public static class Scenes
             "-UI Root/SubView/DaylyFeverView: DaylyFeverView", "-UI Root/SubView/NearByView: NearByView", "-UI Root/SubView/MessageView: MessageView",
             "-UI Root/SubView/InvitationView: invitationView", "-UI Root/SubView/LiBaoModel: LiBaoShop",
             "-UI Root/SubView/GetEnergyFromFrdView: GetEnergyFromFrdView", "-UI Root/SubView/AvartarPreviewView: AvartarPreviewView",
+            "UI Root/SubView/MainView/CoinAddView: NumChangeAnim",
+            "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim", "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
             "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView",
             "-UI Root/SubView/ShopView/AvatarModel: AvatarmodelView", "-UI Root/SubView/ShopView/GrowingModel: GrowingModelView",
             "UI Root/SubView/DaylyFeverView.m_daylyItemList = Day1 Day2 Day3 Day4 Day5 Day6 Day7",
