@@ -1,0 +1,243 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class MainScreenTests
+{
+    /// <summary>Logs in a new player and leaves the first-round page for Ready.</summary>
+    static string Ready(Game game)
+    {
+        game.Login();
+        return game.Run("click PropagandaView MyReturnButton", "wait 1", "screen");
+    }
+
+    /// <summary>A static method of a game class; enum arguments are given by name.</summary>
+    static object Call(Game game, string type, string method, params object[] args)
+    {
+        System.Reflection.MethodInfo m = game.Get("ObjectManager", "MyPkgModel").GetType().Assembly.GetType(type).GetMethods()
+            .First(x => x.Name == method && x.GetParameters().Length == args.Length);
+        return m.Invoke(null, m.GetParameters().Zip(args, (p, a) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, (string)a) : a).ToArray());
+    }
+
+    static void SetUser(Game game, string member, object value)
+    {
+        game.Set("FromUser", member, value, game.User);
+    }
+
+    static int Now { get { return (int)DateTimeOffset.Now.ToUnixTimeSeconds(); } }
+
+    /// <summary>Whether an object of that name (or holding that class) is on the screen.</summary>
+    static bool Shown(Game game, string name)
+    {
+        return game.Run("click " + name + " None") == "";
+    }
+
+    [Fact]
+    public void MainButtonsOpenTheirScreensAndReturnButtonsComeBackToReady()
+    {
+        using (Game game = new Game())
+        {
+            Ready(game);
+            string[][] screens =
+            {
+                new[] { "MySettingButton", "SettingView", "SettingView/PlayerIDLable: 用户ID:" },
+                new[] { "MyMissionButton", "MissionView", "MissionView/Table/01/MissionName: 分数达人 Ⅰ" },
+                new[] { "MyShopButton", "ShopView", "" },
+                new[] { "MyGoToDiamondShop", "DiamondShopView", "DiamondShopView/DiamondTable/5001006/ItemNameLable: 60钻石" },
+                new[] { "MyBuyCoinButton", "BuyCoinView", "BuyCoinView/Table/5001101/ItemNameLable: 2000金币" },
+                new[] { "MyBuyCreamButton", "BuyCreamView", "buyCreamView/Table/5001201/ItemNameLable: 10宠物精华" },
+                new[] { "MyMessageBoxButton", "HelpView", "HelpView/Table/0/m_name: 道具" },
+            };
+            foreach (string[] s in screens)
+            {
+                Assert.Contains(s[2], game.Run("click MainView " + s[0], "wait 1", "screen"));
+                if (s[1] == "BuyCreamView") Assert.True(Shown(game, "CreamObject"));
+                Assert.Equal("", game.Run("click " + s[1] + " MyReturnButton", "wait 1"));
+                string ready = game.Run("screen");
+                Assert.Contains("ReadyView/PriceLable", ready);
+                Assert.True(s[2] == "" || !ready.Contains(s[2]));
+                Assert.True((bool)game.Get("SceneManager", "isReady") && !Shown(game, "CreamObject"));
+            }
+        }
+    }
+
+    [Fact]
+    public void EveryStatusShowsOnlyItsPanelAndBackWalksThePageStack()
+    {
+        using (Game game = new Game())
+        {
+            Ready(game);
+            string[] status = { "Ready", "Rank", "Mission", "Setting", "Shop", "DiamondShop", "EnergyShop", "CoinShop", "CreamShop", "PersonalInfo", "Help", "Propaganda", "DaylyFever", "NearBy", "AvartarInfo" };
+            string[] panel = { "ReadyView", "RankView", "MissionView", "SettingView", "ShopView", "DiamondShopView", "BuyEnegyView", "BuyCoinView", "BuyCreamView", "PersonalInfoView", "HelpView", "PropagandaView", "DaylyFeverView", "NearByView", "AvartarPreviewView" };
+            for (int i = 0; i < status.Length; i++)
+            {
+                Call(game, "SceneManager", "UIChangeTo", "MainView", status[i]);
+                Assert.Equal(new[] { panel[i] }, panel.Where(p => Shown(game, p)));
+            }
+            Call(game, "SceneManager", "UIChangeTo", "GameOver", "Ready", "LevelUp");
+            Assert.True(Shown(game, "GameOverLevelUpView") && !Shown(game, "GameOverCounttingView") && !Shown(game, "SubView"));
+            Call(game, "SceneManager", "UIChangeTo", "MainView", "Ready");
+            Assert.True(!Shown(game, "GameOverView") && Shown(game, "ReadyView"));
+
+            System.Collections.ICollection stack = (System.Collections.ICollection)game.Get("SceneManager", "FromPageStack");
+            Call(game, "SceneManager", "UIChangeToShop", "SelectShop", "Egg");
+            Call(game, "SceneManager", "UIChangeToHelp", "Prop", false, "Egg");
+            Assert.Equal(2, stack.Count);
+            Call(game, "SceneManager", "Back");
+            Assert.Equal("Shop", game.Get("SceneManager", "SubState").ToString());
+            Assert.True(Shown(game, "SelectModel") && stack.Count == 1);
+            Call(game, "SceneManager", "Back");
+            Assert.True((bool)game.Get("SceneManager", "isReady") && stack.Count == 0);
+            Call(game, "SceneManager", "Back");
+            Assert.True((bool)game.Get("SceneManager", "isReady"));
+        }
+    }
+
+    [Fact]
+    public void OutOfEnergyConfirmOpensTheBuyEnergyConfirmWhichStaysOpen()
+    {
+        using (Game game = new Game())
+        {
+            SetUser(game, "life", 0);
+            Ready(game);
+            Assert.Contains("TwoButtonConfirmView/Text: 体力不足，是否购买体力？", game.Run("click MainView MyBeginButton", "screen"));
+            Assert.Contains("TwoButtonConfirmView/Title_text: 购买体力", game.Run("click TwoButtonConfirmView MyOKButton", "screen"));
+            string unpaid = game.Run("click TwoButtonConfirmView MyOKButton", "wait 1", "screen");
+            Assert.DoesNotContain("TwoButtonConfirmView", unpaid);
+            Assert.Contains("MainView/EnergyNumSprite: [2_0]", unpaid);
+        }
+    }
+
+    [Fact]
+    public void EachPopUpOpensAndClosesAndWarningToastAndTipGoByThemselves()
+    {
+        using (Game game = new Game())
+        {
+            Ready(game);
+            string[][] pairs =
+            {
+                new[] { "TwoButtonConfirm", "Close", "TwoButtonConfirmView/Text" }, new[] { "OneButtonNotice", "CloseOneButton", "OneButtonNoticeView/NoticeLable" },
+                new[] { "Loading", "CloseLoading", "LoadingView/WarmingText" }, new[] { "Share", "CloseShare", "ShareView/DetailLable" },
+                new[] { "Rescue", "CloseRescue", "RescueNoticView/Lable" },
+            };
+            foreach (string[] p in pairs)
+            {
+                Call(game, "SceneManager", "UINotice", p[0], "文字", "");
+                Assert.Contains(p[2] + ": 文字", game.Run("screen"));
+                Call(game, "SceneManager", "UINotice", p[1]);
+                Assert.DoesNotContain(p[2], game.Run("screen"));
+            }
+            Call(game, "SceneManager", "UINotice", "GameDiamondShop", null, null, "", "", "");
+            Assert.True(Shown(game, "GameDiamondShopView"));
+            Call(game, "SceneManager", "UINotice", "Rescue", null, null, "复活", "", "");
+            Assert.False(Shown(game, "GameDiamondShopView"));
+
+            Call(game, "SceneManager", "UINotice", "Warming", "当心", "");
+            Call(game, "SceneManager", "ShowToast", "", "吐司");
+            Call(game, "SceneManager", "UITip", "小贴士");
+            string shown = game.Run("wait 0.6", "screen");
+            Assert.Contains("WarmingView/Contents: 当心", shown);
+            Assert.Contains("toastView/lable: 吐司", shown);
+            Assert.Contains("TipTextLable: 小贴士", shown);
+            string gone = game.Run("wait 3", "screen");
+            Assert.DoesNotContain("当心", gone);
+            Assert.DoesNotContain("吐司", gone);
+            Assert.DoesNotContain("小贴士", gone);
+        }
+    }
+
+    [Fact]
+    public void BuyingCreamUpdatesTheWalletLabelsAndToasts()
+    {
+        using (Game game = new Game())
+        {
+            SetUser(game, "coin", 5000);
+            Ready(game);
+            string bought = game.Run("click MainView MyBuyCreamButton", "wait 1", "click 5001201 BuyButton", "wait 0.5", "screen");
+            Assert.Contains("MainView/CoinNumLable: 3000", bought);
+            Assert.Contains("MainView/CreamNumLable: 10", bought);
+            Assert.Contains("toastView/lable: 获得10宠物精华", bought);
+            Assert.Contains("toastView/spring: [icon_jinghua]", bought);
+        }
+    }
+
+    [Fact]
+    public void EnergyCountsDownAndGoesUpWhenTheCountdownEnds()
+    {
+        using (Game game = new Game())
+        {
+            SetUser(game, "life", 4);
+            Ready(game);
+            string spent = game.Run("wait 2", "screen");
+            Assert.Contains("MainView/EnergyNumSprite: [2_4]", spent);
+            Assert.Matches(new Regex("MainView/TimeCountLable: 09:5[0-9]"), spent);
+            // ten minutes pass on the server's clock (it counts energy in real time)
+            SetUser(game, "lastGame", (int)game.Get("FromUser", "lastGame", game.User) - 600);
+            string full = game.Run("wait 600", "screen");
+            Assert.Contains("MainView/EnergyNumSprite: [2_5]", full);
+            Assert.DoesNotContain("TimeCountLable", full);
+        }
+    }
+
+    [Fact]
+    public void LifeRefillsOnePer600SecondsUpToFiveAndTheCountdownKeepsTheRest()
+    {
+        using (Game game = new Game())
+        {
+            SetUser(game, "life", 1);
+            SetUser(game, "lastGame", Now - 1250);
+            Ready(game);
+            Assert.Equal(3, (int)game.Get(null, "Energy", game.Get("ObjectManager", "MyPkgModel")));
+            Assert.InRange((int)game.Get("GameManager", "EnergyCountDown"), 540, 550);
+            SetUser(game, "life", 2);
+            SetUser(game, "lastGame", Now - 6000);
+            Assert.Equal(5, (int)game.Get("FromUser", "life", game.User));
+        }
+    }
+
+    [Fact]
+    public void SoundAndMusicSwitchesFlipAndStayAfterARestart()
+    {
+        string dataDir;
+        using (Game game = new Game())
+        {
+            dataDir = game.DataDir;
+            Ready(game);
+            string off = game.Run("click MainView MySettingButton", "wait 1", "click SettingView MyMusicButton", "wait 0.5", "screen");
+            Assert.Contains("SettingView/MusicSprite: [btn_yinyue_guanbi]", off);
+            Assert.Contains("SettingView/SoundSprite: [btn_yinxiao_kaiqi]", off);
+            Assert.Contains("SettingView/PlayerIDLable: 用户ID:" + game.Get("PlayerSetting", "GameID"), off);
+            Assert.Contains("SettingView/VsionLable: 1.0.0", off);
+        }
+        using (Game again = new Game(dataDir))
+        {
+            again.Login();
+            string settings = again.Run("click MainView MySettingButton", "wait 1", "screen");
+            Assert.Contains("SettingView/MusicSprite: [btn_yinyue_guanbi]", settings);
+            Assert.Contains("SettingView/MusicSprite: [btn_yinyue_kaiqi]", again.Run("click SettingView MyMusicButton", "wait 0.5", "screen"));
+        }
+    }
+
+    [Fact]
+    public void QuitConfirmSavesThePlayerToFileAndQuits()
+    {
+        string dataDir;
+        using (Game game = new Game())
+        {
+            dataDir = game.DataDir;
+            Ready(game);
+            SetUser(game, "coin", 777);
+            object quit = game.Get(null, "QuitConfirmView", game.Get("SceneManager", "MyNoticeView"));
+            object go = game.Get(null, "gameObject", quit);
+            go.GetType().GetMethod("SetActive").Invoke(go, new object[] { true });
+            game.Run("click QuitConfirmView MySureButton");
+            Assert.True((bool)game.Get("UnityEngine.Application", "isQuitting"));
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(dataDir, "savefile.dat")));
+        }
+        using (Game again = new Game(dataDir))
+        {
+            Assert.Contains("MainView/CoinNumLable: 777", again.Login());
+        }
+    }
+}
