@@ -13,6 +13,11 @@ public static class Scenes
     // A line: "[-]path: Component ..." makes an object (inactive with '-') with those components;
     // "path.Field = name ..." fills a list or array field with the children of those names, or with
     // the prefabs named "@name"; sets a reference to the object at a path; or sets a text field.
+    const string Pet = "UI Root/SubView/ShopView/PetModel", N = Pet + "/PetsNormalGroupObject";
+    static IEnumerable<string> Refs(string root, params string[] paths)
+    {
+        return paths.Select(p => Pet + "." + p.Split('/').Last() + " = " + root + "/" + p);
+    }
     static readonly Dictionary<string, string[]> s_scenes = new Dictionary<string, string[]>
     {
         ["splash"] = new[] { "splash: splash" },
@@ -33,7 +38,7 @@ public static class Scenes
             "-UI Root/SubView/DaylyFeverView: DaylyFeverView", "-UI Root/SubView/NearByView: NearByView", "-UI Root/SubView/MessageView: MessageView",
             "-UI Root/SubView/InvitationView: invitationView", "-UI Root/SubView/LiBaoModel: LiBaoShop",
             "-UI Root/SubView/GetEnergyFromFrdView: GetEnergyFromFrdView", "-UI Root/SubView/AvartarPreviewView: AvartarPreviewView",
-            "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView",
+            "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView PetViewHandler",
             "-UI Root/SubView/ShopView/AvatarModel: AvatarmodelView", "-UI Root/SubView/ShopView/GrowingModel: GrowingModelView",
             "UI Root/SubView/DaylyFeverView.m_daylyItemList = Day1 Day2 Day3 Day4 Day5 Day6 Day7",
             "UI Root/NoticeView: NoticeView", "-UI Root/NoticeView/GamePause: GamePauseView", "-UI Root/NoticeView/OneButtonNoticeView: OneButtonNoticeView",
@@ -47,17 +52,31 @@ public static class Scenes
             "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
             "PetViewFactory: PetViewFactory",
-        },
+            // The pet screen: the browsing group (its pet mode and egg mode parts) and the group of a pet just hatched.
+            N + "/PetGroupObject/PetNameLable: UILabel", N + "/PetGroupObject/PetLevelSprite: UISprite", N + "/PetGroupObject/MyPetGrid: MyGrid",
+            N + "/PetGroupObject/LeveUpButton: UIButton", N + "/PetGroupObject/LeveUpButton/LeveUpCreamCount: UILabel",
+            N + "/EggObject/EggNameLable: UILabel", N + "/EggObject/EggDesLable: UILabel", N + "/EggObject/Egg: UITexture",
+            N + "/PriceObject/icon: UISprite", N + "/PriceObject/EggPriceLable: UILabel", N + "/SelectButtonBackgroundSprite: UISprite",
+            N + "/SelectButtonBackgroundSprite/PetSelectLable: UILabel", Pet + "/GetAPetGroupObject/GetNewPetPetNameLable: UILabel",
+            Pet + "/GetAPetGroupObject/GetNewPetLevelSprite: UISprite", Pet + "/GetAPetGroupObject/GetAPetHideGroup",
+            "UI Root/SubView/MainView/CoinAddView: NumChangeAnim", "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim",
+            "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
+        }.Concat(Refs(N, "PetGroupObject", "PetGroupObject/PetNameLable", "PetGroupObject/PetLevelSprite", "PetGroupObject/MyPetGrid",
+            "PetGroupObject/LeveUpButton", "PetGroupObject/LeveUpButton/LeveUpCreamCount", "EggObject", "EggObject/EggNameLable",
+            "EggObject/EggDesLable", "PriceObject", "PriceObject/EggPriceLable", "SelectButtonBackgroundSprite",
+            "SelectButtonBackgroundSprite/PetSelectLable")).Concat(Refs(Pet + "/GetAPetGroupObject", "GetNewPetPetNameLable",
+            "GetNewPetLevelSprite", "GetAPetHideGroup")).ToArray(),
     };
 
-    // A prefab: the components of its root; a path not named here holds the project class of its last name.
+    // A prefab: the components of its root ("Child/Component" puts one on a child); a path not named here
+    // holds the project class of its last name.
     static readonly Dictionary<string, string> s_prefabs = new Dictionary<string, string>
     {
         ["BuyEnegyItem"] = "DiamondShopItemView",
         ["BuyDiamondItem"] = "DiamondShopItemView",
         ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView",
         ["HelpItem"] = "HelpItemView",
-        ["PetIconItem"] = "PetIconItemView UIButtonMessage",
+        ["PetIconItem"] = "PetIconItemView UIButtonMessage Icon/UISprite Icon1/UISprite",
         ["SelectItem"] = "SelectObject UICheckbox",
     };
 
@@ -142,7 +161,9 @@ public static class Scenes
         string types = s_prefabs.TryGetValue(name, out string t) ? t
             : path.StartsWith("Pets/") ? "PetView"
             : s_game.GetType(name) != null ? name : string.Empty;
-        List<Component> made = types.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
+        List<Component> made = types.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(type => type.Contains('/')
+            ? prefab.transform.Find(type.Split('/')[0]).gameObject.AddComponent(TypeOf(type.Split('/')[1]), null)
+            : prefab.AddComponent(TypeOf(type), null)).ToList();
         if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
         return prefab;

@@ -607,6 +607,7 @@ public class MainView : View
                 CreamAddView.ChangeCount(ObjectManager.MyPkgModel.Cream, args.Num);
             }
         }
+        CreamNumLable.text = ObjectManager.MyPkgModel.Cream.ToString();
     }
     void GameStartEvent(NotifyArgs e)
     {

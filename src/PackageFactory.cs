@@ -16,11 +16,11 @@ public class PackageFactory
     }
 
     /// <summary>
-    /// 一只新的宠物 (配置表中的宠物, 设定等级).
+    /// 一只新的宠物 (所有宠物中的那一只, 设定等级).
     /// </summary>
     public static PetData GetPetData(int petID, int level)
     {
-        PetData pet = new ConfigDB<PetData>("Pets")._dataTable.First(item => item.PetID == petID);
+        PetData pet = ObjectManager.MyPkgModel.allPetDatas.First(item => item.PetID == petID);
         pet.PetLevel = level;
         return pet;
     }

@@ -402,14 +402,14 @@ public class PetmodelView : View
             }
             else if (DetailStatus == 2)
             {
-                DetailLable.text = m_currentData.PetData.PetDetail;
+                DetailLable.text = m_currentPetData.PetDetail;
                 DetailStatus = 1;
             }
         }
         else
         {
             DetailBackGround.SetActive(true);
-            DetailLable.text = m_currentData.PetData.PetDetail;
+            DetailLable.text = m_currentPetData.PetDetail;
 
 
             DetailStatus = 1;
@@ -422,7 +422,7 @@ public class PetmodelView : View
         {
             if (DetailStatus == 1)
             {
-                DetailLable.text = m_currentData.PetData.SkillDetail;
+                DetailLable.text = m_currentPetData.SkillDetail;
                 DetailStatus = 2;
             }
             else if (DetailStatus == 2)
@@ -435,7 +435,7 @@ public class PetmodelView : View
         else
         {
             DetailBackGround.SetActive(true);
-            DetailLable.text = m_currentData.PetData.SkillDetail;
+            DetailLable.text = m_currentPetData.SkillDetail;
             DetailStatus = 2;
         }
     }
@@ -841,8 +841,8 @@ public class PetmodelView : View
     {
         int level = m_currentPetData.PetLevel;
         // Level 10 is treated as the cap, and no level-up cost is shown there. Below that,
-        // consts[level - 1] is the essence price of the next level.
-        if (level < 10)
+        // consts[level - 1] is the essence price of the next level (unowned pets are level 0).
+        if (level < 10 && m_currentPetData.own)
         {
             LeveUpButton.gameObject.SetActive(true);
             LeveUpCreamCount.text = m_currentPetData.consts[level - 1];
