@@ -13,6 +13,11 @@ public static class Scenes
     // A line: "[-]path: Component ..." makes an object (inactive with '-') with those components;
     // "path.Field = name ..." fills a list or array field with the children of those names, or with
     // the prefabs named "@name"; sets a reference to the object at a path; or sets a text field.
+    const string Pet = "UI Root/SubView/ShopView/PetModel", N = Pet + "/PetsNormalGroupObject";
+    static IEnumerable<string> Refs(string root, params string[] paths)
+    {
+        return paths.Select(p => Pet + "." + p.Split('/').Last() + " = " + root + "/" + p);
+    }
     static readonly Dictionary<string, string[]> s_scenes = new Dictionary<string, string[]>
     {
         ["splash"] = new[] { "splash: splash" },
@@ -33,9 +38,7 @@ public static class Scenes
             "-UI Root/SubView/DaylyFeverView: DaylyFeverView", "-UI Root/SubView/NearByView: NearByView", "-UI Root/SubView/MessageView: MessageView",
             "-UI Root/SubView/InvitationView: invitationView", "-UI Root/SubView/LiBaoModel: LiBaoShop",
             "-UI Root/SubView/GetEnergyFromFrdView: GetEnergyFromFrdView", "-UI Root/SubView/AvartarPreviewView: AvartarPreviewView",
-            "UI Root/SubView/MainView/CoinAddView: NumChangeAnim",
-            "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim", "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
-            "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView",
+            "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView PetViewHandler",
             "-UI Root/SubView/ShopView/AvatarModel: AvatarmodelView", "-UI Root/SubView/ShopView/GrowingModel: GrowingModelView",
             "UI Root/SubView/DaylyFeverView.m_daylyItemList = Day1 Day2 Day3 Day4 Day5 Day6 Day7",
             "UI Root/NoticeView: NoticeView", "-UI Root/NoticeView/GamePause: GamePauseView", "-UI Root/NoticeView/OneButtonNoticeView: OneButtonNoticeView",
@@ -48,8 +51,34 @@ public static class Scenes
             "-UI Root/NoticeView/noticeInfoView: NoticeInfoView", "-UI Root/NoticeView/FangchenmiNoticeView: FangchenmiNoticeView",
             "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
+            "UI Root/SubView/LiBaoModel.Btns = LiBaoBtn1 LiBaoBtn2 LiBaoBtn3 LiBaoBtn4", "UI Root/SubView/LiBaoModel.libaoicons = Icon1 Icon2 Icon3",
+            "UI Root/SubView/LiBaoModel.libaoShop = UI Root/SubView/LiBaoModel",
+            "UI Root/GameOverView/GameOverLevelUpView/ReturnButton: LevelChange",
+            // The shop's three lists (each a table in a drag panel) and the parts of the avatar screen and the preview.
+            "UI Root/SubView/ShopView/PetBackGround/PetDragPanel: UIPanel", "UI Root/SubView/ShopView/PetBackGround/PetDragPanel/PetTable: UITable",
+            "UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel: UIPanel", "UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel/GrowingTable: UITable",
+            "UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel: UIPanel", "UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel/AvatarTable: UITable",
+            "UI Root/SubView/ShopView/AvatarModel/SelectGroup/lable: UILabel", "UI Root/SubView/ShopView/AvatarModel/PriceGroup/lable: UILabel",
+            "UI Root/SubView/ShopView/AvatarModel/Skill1: SkillItem", "UI Root/SubView/ShopView/AvatarModel/skill2: SkillItem", "UI Root/SubView/ShopView/AvatarModel/ScoreAdd/Label: UILabel",
+            "UI Root/SubView/AvartarPreviewView/SelectButton/Label: UILabel",
+            "UI Root/SubView/ShopView.PetDragPanel = UI Root/SubView/ShopView/PetBackGround/PetDragPanel", "UI Root/SubView/ShopView.PetTable = UI Root/SubView/ShopView/PetBackGround/PetDragPanel/PetTable",
+            "UI Root/SubView/ShopView.GrowingDragPanel = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel", "UI Root/SubView/ShopView.GrowingTable = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel/GrowingTable",
+            "UI Root/SubView/ShopView.AvatarDragPanel = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel", "UI Root/SubView/ShopView.AvatarTable = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel/AvatarTable",
             "PetViewFactory: PetViewFactory",
-        },
+            // The pet screen: the browsing group (its pet mode and egg mode parts) and the group of a pet just hatched.
+            N + "/PetGroupObject/PetNameLable: UILabel", N + "/PetGroupObject/PetLevelSprite: UISprite", N + "/PetGroupObject/MyPetGrid: MyGrid",
+            N + "/PetGroupObject/LeveUpButton: UIButton", N + "/PetGroupObject/LeveUpButton/LeveUpCreamCount: UILabel",
+            N + "/EggObject/EggNameLable: UILabel", N + "/EggObject/EggDesLable: UILabel", N + "/EggObject/Egg: UITexture",
+            N + "/PriceObject/icon: UISprite", N + "/PriceObject/EggPriceLable: UILabel", N + "/SelectButtonBackgroundSprite: UISprite",
+            N + "/SelectButtonBackgroundSprite/PetSelectLable: UILabel", Pet + "/GetAPetGroupObject/GetNewPetPetNameLable: UILabel",
+            Pet + "/GetAPetGroupObject/GetNewPetLevelSprite: UISprite", Pet + "/GetAPetGroupObject/GetAPetHideGroup",
+            "UI Root/SubView/MainView/CoinAddView: NumChangeAnim", "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim",
+            "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
+        }.Concat(Refs(N, "PetGroupObject", "PetGroupObject/PetNameLable", "PetGroupObject/PetLevelSprite", "PetGroupObject/MyPetGrid",
+            "PetGroupObject/LeveUpButton", "PetGroupObject/LeveUpButton/LeveUpCreamCount", "EggObject", "EggObject/EggNameLable",
+            "EggObject/EggDesLable", "PriceObject", "PriceObject/EggPriceLable", "SelectButtonBackgroundSprite",
+            "SelectButtonBackgroundSprite/PetSelectLable")).Concat(Refs(Pet + "/GetAPetGroupObject", "GetNewPetPetNameLable",
+            "GetNewPetLevelSprite", "GetAPetHideGroup")).ToArray(),
         ["JumpingScene"] = new[]
         {
             "JumpingScene: JumpingScene", "JumpingScene/Main Camera: Camera", "JumpingScene/GamingView: GamingView",
@@ -79,18 +108,26 @@ public static class Scenes
         },
     };
 
-    // A prefab: the components of its root (and "Component.field=text"); a path not named here holds the
-    // project class of its last name.
+    // A prefab: the components of its root ("Child/Component" puts one on a child; "Component.field=text"
+    // sets a text); a path not named here holds the project class of its last name.
     static readonly Dictionary<string, string> s_prefabs = new Dictionary<string, string>
     {
         ["BuyEnegyItem"] = "DiamondShopItemView",
         ["BuyDiamondItem"] = "DiamondShopItemView",
         ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView",
         ["HelpItem"] = "HelpItemView",
-        ["PetIconItem"] = "PetIconItemView UIButtonMessage",
+        ["PetIconItem"] = "PetIconItemView UIButtonMessage Icon/UISprite Icon1/UISprite",
         ["SelectItem"] = "SelectObject UICheckbox UICheckbox.functionName=OnSelectItem",
         ["Lucas"] = "LucasBody MyCollider",
         ["Planet"] = "PlanetView",
+    };
+
+    // A part of an item prefab that sits inside another (which shows or hides it): the price label in its price
+    // group, the select button's background in the button.
+    static readonly Dictionary<string, string> s_nested = new Dictionary<string, string>
+    {
+        ["PriceLable"] = "PriceItem",
+        ["SelectButtonBackGround"] = "SelectFlagButton",
     };
 
     static readonly Assembly s_game = typeof(View).Assembly;
@@ -179,11 +216,19 @@ public static class Scenes
             : path.StartsWith("Pets/") ? "PetView"
             : s_game.GetType(name) != null ? name : string.Empty;
         string[] words = types.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        List<Component> made = words.Where(w => !w.Contains('=')).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
+        List<Component> made = words.Where(w => !w.Contains('=')).Select(type => type.Contains('/')
+            ? prefab.transform.Find(type.Split('/')[0]).gameObject.AddComponent(TypeOf(type.Split('/')[1]), null)
+            : prefab.AddComponent(TypeOf(type), null)).ToList();
         foreach (string[] set in words.Where(w => w.Contains('=')).Select(w => w.Split('.', '=')))
             TypeOf(set[0]).GetField(set[1]).SetValue(prefab.GetComponent(TypeOf(set[0])), set[2]);
         if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
+        Transform[] parts = prefab.transform.Cast<Transform>().ToArray();
+        foreach (KeyValuePair<string, string> nest in s_nested)
+        {
+            Transform part = parts.FirstOrDefault(t => t.name == nest.Key), group = parts.FirstOrDefault(t => t.name == nest.Value);
+            if (part != null && group != null) part.SetParent(group, false);
+        }
         return prefab;
     }
 
