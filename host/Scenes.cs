@@ -46,6 +46,16 @@ public static class Scenes
             "-UI Root/NoticeView/noticeInfoView: NoticeInfoView", "-UI Root/NoticeView/FangchenmiNoticeView: FangchenmiNoticeView",
             "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
+            // The shop's three lists (each a table in a drag panel) and the parts of the avatar screen and the preview.
+            "UI Root/SubView/ShopView/PetBackGround/PetDragPanel: UIPanel", "UI Root/SubView/ShopView/PetBackGround/PetDragPanel/PetTable: UITable",
+            "UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel: UIPanel", "UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel/GrowingTable: UITable",
+            "UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel: UIPanel", "UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel/AvatarTable: UITable",
+            "UI Root/SubView/ShopView/AvatarModel/SelectGroup/lable: UILabel", "UI Root/SubView/ShopView/AvatarModel/PriceGroup/lable: UILabel",
+            "UI Root/SubView/ShopView/AvatarModel/Skill1: SkillItem", "UI Root/SubView/ShopView/AvatarModel/skill2: SkillItem", "UI Root/SubView/ShopView/AvatarModel/ScoreAdd/Label: UILabel",
+            "UI Root/SubView/AvartarPreviewView/SelectButton/Label: UILabel",
+            "UI Root/SubView/ShopView.PetDragPanel = UI Root/SubView/ShopView/PetBackGround/PetDragPanel", "UI Root/SubView/ShopView.PetTable = UI Root/SubView/ShopView/PetBackGround/PetDragPanel/PetTable",
+            "UI Root/SubView/ShopView.GrowingDragPanel = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel", "UI Root/SubView/ShopView.GrowingTable = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel/GrowingTable",
+            "UI Root/SubView/ShopView.AvatarDragPanel = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel", "UI Root/SubView/ShopView.AvatarTable = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel/AvatarTable",
             "PetViewFactory: PetViewFactory",
         },
     };
@@ -59,6 +69,14 @@ public static class Scenes
         ["HelpItem"] = "HelpItemView",
         ["PetIconItem"] = "PetIconItemView UIButtonMessage",
         ["SelectItem"] = "SelectObject UICheckbox",
+    };
+
+    // A part of an item prefab that sits inside another (which shows or hides it): the price label in its price
+    // group, the select button's background in the button.
+    static readonly Dictionary<string, string> s_nested = new Dictionary<string, string>
+    {
+        ["PriceLable"] = "PriceItem",
+        ["SelectButtonBackGround"] = "SelectFlagButton",
     };
 
     static readonly Assembly s_game = typeof(View).Assembly;
@@ -145,6 +163,12 @@ public static class Scenes
         List<Component> made = types.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(type => prefab.AddComponent(TypeOf(type), null)).ToList();
         if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
+        Transform[] parts = prefab.transform.Cast<Transform>().ToArray();
+        foreach (KeyValuePair<string, string> nest in s_nested)
+        {
+            Transform part = parts.FirstOrDefault(t => t.name == nest.Key), group = parts.FirstOrDefault(t => t.name == nest.Value);
+            if (part != null && group != null) part.SetParent(group, false);
+        }
         return prefab;
     }
 

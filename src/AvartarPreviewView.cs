@@ -92,5 +92,7 @@ public class AvartarPreviewView :View
     }
     void RigistEventHandllers ()
     {
+        AddEventHandler(NotifyEventTypes.ActionUseAvatar.ToString(), UseAvatarEvent);
+        AddEventHandler(NotifyEventTypes.ActionBuyItem.ToString(), UseAvatarEvent);
     }
 }

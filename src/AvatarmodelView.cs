@@ -417,6 +417,7 @@ public class AvatarmodelView : View
                 }
                 else
                 {
+                    LiBaoShop.CurLiBao = "com.ellelin.jump.manGift";
                     SceneManager.UIChangeToShop(ShopStatus.LiBao, ShopPetStatus.Egg);
                 }
             }
@@ -447,6 +448,8 @@ public class AvatarmodelView : View
     }
     void UseAvatarEvent(NotifyArgs e)
     {
+        // 隐藏时 (如在预览里买或选) 技能标签取不到; OnEnable 会再刷新.
+        if (!gameObject.activeInHierarchy) return;
         SetData();
         CrtAvatarTrf.animation.Play("Selected");
     }

@@ -95,7 +95,7 @@ public class GamePlayService : Service
         // The first argument is kept as ItemID for the handler.
         AddToResponeInvoker(new ResponeHandle(UpgradePropertyRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("UserService", "upgradeProperty", hashtable, out responeHashtable);
+        RET_TYPE ss = RequestAction("UserService", "buyAndUpgradeProperty", hashtable, out responeHashtable);
     }
 
     private void GetMapRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
@@ -111,6 +111,8 @@ public class GamePlayService : Service
     private void UpgradePropertyRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)
     {
         if (theType == RET_TYPE.SUCESS_GATE_RET) {
+            ObjectManager.MyPkgModel.DelCoin(ObjectManager.MyPkgModel.SkillList.Find(item => item.SkillID.ToString() == ItemID).LevelUpPrice);
+            ObjectManager.MyPkgModel.UpgradeSkill(ItemID, true);
             ReturnRetErrorEventArgs obj = new ReturnRetErrorEventArgs();
             obj.RetType = theType;
             RaiseEvent(NotifyEventTypes.ActionUpdateProperty.ToString(), obj);

@@ -44,11 +44,7 @@ public class ShopView : View
     private float m_upLimit;
     private float m_downLimit;
 
-    /// <summary>
-    /// Never called in the shown code, so unless it is called elsewhere both limits stay 0 and the
-    /// drag check hides nearly every item.
-    /// </summary>
-    private void Start1()
+    private void Start()
     {
         // Resets the clip region and panel x to 0 while keeping y, z and w, so each list starts
         // horizontally aligned.
@@ -97,7 +93,7 @@ public class ShopView : View
     /// The shop lists are built only once, after network data has loaded; later pet additions
     /// arrive through PetListChange instead of a rebuild.
     /// </summary>
-    private void OnEnable1()
+    private void OnEnable()
     {
         if (m_hasRigist == false)
         {
