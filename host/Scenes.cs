@@ -36,6 +36,8 @@ public static class Scenes
             "UI Root/SubView/ShopView/SelectModel: SelectModelView", "-UI Root/SubView/ShopView/PetModel: PetmodelView",
             "-UI Root/SubView/ShopView/AvatarModel: AvatarmodelView", "-UI Root/SubView/ShopView/GrowingModel: GrowingModelView",
             "UI Root/SubView/DaylyFeverView.m_daylyItemList = Day1 Day2 Day3 Day4 Day5 Day6 Day7",
+            "UI Root/SubView/LiBaoModel.Btns = LiBaoBtn1 LiBaoBtn2 LiBaoBtn3 LiBaoBtn4", "UI Root/SubView/LiBaoModel.libaoicons = Icon1 Icon2 Icon3",
+            "UI Root/SubView/LiBaoModel.libaoShop = UI Root/SubView/LiBaoModel",
             "UI Root/NoticeView: NoticeView", "-UI Root/NoticeView/GamePause: GamePauseView", "-UI Root/NoticeView/OneButtonNoticeView: OneButtonNoticeView",
             "-UI Root/NoticeView/LoadingView: LoadingView", "-UI Root/NoticeView/QuitConfirmView: QuitConfirmView",
             "-UI Root/NoticeView/TwoButtonConfirmView: TwoButtonConfirmView", "-UI Root/NoticeView/WarmingView: WarningView",

@@ -113,12 +113,15 @@ public class DiamondShopItemView : MonoBehaviour
         string sku = string.Empty;
         switch (MyData.ItemID)
         {
+            case 5001006:
             case 5001101:
                 sku = "com.ellelin.jump.diamond60";
                 break;
+            case 5001007:
             case 5001102:
                 sku = "com.ellelin.jump.diamond240";
                 break;
+            case 5001008:
             case 5001103:
                 sku = "com.ellelin.jump.diamond360";
                 break;
@@ -129,7 +132,11 @@ public class DiamondShopItemView : MonoBehaviour
 
     private void buyOk(string key, PayStatus status, object data = null)
     {
-        if (status == PayStatus.SUCCESS)
+        if (status == PayStatus.SUCCESS && MyData.GoodsShopType == 2)
+        {
+            ServiceManager.Instance.Request(ServiceManager.Instance._BuyService.BuyDiamondAction, MyData.ItemID.ToString());
+        }
+        else if (status == PayStatus.SUCCESS)
         {
             ObjectManager.MyPkgModel.AddCoin(MyData.GoodsBuyNum);
             FromUser.getInstance().coin += MyData.GoodsBuyNum;
