@@ -47,6 +47,7 @@ public static class Scenes
             "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
             "PetViewFactory: PetViewFactory",
+            "UI Root/GameOverView/GameOverLevelUpView/ReturnButton: LevelChange",
         },
     };
 

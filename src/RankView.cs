@@ -30,6 +30,7 @@ public class RankView : View
             m_items[i].MyData = list[i];
             m_items[i].gameObject.SetActive(true);
             m_items[i].SetData(i);
+            m_items[i].LoadPicture();
         }
         for (int i = list.Count; i < m_items.Count; i++)
         {

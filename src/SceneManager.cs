@@ -193,6 +193,14 @@ public class SceneManager
         MySubView.PersonalInfoView.SetData(data);
     }
 
+    /// <summary>
+    /// 体力商店上打开可以索要体力的好友.
+    /// </summary>
+    public static void UIChangeToGetEnergyFromFrd()
+    {
+        MySubView.GetEnergyFromFrdView.gameObject.SetActive(true);
+    }
+
     public static void UIChangeToAvatarInfo(AvatarData data)
     {
         PushPage();

@@ -40,6 +40,7 @@ public class SocialService : Service
         if (theType == RET_TYPE.SUCESS_GATE_RET)
         {
             new AskedFriendListDataCommand().Execute(responeHashtable);
+            SceneManager.UIChangeToGetEnergyFromFrd();
         }
     }
 

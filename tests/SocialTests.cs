@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+public class SocialTests
+{
+    /// <summary>A static method of a game class, with enum arguments given by name.</summary>
+    static object Call(Game game, string type, string method, params object[] args)
+    {
+        Type t = game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType(type);
+        MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.Static).First(x => x.Name == method && x.GetParameters().Length == args.Length);
+        return m.Invoke(null, args.Select((a, i) => m.GetParameters()[i].ParameterType.IsEnum ? Enum.Parse(m.GetParameters()[i].ParameterType, (string)a) : a).ToArray());
+    }
+
+    /// <summary>Logs in, goes to Ready (which asks for the friends) and shows the end of a round.</summary>
+    static void ToSettle(Game game, string over)
+    {
+        game.Login();
+        game.Run("click PropagandaView MyReturnButton", "wait 1");
+        Call(game, "SceneManager", "UIChangeTo", "GameOver", "Ready", over);
+        game.Run("wait 2");
+    }
+
+    /// <summary>The level-up screen's return button opens the ranking.</summary>
+    static string ToRank(Game game)
+    {
+        ToSettle(game, "LevelUp");
+        return game.Run("click LevelChange GameRetrunButton", "wait 1", "screen");
+    }
+
+    /// <summary>The active object of a game class.</summary>
+    static object Find(Game game, string type)
+    {
+        return Call(game, "UnityEngine.Object", "FindObjectOfType", game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType(type));
+    }
+
+    [Fact]
+    public void RankingListsThePlayerAloneWithTheSavedBestScoreAndNoSendButton()
+    {
+        using (Game game = new Game())
+        {
+            game.Set("FromUser", "score", 12345, game.User);
+            string screen = ToRank(game);
+            Assert.Contains("RankView/Table/000/NameLable: 491", screen);
+            Assert.Contains("RankView/Table/000/RecordLable: 12,345", screen);
+            Assert.Contains("RankView/Table/000/RankSprite: [icon_1]", screen);
+            Assert.DoesNotContain("RankView/Table/001", screen);
+            Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("RankViewRankItem", "SendButton", Find(game, "RankViewRankItem"))));
+        }
+    }
+
+    [Fact]
+    public void ARowOpensThatPersonsInfoAndReturnGoesBackToTheRanking()
+    {
+        using (Game game = new Game())
+        {
+            game.Set("FromUser", "score", 800, game.User);
+            ToRank(game);
+            string info = game.Run("click 000 MyButtonClick", "wait 1", "screen");
+            Assert.Contains("PersonalInfoView/NameLable: 491", info);
+            Assert.Contains("PersonalInfoView/ScoreLable: 800", info);
+            Assert.DoesNotContain("RankView/", info);
+            string back = game.Run("click PersonalInfoView MyReturnButton", "wait 1", "screen");
+            Assert.Contains("RankView/Table/000/NameLable: 491", back);
+            Assert.DoesNotContain("PersonalInfoView/", back);
+        }
+    }
+
+    [Fact]
+    public void AskingFriendsForEnergyOpensTheAskListWithNoOneInItAndReturnsToTheShop()
+    {
+        using (Game game = new Game())
+        {
+            game.Login();
+            game.Run("click PropagandaView MyReturnButton", "wait 1");
+            Call(game, "SceneManager", "UIChangeTo", "MainView", "EnergyShop");
+            string shop = game.Run("wait 1", "screen");
+            Assert.Contains("BuyEnegyView/TipBeSendLabel: 被赠送体力：0/10", shop);
+            Assert.Contains("BuyEnegyView/TipAskLabe: 已索要体力：0/10", shop);
+            game.Run("click BuyEnegyView GetEnergyFromFrd", "wait 1");
+            object table = game.Get("GetEnergyFromFrdView", "DataTable", Find(game, "GetEnergyFromFrdView"));
+            Assert.Equal(0, game.Get("Transform", "childCount", game.Get("Component", "transform", table)));
+            Assert.Equal("", game.Run("click GetEnergyFromFrdView MyReturnButton", "wait 1"));
+            Assert.Contains("no active object", game.Run("click GetEnergyFromFrdView MyReturnButton"));
+            Assert.Contains("BuyEnegyView/TipAskLabe: 已索要体力：0/10", game.Run("screen"));
+        }
+    }
+
+    [Fact]
+    public void SettleScreensShareOpensTheShareDialogWithTheScoreAndCancelCloses()
+    {
+        using (Game game = new Game())
+        {
+            ToSettle(game, "Countting");
+            string share = game.Run("click GameOverCounttingView OnShareButton", "wait 1", "screen");
+            Assert.Contains("NoticeView/ShareView/DetailLable: 我这次得了0分，快来挑战我吧！", share);
+            object view = Find(game, "ShareView");
+            game.Run("click ShareView QQKongJianButton");
+            Assert.True((bool)game.Get("GameObject", "activeSelf", game.Get("ShareView", "ShareGroup", view)));
+            Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("ShareView", "SelectGroup", view)));
+            game.Run("click ShareView CancelButton");
+            Assert.Contains("no active object", game.Run("click ShareView CancelButton"));
+        }
+    }
+
+    [Fact]
+    public void RankingRowsGetABlankPictureWhenItIsLoaded()
+    {
+        using (Game game = new Game())
+        {
+            ToRank(game);
+            object texture = game.Get("UITexture", "mainTexture", game.Get("RankViewRankItem", "NetTextrue", Find(game, "RankViewRankItem")));
+            object pictures = game.Get("AssetLoadingManager", "NetTextrueCollection", game.Get("AssetLoadingManager", "Instance"));
+            Assert.NotNull(texture);
+            Assert.Same(((IDictionary)pictures)["491"], texture);
+        }
+    }
+
+    [Fact]
+    public void FriendsSortByScoreAndTheRoundsEndSeesThePlacesAndTheBeatenFriends()
+    {
+        using (Game game = new Game())
+        {
+            game.Login();
+            Func<string, int, Hashtable> row = (id, score) => new Hashtable { ["id"] = id, ["sns_uid"] = id, ["name"] = "n" + id, ["img"] = "", ["score"] = score };
+            object command = Activator.CreateInstance(game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType("UpdateFrdListCommand"));
+            command.GetType().GetMethod("Execute").Invoke(command, new object[] { new Hashtable { ["friends"] = new ArrayList { row("7", 50), row("491", 300), row("9", 900) } } });
+            object model = game.Get("ObjectManager", "MyFrdModel");
+            IList list = (IList)game.Get("FrdModel", "FrdList", model);
+            Assert.Equal(new[] { "9", "491", "7" }, list.Cast<object>().Select(f => (string)game.Get("FriendData", "FriendID", f)));
+            Assert.Equal(new[] { "000", "001", "002" }, list.Cast<object>().Select(f => (string)game.Get("FriendData", "SortName", f)));
+            Assert.Equal(2, game.Get("FrdModel", "GetRank", model));
+            game.Set("LucasModel", "Score", 600, game.Get("ObjectManager", "MyLucasModel"));
+            Assert.Equal("[7]", game.Get("FrdModel", "GetFrdsBeatedList", model));
+        }
+    }
+
+    [Fact]
+    public void AloneInTheRankingTheRoundBeatsNoFriendsWithoutDividingByZero()
+    {
+        using (Game game = new Game())
+        {
+            ToSettle(game, "Countting");
+            Assert.Equal("0%", game.Get("GameOverCounttingView", "BeastPercentStr", Find(game, "GameOverCounttingView")));
+        }
+    }
+}
