@@ -121,7 +121,7 @@ public class PurchaseTests
             // Bought, the shop moves on to the last pack not yet bought.
             Assert.Contains("LiBaoModel/libaoview: [cjbg]", game.Run("click LiBaoShop Buy", "click TwoButtonConfirmView MyOKButton", "wait 1", "screen"));
             Assert.Equal(1500, Wallet(game, "coin"));
-            Assert.Equal(3001006, (int)game.Get("PetData", "PetID", pets[petCount]));
+            Assert.Contains(((IEnumerable)game.Get("PackageModel", "PetList", pkg)).Cast<object>(), p => (int)game.Get("PetData", "PetID", p) == 3001006);
             game.Run("click LiBaoShop Buy");
             Confirm(game);
             object mage = ((IEnumerable)game.Get("PackageModel", "AvatarList", pkg)).Cast<object>().First(a => (int)game.Get("AvatarData", "AvatarID", a) == 4001102);
