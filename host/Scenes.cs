@@ -76,11 +76,17 @@ public static class Scenes
             Pet + "/GetAPetGroupObject/GetNewPetLevelSprite: UISprite", Pet + "/GetAPetGroupObject/GetAPetHideGroup",
             "UI Root/SubView/MainView/CoinAddView: NumChangeAnim", "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim",
             "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
+            // The badge of achievements to claim holds its count; the challenge's button holds its text and background.
+            "UI Root/SubView/MainView/NoticeAchiGetNumItem/NoticeAchiGetNumLable: UILabel",
+            "UI Root/SubView/MainView.NoticeAchiGetNumLable = UI Root/SubView/MainView/NoticeAchiGetNumItem/NoticeAchiGetNumLable",
+            "UI Root/NoticeView/ChallengeTaskView/ComButton: UIButton", "UI Root/NoticeView/ChallengeTaskView/ComButton/Label: UILabel",
+            "UI Root/NoticeView/ChallengeTaskView/ComButton/Background: UISprite",
         }.Concat(Refs(N, "PetGroupObject", "PetGroupObject/PetNameLable", "PetGroupObject/PetLevelSprite", "PetGroupObject/MyPetGrid",
             "PetGroupObject/LeveUpButton", "PetGroupObject/LeveUpButton/LeveUpCreamCount", "EggObject", "EggObject/EggNameLable",
             "EggObject/EggDesLable", "PriceObject", "PriceObject/EggPriceLable", "SelectButtonBackgroundSprite",
             "SelectButtonBackgroundSprite/PetSelectLable")).Concat(Refs(Pet + "/GetAPetGroupObject", "GetNewPetPetNameLable",
-            "GetNewPetLevelSprite", "GetAPetHideGroup")).ToArray(),
+            "GetNewPetLevelSprite", "GetAPetHideGroup"))
+            .Concat(Enumerable.Range(1, 7).Select(i => "UI Root/SubView/DaylyFeverView/Day" + i + ": DaylyItemView")).ToArray(),
         ["JumpingScene"] = new[]
         {
             "JumpingScene: JumpingScene", "JumpingScene/Main Camera: Camera", "JumpingScene/GamingView: GamingView",

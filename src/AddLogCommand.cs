@@ -20,6 +20,7 @@ public class AddLogCommand : Command
         if (task != null && task.LogType == type)
         {
             task.TimesCurrent += num;
+            ObjectManager.MyTaskModel.SumUp(type, task.TimesCurrent);
         }
     }
 }

@@ -12,6 +12,7 @@ public class BuyPetCommand : Command
         {
             PetData pet = PackageFactory.GetPetData(Convert.ToInt32(table["petId"]), 1);
             ObjectManager.MyPkgModel.AddPet(pet);
+            ObjectManager.MyAchiModel.SumUp(LogRecordTypes.HavePet, ObjectManager.MyPkgModel.PetList.Count);
             NotifyManager.RaiseEvent(NotifyEventTypes.ActionGetAPet.ToString(), new GetAPetEventArgs() { ThePetData = pet });
         }
         else

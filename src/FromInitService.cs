@@ -26,7 +26,7 @@ public class FromInitService
 			//连续登录奖励重置
 			System.DateTime yestoday = System.DateTime.Now;
 			yestoday = yestoday.AddDays(-1);
-			FromUser.getInstance().loginPrIzeStatus = 0;
+			FromUser.getInstance().loginPrIzeStatus = 1;
 			//连续登录奖励处理
 			if(yestoday.Date.ToString() == lastLogin.Date.ToString())
 			{

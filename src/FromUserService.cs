@@ -528,6 +528,7 @@ public class FromUserService
 				totalTaskPrize += FromUser.getInstance().getTaskPrize(key);
 			}
 		});
+		FromUser.getInstance().coin += totalTaskPrize;
 
 		Hashtable table = new Hashtable();
 		table["exp"] = Convert.ToInt32(isExpStrike);
@@ -587,7 +588,7 @@ public class FromUserService
     {
         ChallengeTaskConfigData taskData = FromUser.getInstance().dayChangeTask;
         int playNum = FromUser.getInstance().getTodayValue(taskData.TaskType.ToString());
-        if (playNum > Convert.ToInt32(taskData.Condition[FromUser.getInstance().changeTaskStatus]))
+        if (playNum >= Convert.ToInt32(taskData.Condition[FromUser.getInstance().changeTaskStatus]))
         {
             FromUser.getInstance().diamond += Convert.ToInt32(taskData.prizeCount[FromUser.getInstance().changeTaskStatus]);
             FromUser.getInstance().changeTaskStatus++;
@@ -713,7 +714,9 @@ public class FromUserService
 
             FromUser.getInstance().loginPrIzeStatus = 0;
             FromUser.getInstance().coin += price;
-            response(itemID, null, RET_TYPE.SUCESS);
+            Hashtable table = new Hashtable();
+            table["coin"] = price;
+            response(itemID, table, RET_TYPE.SUCESS);
         }
     }
 }

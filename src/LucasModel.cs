@@ -49,13 +49,26 @@ public class LucasModel : Notifier
     public int Score
     {
         get { return m_score; }
-        set { int old = m_score; m_score = value; NotifyPropertyChanged("Score", new NumChangeArgs() { Num = value - old }); }
+        set
+        {
+            int old = m_score;
+            m_score = value;
+            NotifyPropertyChanged("Score", new NumChangeArgs() { Num = value - old });
+            ObjectManager.MyTaskModel.SumUp(LogRecordTypes.GetScore, value);
+            ObjectManager.MyTaskModel.SumUp(LogRecordTypes.HaveScore, value);
+        }
     }
 
     public int Coin
     {
         get { return m_coin; }
-        set { int old = m_coin; m_coin = value; NotifyPropertyChanged("Coin", new NumChangeArgs() { Num = value - old }); }
+        set
+        {
+            int old = m_coin;
+            m_coin = value;
+            NotifyPropertyChanged("Coin", new NumChangeArgs() { Num = value - old });
+            ObjectManager.MyTaskModel.SumUp(LogRecordTypes.GetCoin, value);
+        }
     }
 
     public int Exp
@@ -75,6 +88,7 @@ public class LucasModel : Notifier
             int old = m_posLevel;
             m_posLevel = value;
             NotifyPropertyChanged("PosLevel", new NumChangeArgs() { Num = value - old });
+            ObjectManager.MyTaskModel.SumUp(LogRecordTypes.HaveArrive, value);
             if (value > old)
             {
                 RaiseEvent(NotifyEventTypes.EventLucasPosChange.ToString(), new NumChangeArgs() { Num = value });

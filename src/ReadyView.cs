@@ -444,6 +444,11 @@ public class ReadyView : View
     private void GetChallengeTask(NotifyArgs e)
     {
         ChallengeTaskData cData = ObjectManager.MyPkgModel.ChallengeTaskData;
+        // 每日挑战这一阶段已完成时弹出领奖
+        if (cData.stage < cData.totalStage && cData.value >= int.Parse(cData.needValue[cData.stage]))
+        {
+            SceneManager.UINotice(UINoticeStatus.ChallengeTask);
+        }
         // The task notifier is hidden only when all three gift packs have a pay value other than
         // -1.
         if (FromUser.getInstance().getPayValue("com.ellelin.jump.newGift") != -1 && FromUser.getInstance().getPayValue("com.ellelin.jump.playGift") != -1  && FromUser.getInstance().getPayValue("com.ellelin.jump.manGift") != -1)

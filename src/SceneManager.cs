@@ -186,6 +186,15 @@ public class SceneManager
         MySubView.PropagandaView.SetData(type);
     }
 
+    /// <summary>
+    /// 每日登录奖励, day 为连续登录的第几天.
+    /// </summary>
+    public static void UIChangeToDaylyFever(int day)
+    {
+        UIChangeTo(UIStatus.MainView, UIMainSubStatus.DaylyFever);
+        MySubView.DaylyFeverView.SetData(day);
+    }
+
     public static void UIChangeToPersonalInfo(FriendData data)
     {
         PushPage();
@@ -310,9 +319,10 @@ public class SceneManager
                 popup = notice.diamondShopView.gameObject;
                 notice.diamondShopView.cancel = cancel;
                 break;
+            case UINoticeStatus.ChallengeTask:
             case UINoticeStatus.CloseChallengeTask:
                 popup = notice.ChallengeTaskView.gameObject;
-                show = false;
+                show = status == UINoticeStatus.ChallengeTask;
                 break;
             case UINoticeStatus.CloseFangchenmi:
                 popup = Find<FangchenmiNoticeView>().gameObject;

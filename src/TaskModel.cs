@@ -17,6 +17,17 @@ public class TaskModel : Notifier
         NotifyPropertyChanged("TaskOK", null);
     }
 
+    /// <summary>
+    /// 这一局这类记录达到 total 时, 完成今天的任务.
+    /// </summary>
+    public void SumUp(LogRecordTypes type, int total)
+    {
+        if (TaskChoice != null && !TaskChoice.TaskSucess && TaskChoice.LogType == type && total >= TaskChoice.CountNeed)
+        {
+            ServiceManager.Instance.Request(ServiceManager.Instance._AchiService.FinishTaskAction, TaskChoice.ID.ToString());
+        }
+    }
+
     public void RqtDelTask(string taskID)
     {
         ServiceManager.Instance.Request(ServiceManager.Instance._AchiService.DelTaskAction, taskID);

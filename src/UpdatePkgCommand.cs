@@ -32,7 +32,7 @@ public class UpdatePkgCommand : Command
         pkg.ExpNeed = (int)FromInitData.getToNextLevelExp(pkg.Level);
         PlayerSetting.GameID = user["user_id"].ToString();
         PlayerSetting.IsGuide = Convert.ToInt32(user["newGuide"]) == 1;
-        PlayerSetting.IsGetDaylyPrize = Convert.ToInt32(user["loginPrIzeStatus"]) == 0;
+        PlayerSetting.IsGetDaylyPrize = Convert.ToInt32(user["loginPrIzeStatus"]) == 1;
         string curPet = user["cur_pet"].ToString();
         string curAvatar = user["cur_avatar"].ToString();
 

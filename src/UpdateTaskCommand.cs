@@ -10,7 +10,6 @@ public class UpdateTaskCommand : Command
     public void Execute(Hashtable table)
     {
         Hashtable task = ObjectConvertor<object>.Object2Hashtable(table["task"]);
-        int level = ObjectManager.MyPkgModel.Level;
         ObjectManager.MyTaskModel.TaskList.Clear();
         foreach (TaskData config in new ConfigDB<TaskData>("Tasks")._dataTable.OrderBy(item => item.ID))
         {
@@ -26,7 +25,7 @@ public class UpdateTaskCommand : Command
             data.SimpleDescription = config.SimpleDescription;
             data.LogType = config.LogType;
             data.CountNeed = Convert.ToInt32(item["amount"]);
-            data.RewardCoins = Convert.ToInt32(item["Bprize"]) + Convert.ToInt32(item["rate"]) * level;
+            data.RewardCoins = FromUser.getInstance().getTaskPrize(key);
             data.TaskSucess = Convert.ToInt32(task[key]) >= 1;
             ObjectManager.MyTaskModel.TaskList.Add(data);
         }

@@ -143,8 +143,9 @@ public class UserService : Service
     {
         if (theType == RET_TYPE.SUCESS_GATE_RET)
         {
-            PlayerSetting.IsGetDaylyPrize = true;
+            PlayerSetting.IsGetDaylyPrize = false;
             ObjectManager.MyPkgModel.AddCoin(Convert.ToInt32(responeHashtable["coin"]));
+            SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready);
         }
     }
 }

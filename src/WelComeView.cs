@@ -98,7 +98,7 @@ public class WelComeView : View
         }
         else if (PlayerSetting.IsGetDaylyPrize)
         {
-            SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready);
+            SceneManager.UIChangeToDaylyFever(FromUser.getInstance().loginCount);
         }
         else if (ObjectManager.MyPkgModel.Level <= 4)
         {

@@ -913,6 +913,7 @@ public enum UINoticeStatus
     Rescue,
     CloseRescue,
     GameDiamondShop,
+    ChallengeTask,
     CloseChallengeTask,
     CloseFangchenmi,
     CloseNoticeInfo,

@@ -12,8 +12,12 @@ public class RoundTests
     {
         Game game = new Game();
         game.Set("FromUser", "newGuide", 0, game.User);
+        // today's login prize already taken: the start goes to Ready (or a promotion, which returns to it)
+        game.Set("FromUser", "lastLoginTime", game.Call("UnixTime", "getNowTimeInt", null), game.User);
+        game.Set("FromUser", "loginPrIzeStatus", 0, game.User);
         before?.Invoke(game);
         game.Login();
+        game.Run("click PropagandaView MyReturnButton");
         game.Run(picks);
         game.Run("click ReadyView MyBeginButton", "wait 2");
         return game;
