@@ -18,6 +18,11 @@ public static class Scenes
     {
         return paths.Select(p => Pet + "." + p.Split('/').Last() + " = " + root + "/" + p);
     }
+    // A sprite under the parent for each name (inactive with "-"), its sprite named prefix + name.
+    static IEnumerable<string> Pictures(string parent, string inactive, string prefix, params string[] names)
+    {
+        return names.SelectMany(n => new[] { inactive + parent + n + ": UISprite", parent + n + ".spriteName = " + prefix + n });
+    }
     static readonly Dictionary<string, string[]> s_scenes = new Dictionary<string, string[]>
     {
         ["splash"] = new[] { "splash: splash" },
@@ -76,7 +81,7 @@ public static class Scenes
             Pet + "/GetAPetGroupObject/GetNewPetLevelSprite: UISprite", Pet + "/GetAPetGroupObject/GetAPetHideGroup",
             "UI Root/SubView/MainView/CoinAddView: NumChangeAnim", "UI Root/SubView/MainView/DiamondAddView: NumChangeAnim",
             "UI Root/SubView/MainView/CreamAddView: NumChangeAnim",
-        }.Concat(Refs(N, "PetGroupObject", "PetGroupObject/PetNameLable", "PetGroupObject/PetLevelSprite", "PetGroupObject/MyPetGrid",
+        }.Concat(Pictures("UI Root/SubView/PropagandaView/", "", "propaganda_", "FirstInGame", "Pet", "Growing", "Avatar")).Concat(Refs(N, "PetGroupObject", "PetGroupObject/PetNameLable", "PetGroupObject/PetLevelSprite", "PetGroupObject/MyPetGrid",
             "PetGroupObject/LeveUpButton", "PetGroupObject/LeveUpButton/LeveUpCreamCount", "EggObject", "EggObject/EggNameLable",
             "EggObject/EggDesLable", "PriceObject", "PriceObject/EggPriceLable", "SelectButtonBackgroundSprite",
             "SelectButtonBackgroundSprite/PetSelectLable")).Concat(Refs(Pet + "/GetAPetGroupObject", "GetNewPetPetNameLable",
@@ -107,7 +112,10 @@ public static class Scenes
             "JumpingScene/TextFactory.EffectCoinPref = @EffectText", "JumpingScene/TextFactory.EffectClearPref = @EffectText",
             "JumpingScene/TextFactory.EffectScorePref = @EffectText", "JumpingScene/TextFactory.EffectBrklinePref = @EffectText",
             "JumpingScene/Camera3DView: Camera3DView Camera", "JumpingScene/RootPanelManager: RootPanelManager",
-        },
+            // The new player's guide: a picture for each guide GuideAbility shows, and the screen at its end.
+            "JumpingScene/GuidesManager: GuidesManager", "JumpingScene/GuidesManager.Guides = Click TiltLeft TiltRight Clear Pet BONUS",
+            "-JumpingScene/GuideOverView: GuideOverView UISprite", "JumpingScene/GuideOverView.spriteName = guide_over",
+        }.Concat(Pictures("JumpingScene/GuidesManager/", "-", "guide_", "Click", "TiltLeft", "TiltRight", "Clear", "Pet", "BONUS")).ToArray(),
     };
 
     // A prefab: the components of its root ("Child/Component" puts one on a child; "Component.field=text"

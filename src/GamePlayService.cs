@@ -71,6 +71,7 @@ public class GamePlayService : Service
     /// </summary>
     private void NewGuideEndRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType) {
         SceneManager.UINotice(UINoticeStatus.CloseLoading, string.Empty, string.Empty);
+        new ExitJumpingCommand().Execute();
         if (theType == RET_TYPE.SUCESS_GATE_RET) {
             PlayerSetting.IsGuide = false;
             SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready, UIGameOverSubStatus.Countting);

@@ -18,6 +18,11 @@ public class PlanetModel : Notifier
     /// </summary>
     public List<ItemIDAndPos> NextLevel()
     {
+        // 新手引导局从引导关卡开始
+        if (PlayerSetting.IsGuide && BuiltHeight == 0)
+        {
+            return Place(new XMLHandler(false, true, string.Empty, 1));
+        }
         string id = NetLevelIDs.Count > 0 ? NetLevelIDs.Dequeue() : "10101";
         if (id.StartsWith("0"))
         {

@@ -21,14 +21,14 @@ public class PropagandaView : View
     }
 
     /// <summary>
-    /// 新玩家开始引导局, 其他的去对应的商店.
+    /// 新玩家开始引导局, 其他的去对应的商店; 都从准备界面出发, 商店返回时回到准备界面.
     /// </summary>
     private void MyGoButton()
     {
+        SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready);
         switch (m_type)
         {
             case PropagandaType.FirstInGame:
-                SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready);
                 new GamePrepareCommand().Excute();
                 break;
             case PropagandaType.Pet:

@@ -137,7 +137,7 @@ public class WelComeView : View
         else if (ObjectManager.MyPkgModel.Level > 8)
         {
             // Count > 1 means only players with at least two avatars skip the avatar promotion.
-            if (ObjectManager.MyPkgModel.AvatarList.Count > 1)
+            if (ObjectManager.MyPkgModel.AvatarList.FindAll(item => item.IsOwn).Count > 1)
             {
                 SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Ready);
             }

@@ -3,7 +3,7 @@ using System.Xml;
 using UnityEngine;
 
 /// <summary>
-/// 读关卡 XML (Resources/Levels): 配置文件 Config 列出关卡文件, 关卡文件列出物品 (ID 和位置).
+/// 读关卡 XML (Resources/Levels): 配置文件 Config 列出关卡文件, 关卡文件列出物品 (ID 和位置); 引导关卡是 Guide.
 /// </summary>
 public class XMLHandler
 {
@@ -19,7 +19,7 @@ public class XMLHandler
 
     public XMLHandler(bool isConfig, bool isGuide, string fileName, int difficulty)
     {
-        FileName = isConfig ? "Config" : fileName;
+        FileName = isConfig ? "Config" : isGuide ? "Guide" : fileName;
         MyDifficulty = difficulty;
         XmlDocument doc = new XmlDocument();
         doc.LoadXml((Resources.Load("Levels/" + FileName) as TextAsset).text);
