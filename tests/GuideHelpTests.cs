@@ -29,6 +29,7 @@ public class GuideHelpTests
         game.Set("FromUser", "newGuide", 0, game.User);
         game.Set("FromUser", "exp", (long)game.Call("FromInitData", "getNeedExpToLevel", null, level), game.User);
         game.Set("FromUser", "lastLoginTime", game.Call("UnixTime", "ConvertDateTimeInt", null, DateTime.Now), game.User);
+        game.Set("FromUser", "loginPrIzeStatus", 0, game.User);
         if (!pet) ((Hashtable)game.Get("FromUser", "_bagData", game.User)).Remove("3001008");
         game.Run("click splash onBtnClicked", "wait 3");
         game.Set("UnityEngine.Random", "seed", 1);
@@ -84,8 +85,9 @@ public class GuideHelpTests
         }
         using (Game again = new Game(dataDir))
         {
+            // No guide again: the start goes on to today's login prize, not yet taken.
             string start = again.Login();
-            Assert.Contains("ReadyView/PetButtonLabel", start);
+            Assert.Contains("DaylyFeverView", start);
             Assert.DoesNotContain("Propaganda", start);
         }
     }
