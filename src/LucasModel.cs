@@ -46,14 +46,22 @@ public class LucasModel : Notifier
     private int m_posLevel;
     private List<string> m_bonusWord = new List<string>();
 
+    /// <summary>
+    /// 改变数值, 通知绑定的界面 (NumChangeArgs 为变化量).
+    /// </summary>
+    private void Change(ref int field, int value, string propertyName)
+    {
+        int old = field;
+        field = value;
+        NotifyPropertyChanged(propertyName, new NumChangeArgs() { Num = value - old });
+    }
+
     public int Score
     {
         get { return m_score; }
         set
         {
-            int old = m_score;
-            m_score = value;
-            NotifyPropertyChanged("Score", new NumChangeArgs() { Num = value - old });
+            Change(ref m_score, value, "Score");
             ObjectManager.MyTaskModel.SumUp(LogRecordTypes.GetScore, value);
             ObjectManager.MyTaskModel.SumUp(LogRecordTypes.HaveScore, value);
         }
@@ -64,9 +72,7 @@ public class LucasModel : Notifier
         get { return m_coin; }
         set
         {
-            int old = m_coin;
-            m_coin = value;
-            NotifyPropertyChanged("Coin", new NumChangeArgs() { Num = value - old });
+            Change(ref m_coin, value, "Coin");
             ObjectManager.MyTaskModel.SumUp(LogRecordTypes.GetCoin, value);
         }
     }
@@ -74,7 +80,7 @@ public class LucasModel : Notifier
     public int Exp
     {
         get { return m_exp; }
-        set { int old = m_exp; m_exp = value; NotifyPropertyChanged("Experience", new NumChangeArgs() { Num = value - old }); }
+        set { Change(ref m_exp, value, "Experience"); }
     }
 
     /// <summary>
@@ -85,11 +91,10 @@ public class LucasModel : Notifier
         get { return m_posLevel; }
         set
         {
-            int old = m_posLevel;
-            m_posLevel = value;
-            NotifyPropertyChanged("PosLevel", new NumChangeArgs() { Num = value - old });
+            bool up = value > m_posLevel;
+            Change(ref m_posLevel, value, "PosLevel");
             ObjectManager.MyTaskModel.SumUp(LogRecordTypes.HaveArrive, value);
-            if (value > old)
+            if (up)
             {
                 RaiseEvent(NotifyEventTypes.EventLucasPosChange.ToString(), new NumChangeArgs() { Num = value });
             }

@@ -50,8 +50,7 @@ public class PackageModel : Notifier
 
     public void DelCoin(int num)
     {
-        Coin -= num;
-        NotifyPropertyChanged("Coin", new NumChangeArgs() { Num = -num });
+        AddCoin(-num);
     }
 
     public void AddDiamond(int num)
@@ -62,8 +61,7 @@ public class PackageModel : Notifier
 
     public void DelDiamond(int num)
     {
-        Diamond -= num;
-        NotifyPropertyChanged("Diamond", new NumChangeArgs() { Num = -num });
+        AddDiamond(-num);
     }
 
     public void AddCream(int num)
@@ -74,8 +72,7 @@ public class PackageModel : Notifier
 
     public void DelCream(int num)
     {
-        Cream -= num;
-        NotifyPropertyChanged("Cream", new NumChangeArgs() { Num = -num });
+        AddCream(-num);
     }
 
     public void AddEnergy(int num)
