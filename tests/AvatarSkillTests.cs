@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 /// <summary>The shop's lists, the avatars (browse, buy, select, preview) and the skill upgrades.</summary>
 public class AvatarSkillTests
 {
-    const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
     const string Shop = "click MainView MyShopButton";
     const string Avatars = "click SelectModelView AvatarButton";
     const string Growing = "click SelectModelView GrowingButton";
@@ -23,26 +21,13 @@ public class AvatarSkillTests
         return game;
     }
 
-    internal static object Call(object target, string method, params object[] args)
-    {
-        return target.GetType().GetMethods(All).First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(target, args);
-    }
-
-    /// <summary>The one object of a game class in the scenes.</summary>
-    static object Find(Game game, string type)
-    {
-        Assembly asm = game.User.GetType().Assembly;
-        MethodInfo find = asm.GetType("UnityEngine.Object").GetMethod("FindObjectOfType", new[] { typeof(Type) });
-        return find.Invoke(null, new object[] { asm.GetType(type) });
-    }
-
     static object Avatar(Game game, int id)
     {
         IList list = (IList)game.Get("PackageModel", "AvatarList", game.Get("ObjectManager", "MyPkgModel"));
         return list.Cast<object>().First(a => (int)game.Get("AvatarData", "AvatarID", a) == id);
     }
 
-    static bool Owns(Game game, string id) { return (bool)Call(game.User, "bagHasItem", id); }
+    static bool Owns(Game game, string id) { return (bool)game.Call(null, "bagHasItem", game.User, id); }
 
     [Fact]
     public void TheShopListsPetsEggsAvatarsAndSkillsAndItsTabsSwitch()
@@ -77,9 +62,9 @@ public class AvatarSkillTests
             string magician = game.Run("press 500 400", "move 200 400", "release", "screen");
             Assert.Contains("AvatarModel/AvatarName: 魔术师", magician);
             Assert.Contains("AvatarModel/ScoreAdd/Label: +10%", magician);
-            object model = game.Get("AvatarmodelView", "CurrenAvatar", Find(game, "AvatarmodelView"));
+            object model = game.Get("AvatarmodelView", "CurrenAvatar", game.Find("AvatarmodelView"));
             Assert.Equal("Magician(Clone)", game.Get("GameObject", "name", model));
-            Assert.NotNull(Call(Call(Call(model, "get_transform"), "FindChild", "Avatar"), "GetComponent", game.User.GetType().Assembly.GetType("UnityEngine.Animation")));
+            Assert.NotNull(game.Call(null, "GetComponent", game.Call(null, "FindChild", game.Call(null, "get_transform", model), "Avatar"), game.TypeOf("UnityEngine.Animation")));
             Assert.Contains("AvatarModel/AvatarName: 忍者", game.Run("click AvatarmodelView SelectLeftItemButton", "screen"));
         }
     }
@@ -96,7 +81,7 @@ public class AvatarSkillTests
             Assert.Contains("AvatarTable/Ninja/SelectFlag: [icon_ygm]", game.Run("click ShopView MyAvatarButton", "wait 1", "screen"));
             Assert.Contains("AvatarModel/SelectGroup/lable: 特卖礼包", game.Run(Right, Right, Right, "screen"));
             game.Run(Buy, "wait 1");
-            Assert.Equal(3, game.Get("LiBaoShop", "currentlibaoid", Find(game, "LiBaoShop")));
+            Assert.Equal(3, game.Get("LiBaoShop", "currentlibaoid", game.Find("LiBaoShop")));
             Assert.False(Owns(game, "4001102"));
         }
     }
@@ -117,7 +102,7 @@ public class AvatarSkillTests
             Assert.True((bool)again.Get("AvatarData", "IsUsing", Avatar(again, 4001002)));
             Assert.False((bool)again.Get("AvatarData", "IsUsing", Avatar(again, 4001001)));
             again.Run("click PropagandaView MyReturnButton", "wait 1");
-            object ready = again.Get("ReadyView", "CurrentAvatar", Find(again, "ReadyView"));
+            object ready = again.Get("ReadyView", "CurrentAvatar", again.Find("ReadyView"));
             Assert.Equal("Ninja(Clone)", again.Get("GameObject", "name", ready));
             again.Run("click ReadyView MyBeginButton", "wait 1");
             Assert.Equal("Ninja", again.Get("LucasModel", "InitAvatarName", again.Get("ObjectManager", "MyLucasModel")));
@@ -175,7 +160,7 @@ public class AvatarSkillRuleTests
             object pkg = game.Get("ObjectManager", "MyPkgModel");
             foreach (string id in new[] { "4001003", "4000999", "5001001", "4001101" })
             {
-                AvatarSkillTests.Call(pkg, "RqtBuyItem", id);
+                game.Call(null, "RqtBuyItem", pkg, id);
                 game.Run("wait 0.1");
             }
             Assert.Equal(1000, game.Get("FromUser", "coin", game.User));
@@ -214,7 +199,7 @@ public class AvatarSkillRuleTests
             Assert.Contains("GrowingTable/经验暴击/Level: LV100", max);
             Assert.DoesNotContain("GrowingTable/经验暴击/PriceItem", max);
             object pkg = game.Get("ObjectManager", "MyPkgModel");
-            AvatarSkillTests.Call(pkg, "RqtUpgradeSkill", "6001001", 100);
+            game.Call(null, "RqtUpgradeSkill", pkg, "6001001", 100);
             game.Run("wait 0.1");
             Assert.Equal(1500, game.Get("FromUser", "coin", game.User));
             Assert.Equal(100, Convert.ToInt32(((Hashtable)game.Get("FromUser", "_propertyDataArr", game.User))["6001001"]));

@@ -14,8 +14,6 @@ public class GuideHelpTests
         return shown;
     }
 
-    static object Lucas(Game game, string member) { return game.Get(null, member, game.Get("ObjectManager", "MyLucasModel")); }
-
     static float HeroY(Game game)
     {
         object hero = game.Call("PlaneLucasFactory", "GetLucas", game.Get("PlaneLucasFactory", "Instance"));
@@ -26,10 +24,8 @@ public class GuideHelpTests
     static Game Start(int level, bool pet)
     {
         Game game = new Game();
-        game.Set("FromUser", "newGuide", 0, game.User);
+        game.PastTheGuide();
         game.Set("FromUser", "exp", (long)game.Call("FromInitData", "getNeedExpToLevel", null, level), game.User);
-        game.Set("FromUser", "lastLoginTime", game.Call("UnixTime", "ConvertDateTimeInt", null, DateTime.Now), game.User);
-        game.Set("FromUser", "loginPrIzeStatus", 0, game.User);
         if (!pet) ((Hashtable)game.Get("FromUser", "_bagData", game.User)).Remove("3001008");
         game.Run("click splash onBtnClicked", "wait 3");
         game.Set("UnityEngine.Random", "seed", 1);
@@ -71,7 +67,7 @@ public class GuideHelpTests
             foreach (string g in new[] { "TiltLeft", "TiltRight", "Clear", "Pet" }) Assert.Contains("GuidesManager/" + g + ": [guide_" + g + "]", guides);
             // The pet guide holds the hero in the air until it is clicked away.
             float y = HeroY(game);
-            Assert.True((bool)Lucas(game, "Stop"));
+            Assert.True((bool)game.Lucas("Stop"));
             game.Run("wait 2");
             Assert.Equal(y, HeroY(game));
             game.Run("click GuidesManager OnGuideClick", "wait 1.5");

@@ -13,13 +13,6 @@ public class MainScreenTests
     }
 
     /// <summary>A static method of a game class; enum arguments are given by name.</summary>
-    static object Call(Game game, string type, string method, params object[] args)
-    {
-        System.Reflection.MethodInfo m = game.Get("ObjectManager", "MyPkgModel").GetType().Assembly.GetType(type).GetMethods()
-            .First(x => x.Name == method && x.GetParameters().Length == args.Length);
-        return m.Invoke(null, m.GetParameters().Zip(args, (p, a) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, (string)a) : a).ToArray());
-    }
-
     static void SetUser(Game game, string member, object value)
     {
         game.Set("FromUser", member, value, game.User);
@@ -72,24 +65,24 @@ public class MainScreenTests
             string[] panel = { "ReadyView", "RankView", "MissionView", "SettingView", "ShopView", "DiamondShopView", "BuyEnegyView", "BuyCoinView", "BuyCreamView", "PersonalInfoView", "HelpView", "PropagandaView", "DaylyFeverView", "NearByView", "AvartarPreviewView" };
             for (int i = 0; i < status.Length; i++)
             {
-                Call(game, "SceneManager", "UIChangeTo", "MainView", status[i]);
+                game.Call("SceneManager", "UIChangeTo", null, "MainView", status[i]);
                 Assert.Equal(new[] { panel[i] }, panel.Where(p => Shown(game, p)));
             }
-            Call(game, "SceneManager", "UIChangeTo", "GameOver", "Ready", "LevelUp");
+            game.Call("SceneManager", "UIChangeTo", null, "GameOver", "Ready", "LevelUp");
             Assert.True(Shown(game, "GameOverLevelUpView") && !Shown(game, "GameOverCounttingView") && !Shown(game, "SubView"));
-            Call(game, "SceneManager", "UIChangeTo", "MainView", "Ready");
+            game.Call("SceneManager", "UIChangeTo", null, "MainView", "Ready");
             Assert.True(!Shown(game, "GameOverView") && Shown(game, "ReadyView"));
 
             System.Collections.ICollection stack = (System.Collections.ICollection)game.Get("SceneManager", "FromPageStack");
-            Call(game, "SceneManager", "UIChangeToShop", "SelectShop", "Egg");
-            Call(game, "SceneManager", "UIChangeToHelp", "Prop", false, "Egg");
+            game.Call("SceneManager", "UIChangeToShop", null, "SelectShop", "Egg");
+            game.Call("SceneManager", "UIChangeToHelp", null, "Prop", false, "Egg");
             Assert.Equal(2, stack.Count);
-            Call(game, "SceneManager", "Back");
+            game.Call("SceneManager", "Back", null);
             Assert.Equal("Shop", game.Get("SceneManager", "SubState").ToString());
             Assert.True(Shown(game, "SelectModel") && stack.Count == 1);
-            Call(game, "SceneManager", "Back");
+            game.Call("SceneManager", "Back", null);
             Assert.True((bool)game.Get("SceneManager", "isReady") && stack.Count == 0);
-            Call(game, "SceneManager", "Back");
+            game.Call("SceneManager", "Back", null);
             Assert.True((bool)game.Get("SceneManager", "isReady"));
         }
     }
@@ -123,19 +116,19 @@ public class MainScreenTests
             };
             foreach (string[] p in pairs)
             {
-                Call(game, "SceneManager", "UINotice", p[0], "文字", "");
+                game.Call("SceneManager", "UINotice", null, p[0], "文字", "");
                 Assert.Contains(p[2] + ": 文字", game.Run("screen"));
-                Call(game, "SceneManager", "UINotice", p[1]);
+                game.Call("SceneManager", "UINotice", null, p[1]);
                 Assert.DoesNotContain(p[2], game.Run("screen"));
             }
-            Call(game, "SceneManager", "UINotice", "GameDiamondShop", null, null, "", "", "");
+            game.Call("SceneManager", "UINotice", null, "GameDiamondShop", null, null, "", "", "");
             Assert.True(Shown(game, "GameDiamondShopView"));
-            Call(game, "SceneManager", "UINotice", "Rescue", null, null, "复活", "", "");
+            game.Call("SceneManager", "UINotice", null, "Rescue", null, null, "复活", "", "");
             Assert.False(Shown(game, "GameDiamondShopView"));
 
-            Call(game, "SceneManager", "UINotice", "Warming", "当心", "");
-            Call(game, "SceneManager", "ShowToast", "", "吐司");
-            Call(game, "SceneManager", "UITip", "小贴士");
+            game.Call("SceneManager", "UINotice", null, "Warming", "当心", "");
+            game.Call("SceneManager", "ShowToast", null, "", "吐司");
+            game.Call("SceneManager", "UITip", null, "小贴士");
             string shown = game.Run("wait 0.6", "screen");
             Assert.Contains("WarmingView/Contents: 当心", shown);
             Assert.Contains("toastView/lable: 吐司", shown);

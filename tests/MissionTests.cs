@@ -11,9 +11,7 @@ public class MissionTests
     static Game Player(Action<Game> before = null)
     {
         Game game = new Game();
-        game.Set("FromUser", "newGuide", 0, game.User);
-        game.Set("FromUser", "lastLoginTime", game.Call("UnixTime", "getNowTimeInt", null), game.User);
-        game.Set("FromUser", "loginPrIzeStatus", 0, game.User);
+        game.PastTheGuide();
         before?.Invoke(game);
         game.Login();
         return game;

@@ -17,10 +17,7 @@ public class PurchaseTests
     /// <summary>Calls a SceneManager method as the code's own callers do (enum arguments by name).</summary>
     static void Scene(Game game, string method, params string[] args)
     {
-        Assembly code = game.User.GetType().Assembly;
-        MethodInfo m = code.GetType("SceneManager").GetMethods().First(x => x.Name == method && x.GetParameters().Length == args.Length);
-        object[] values = m.GetParameters().Select((p, i) => p.ParameterType.IsEnum ? Enum.Parse(p.ParameterType, args[i]) : (object)args[i]).ToArray();
-        m.Invoke(null, values);
+        game.Call("SceneManager", method, null, args);
         game.Run("wait 1");
     }
 

@@ -11,10 +11,7 @@ public class RoundTests
     static Game Round(Action<Game> before = null, params string[] picks)
     {
         Game game = new Game();
-        game.Set("FromUser", "newGuide", 0, game.User);
-        // today's login prize already taken: the start goes to Ready (or a promotion, which returns to it)
-        game.Set("FromUser", "lastLoginTime", game.Call("UnixTime", "getNowTimeInt", null), game.User);
-        game.Set("FromUser", "loginPrIzeStatus", 0, game.User);
+        game.PastTheGuide();
         before?.Invoke(game);
         game.Login();
         game.Run("click PropagandaView MyReturnButton");
@@ -22,8 +19,6 @@ public class RoundTests
         game.Run("click ReadyView MyBeginButton", "wait 2");
         return game;
     }
-
-    static object Lucas(Game game, string member) { return game.Get(null, member, game.Get("ObjectManager", "MyLucasModel")); }
 
     static float Y(Game game, object component)
     {
@@ -59,10 +54,10 @@ public class RoundTests
             dataDir = game.DataDir;
             game.Run(Jump, "release", "wait 1.5", Jump, "release", "wait 1.5");
             Assert.Contains("GamingView/CoinLable: 5", game.Run("screen"));
-            Assert.Equal(2, Lucas(game, "PosLevel"));
+            Assert.Equal(2, game.Lucas("PosLevel"));
             game.Run(Jump, "move 340 300", "wait 14", "release", "wait 4");
             Assert.Contains("RescueNoticView/Lable: 立即复活", game.Run("screen"));
-            int coin = (int)Lucas(game, "Coin");
+            int coin = (int)game.Lucas("Coin");
             game.Run("click RescueNoticView OnRescueButtonClick", "wait 5");
             Assert.Contains("GameOverCounttingView/CoinLable: +" + coin, game.Run("screen"));
             game.Run("click GameOverCounttingView RecieveReturnButton", "wait 1");
@@ -82,15 +77,15 @@ public class RoundTests
         {
             game.Set(null, "Type", game.Enum("LucasTypes", "Ninja"), game.Get("ObjectManager", "MyLucasModel"));
             game.Run(Jump, "wait 0.2");
-            Assert.Equal("Jump", Lucas(game, "State").ToString());
+            Assert.Equal("Jump", game.Lucas("State").ToString());
             game.Run("release", Jump);
-            Assert.Equal("DJump", Lucas(game, "State").ToString());
+            Assert.Equal("DJump", game.Lucas("State").ToString());
             game.Run("release", "wait 3");
             game.Set(null, "Type", game.Enum("LucasTypes", "Paratrooper"), game.Get("ObjectManager", "MyLucasModel"));
             game.Run(Jump, "wait 1");
-            Assert.Equal("Glide", Lucas(game, "State").ToString());
+            Assert.Equal("Glide", game.Lucas("State").ToString());
             game.Run("release");
-            Assert.Equal("GlideEnd", Lucas(game, "State").ToString());
+            Assert.Equal("GlideEnd", game.Lucas("State").ToString());
         }
     }
 
@@ -142,7 +137,7 @@ public class RoundTests
     {
         using (Game game = Round(g => g.Set("FromUser", "exp", 4000L, g.User), "click 4 OnClick"))
         {
-            Assert.Equal("Rush", Lucas(game, "State").ToString());
+            Assert.Equal("Rush", game.Lucas("State").ToString());
             Assert.Contains("icon_rocket", game.Run("screen"));
             Assert.Equal(200, game.Get(null, "Coin", game.Get("ObjectManager", "MyPkgModel")));
         }
@@ -155,14 +150,14 @@ public class RoundTests
         {
             FirstIs(game, "PhyItemView", "PhyItemModel", "SpringModel", "Spring", m => game.Set(null, "SpeedAddY", 700f, m));
             game.Run(Jump, "release", "wait 2");
-            Assert.True((int)Lucas(game, "PosLevel") >= 4);
+            Assert.True((int)game.Lucas("PosLevel") >= 4);
         }
         using (Game game = Round())
         {
             FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
             game.Run(Jump, "release", "wait 1");
-            Assert.Equal(0, Lucas(game, "Life"));
-            Assert.Equal("Dying", Lucas(game, "State").ToString());
+            Assert.Equal(0, game.Lucas("Life"));
+            Assert.Equal("Dying", game.Lucas("State").ToString());
         }
     }
 
@@ -176,11 +171,11 @@ public class RoundTests
             game.Run("wait 5");
             string fever = game.Run("screen");
             Assert.Contains("TimeCountter: [fever_bar]", fever);
-            Assert.Equal("InFeverTime", Lucas(game, "State").ToString());
+            Assert.Equal("InFeverTime", game.Lucas("State").ToString());
             Assert.Equal(1, game.Get("AchiModel", "EnterfeverTimes"));
             game.Run("wait 15");
-            Assert.Equal("Stand", Lucas(game, "State").ToString());
-            Assert.Empty((IList)Lucas(game, "BonusWord"));
+            Assert.Equal("Stand", game.Lucas("State").ToString());
+            Assert.Empty((IList)game.Lucas("BonusWord"));
         }
     }
 
@@ -196,7 +191,7 @@ public class RoundTests
             game.Run("wait 12");
             object theme = game.Get("ThemeManager", "Instance");
             Assert.Equal("BG_Island", game.Get(null, "CrtBGLayer", theme).ToString());
-            Assert.Equal("Stand", Lucas(game, "State").ToString());
+            Assert.Equal("Stand", game.Lucas("State").ToString());
         }
     }
 
@@ -208,7 +203,7 @@ public class RoundTests
             game.Set("SDKManager", "Paid", true, game.Get("SDKManager", "getInstance"));
             FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
             game.Run(Jump, "release", "wait 5", "click RescueNoticView OnRescueButtonClick", "wait 1");
-            Assert.Equal("Rescue", Lucas(game, "State").ToString());
+            Assert.Equal("Rescue", game.Lucas("State").ToString());
             Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
             Assert.DoesNotContain("RescueNoticView", game.Run("screen"));
         }

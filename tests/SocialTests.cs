@@ -1,25 +1,17 @@
 using System;
 using System.Collections;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 public class SocialTests
 {
     /// <summary>A static method of a game class, with enum arguments given by name.</summary>
-    static object Call(Game game, string type, string method, params object[] args)
-    {
-        Type t = game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType(type);
-        MethodInfo m = t.GetMethods(BindingFlags.Public | BindingFlags.Static).First(x => x.Name == method && x.GetParameters().Length == args.Length);
-        return m.Invoke(null, args.Select((a, i) => m.GetParameters()[i].ParameterType.IsEnum ? Enum.Parse(m.GetParameters()[i].ParameterType, (string)a) : a).ToArray());
-    }
-
     /// <summary>Logs in, goes to Ready (which asks for the friends) and shows the end of a round.</summary>
     static void ToSettle(Game game, string over)
     {
         game.Login();
         game.Run("click PropagandaView MyReturnButton", "wait 1");
-        Call(game, "SceneManager", "UIChangeTo", "GameOver", "Ready", over);
+        game.Call("SceneManager", "UIChangeTo", null, "GameOver", "Ready", over);
         game.Run("wait 2");
     }
 
@@ -28,12 +20,6 @@ public class SocialTests
     {
         ToSettle(game, "LevelUp");
         return game.Run("click LevelChange GameRetrunButton", "wait 1", "screen");
-    }
-
-    /// <summary>The active object of a game class.</summary>
-    static object Find(Game game, string type)
-    {
-        return Call(game, "UnityEngine.Object", "FindObjectOfType", game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType(type));
     }
 
     [Fact]
@@ -47,7 +33,7 @@ public class SocialTests
             Assert.Contains("RankView/Table/000/RecordLable: 12,345", screen);
             Assert.Contains("RankView/Table/000/RankSprite: [icon_1]", screen);
             Assert.DoesNotContain("RankView/Table/001", screen);
-            Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("RankViewRankItem", "SendButton", Find(game, "RankViewRankItem"))));
+            Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("RankViewRankItem", "SendButton", game.Find("RankViewRankItem"))));
         }
     }
 
@@ -75,12 +61,12 @@ public class SocialTests
         {
             game.Login();
             game.Run("click PropagandaView MyReturnButton", "wait 1");
-            Call(game, "SceneManager", "UIChangeTo", "MainView", "EnergyShop");
+            game.Call("SceneManager", "UIChangeTo", null, "MainView", "EnergyShop");
             string shop = game.Run("wait 1", "screen");
             Assert.Contains("BuyEnegyView/TipBeSendLabel: 被赠送体力：0/10", shop);
             Assert.Contains("BuyEnegyView/TipAskLabe: 已索要体力：0/10", shop);
             game.Run("click BuyEnegyView GetEnergyFromFrd", "wait 1");
-            object table = game.Get("GetEnergyFromFrdView", "DataTable", Find(game, "GetEnergyFromFrdView"));
+            object table = game.Get("GetEnergyFromFrdView", "DataTable", game.Find("GetEnergyFromFrdView"));
             Assert.Equal(0, game.Get("Transform", "childCount", game.Get("Component", "transform", table)));
             Assert.Equal("", game.Run("click GetEnergyFromFrdView MyReturnButton", "wait 1"));
             Assert.Contains("no active object", game.Run("click GetEnergyFromFrdView MyReturnButton"));
@@ -96,7 +82,7 @@ public class SocialTests
             ToSettle(game, "Countting");
             string share = game.Run("click GameOverCounttingView OnShareButton", "wait 1", "screen");
             Assert.Contains("NoticeView/ShareView/DetailLable: 我这次得了0分，快来挑战我吧！", share);
-            object view = Find(game, "ShareView");
+            object view = game.Find("ShareView");
             game.Run("click ShareView QQKongJianButton");
             Assert.True((bool)game.Get("GameObject", "activeSelf", game.Get("ShareView", "ShareGroup", view)));
             Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("ShareView", "SelectGroup", view)));
@@ -111,7 +97,7 @@ public class SocialTests
         using (Game game = new Game())
         {
             ToRank(game);
-            object texture = game.Get("UITexture", "mainTexture", game.Get("RankViewRankItem", "NetTextrue", Find(game, "RankViewRankItem")));
+            object texture = game.Get("UITexture", "mainTexture", game.Get("RankViewRankItem", "NetTextrue", game.Find("RankViewRankItem")));
             object pictures = game.Get("AssetLoadingManager", "NetTextrueCollection", game.Get("AssetLoadingManager", "Instance"));
             Assert.NotNull(texture);
             Assert.Same(((IDictionary)pictures)["491"], texture);
@@ -143,7 +129,7 @@ public class SocialTests
         using (Game game = new Game())
         {
             ToSettle(game, "Countting");
-            Assert.Equal("0%", game.Get("GameOverCounttingView", "BeastPercentStr", Find(game, "GameOverCounttingView")));
+            Assert.Equal("0%", game.Get("GameOverCounttingView", "BeastPercentStr", game.Find("GameOverCounttingView")));
         }
     }
 }
