@@ -71,15 +71,17 @@ public class GamePauseView :View {
     }
 
 	/// <summary>
-	/// Time resumes only if the rescue dialog is not also open, so resuming never unpauses the game
-	/// under that dialog.
+	/// Time resumes and the popups close only if the rescue dialog is not also open, so resuming never
+	/// unpauses the game under that dialog nor hides it.
 	/// </summary>
 	void MyGoOnButton()
     {
         new PauseJumpingCommand().Retrograde();
         transform.gameObject.SetActive(false);
         if (transform.parent.GetComponent<NoticeView>().RescueNoticView.gameObject.activeSelf == false)
+        {
             Time.timeScale = 1;
-        transform.parent.gameObject.SetActive(false);
+            transform.parent.gameObject.SetActive(false);
+        }
     }
 }

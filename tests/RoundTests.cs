@@ -196,13 +196,14 @@ public class RoundTests
     }
 
     [Fact]
-    public void APaidRescueRevivesTheHeroAndTheRoundGoesOn()
+    public void APaidRescueRevivesTheHeroAndTheRoundGoesOnAlsoAfterAPauseResumedUnderTheOffer()
     {
         using (Game game = Round())
         {
             game.Set("SDKManager", "Paid", true, game.Get("SDKManager", "getInstance"));
             FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
-            game.Run(Jump, "release", "wait 5", "click RescueNoticView OnRescueButtonClick", "wait 1");
+            game.Run(Jump, "release", "wait 5", "click GamingView MyStopButton", "click GamePauseView MyGoOnButton");
+            game.Run("click RescueNoticView OnRescueButtonClick", "wait 1");
             Assert.Equal("Rescue", game.Lucas("State").ToString());
             Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
             Assert.DoesNotContain("RescueNoticView", game.Run("screen"));
