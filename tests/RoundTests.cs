@@ -162,6 +162,29 @@ public class RoundTests
     }
 
     [Fact]
+    public void TheLevelFilesSpringsThrowTheHeroHigher()
+    {
+        foreach (string level in new[] { "10100", "10200" })
+            using (Game game = Round())
+            {
+                object ids = game.Get(null, "NetLevelIDs", game.Get("ObjectManager", "MyPlanetModel"));
+                game.Call(null, "Clear", ids);
+                game.Call(null, "Enqueue", ids, level);
+                object hero = game.Find("LucasBody"), model = game.Get("ObjectManager", "MyLucasModel");
+                Func<float, float, object> at = (x, y) => Activator.CreateInstance(game.TypeOf("UnityEngine.Vector3"), x, y, 0f);
+                game.Set(null, "position", at(0, 1000), game.Get(null, "transform", hero));
+                game.Run("wait 0.05");
+                object spring = ((IList)game.Get("PhyItemView", "All")).Cast<object>().Single(v => Y(game, v) > 1000 && game.Get(null, "PhyItemModel", v).ToString() == "SpringModel");
+                game.Set(null, "Ground", null, hero);
+                game.Set(null, "MovingSpeed", at(0, 0), model);
+                game.Set(null, "position", at(X(game, spring), Y(game, spring) + 20), game.Get(null, "transform", hero));
+                game.Run("wait 1");
+                Assert.Equal("Spring", game.Lucas("State").ToString());
+                Assert.True(Y(game, hero) > Y(game, spring) + 160);
+            }
+    }
+
+    [Fact]
     public void AFullBonusWordStartsFeverAndTheHeroLandsAfterIt()
     {
         using (Game game = Round())
