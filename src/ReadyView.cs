@@ -328,7 +328,7 @@ public class ReadyView : View
                 // price.
                 this.PriceLable.text = this.GetSelectItemTotalPrice().ToString("N0");
             }
-            else
+            else if (bSelectItem)
             {
                 SceneManager.ShowToast(string.Empty
                     , CommonTools.LanguageEnumToContentString(LanguageType.ItemNeedsLevel_ItemName_Level)

@@ -139,13 +139,13 @@ using UnityEngine;
         private void OnSelectItem()
         {
             UICheckbox uc = this.gameObject.GetComponent<UICheckbox>();
-            // Items that need unlocking open the purchase, with a confirm dialog if the SDK asks
-            // for one, and the click is not passed on as a selection.
+            // A tap that ticks an item that needs unlocking opens the purchase, with a confirm dialog
+            // if the SDK asks for one, and the click is not passed on as a selection.
             if (MyData.ID != 2001003 && MyData.ID != 2001001)
             {
                 MyReadyView.ItemSelect(MyData.ID, uc.isChecked);
             }
-            else if (MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
+            else if (uc.isChecked && MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
             {
                 if (SDKManager.getInstance().isShowPayConfirm())
                 {
@@ -158,7 +158,7 @@ using UnityEngine;
                 }
                 return;
             }
-            else if (MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
+            else if (uc.isChecked && MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
             {
                 if (SDKManager.getInstance().isShowPayConfirm())
                 {

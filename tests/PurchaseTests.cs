@@ -133,19 +133,33 @@ public class PurchaseTests
     }
 
     [Fact]
+    public void ALockedBoostsPromptOrToastAnswersTheTapNotTheUntickOnReturnToReady()
+    {
+        using (Game game = new Game())
+        {
+            game.Login();
+            game.Run("click PropagandaView MyReturnButton", "wait 1", "click 1 OnClick", "click TwoButtonConfirmView MyCancelButton", "click 2 OnClick");
+            Assert.Contains("toastView/lable: 跑鞋需要3级才能使用", game.Run("screen"));
+            string back = game.Run("wait 3", "click MainView MySettingButton", "wait 1", "click SettingView MyReturnButton", "wait 1", "screen");
+            Assert.DoesNotContain("防护罩开启", back);
+            Assert.DoesNotContain("跑鞋需要", back);
+        }
+    }
+
+    [Fact]
     public void UnlocksAndOneKeyUpgradeAreGrantedOnlyWhenPaid()
     {
         using (Game game = new Game())
         {
             game.Login();
-            game.Run("click MainView MyBeginButton", "wait 1", "click 3 OnSelectItem");
+            game.Run("click MainView MyBeginButton", "wait 1", "click 3 OnClick");
             Assert.Contains("SelectGrid/3/NeedLevelLable: 已锁", Confirm(game));
             game.Run("click MainView MyShopButton", "wait 1", "click SelectModelView GrowingButton", "wait 1", "click 金币暴击 MyMaxBuyButton");
             Assert.Contains("金币暴击/Level: LV0", Confirm(game));
             Pay(game);
             game.Run("click 金币暴击 MyMaxBuyButton");
             Assert.Contains("金币暴击/Level: LV100", Confirm(game));
-            game.Run("click MainView MyBeginButton", "wait 1", "click 3 OnSelectItem");
+            game.Run("click MainView MyBeginButton", "wait 1", "click 3 OnClick");
             Assert.Contains("SelectGrid/3/PriceOrNumLable: 免费", Confirm(game));
         }
     }
