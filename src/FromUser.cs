@@ -698,26 +698,31 @@ class FromUser
 	{
 		get 
 		{
-			long[] expArr = new long[100];
-
-			for(int i = 1 ; i <= 100; i++ )
-			{
-				expArr[i-1] = FromInitData.getNeedExpToLevel(i);
-			}
-
-			long expValue = exp;
-
-			for(int i = 100-1; i >= 0; i--)
-			{
-				if(expArr[i] < expValue)
-				{
-					return i;
-				}
-			}
-			
-			return 100;
-
+			return getLevel(exp);
 		}
+	}
+
+	/// <summary>
+	/// The level of this much exp (the settle counts level-ups by it too).
+	/// </summary>
+	public static int getLevel(long expValue)
+	{
+		long[] expArr = new long[100];
+
+		for(int i = 1 ; i <= 100; i++ )
+		{
+			expArr[i-1] = FromInitData.getNeedExpToLevel(i);
+		}
+
+		for(int i = 100-1; i >= 0; i--)
+		{
+			if(expArr[i] < expValue)
+			{
+				return i;
+			}
+		}
+
+		return 100;
 	}
 
 

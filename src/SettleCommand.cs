@@ -9,12 +9,14 @@ public class SettleCommand : Command
         PackageModel pkg = ObjectManager.MyPkgModel;
         int exp = ObjectManager.MyLucasModel.Exp * 2 * (isExpDouble != 0 ? 2 : 1);
         int gainCoin = coin * (isCoinDouble != 0 ? 2 : 1);
-        int oldLevel = pkg.Level;
+        // 升级按服务器的规则 (FromUser.level) 算, 服务器已经加上了这一局的经验.
+        long savedExp = FromUser.getInstance().exp;
+        int levelUp = FromUser.getLevel(savedExp) - FromUser.getLevel(savedExp - exp);
         pkg.AddExp(exp);
-        GameOverView.hasLevelUp = pkg.Level > oldLevel;
+        GameOverView.hasLevelUp = levelUp > 0;
         if (GameOverView.hasLevelUp)
         {
-            gainCoin += 100 * (pkg.Level - oldLevel);
+            gainCoin += 100 * levelUp;
             if (pkg.Energy < 5)
             {
                 pkg.AddEnergy(5 - pkg.Energy);

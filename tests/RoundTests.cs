@@ -92,7 +92,7 @@ public class RoundTests
     [Fact]
     public void TheRoundsExpLevelsThePlayerUpWithTheLevelBonus()
     {
-        using (Game game = Round())
+        using (Game game = Round(g => g.Set("FromUser", "exp", 100L, g.User)))
         {
             game.Set(null, "Exp", 100, game.Get("ObjectManager", "MyLucasModel"));
             game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
@@ -103,6 +103,21 @@ public class RoundTests
             Assert.Contains("MainView/LVLable: 2", main);
             Assert.Contains("MainView/CoinNumLable: 600", main);
             Assert.Contains("MainView/EnergyNumSprite: [2_5]", main);
+            Assert.Equal(600, game.Get("FromUser", "coin", game.User));
+        }
+    }
+
+    [Fact]
+    public void ExpExactlyOnALevelsBoundaryLevelsUpNeitherOnTheSettleNorInTheSavedWallet()
+    {
+        using (Game game = Round(g => g.Set("FromUser", "exp", 100L, g.User)))
+        {
+            game.Set(null, "Exp", 50, game.Get("ObjectManager", "MyLucasModel"));
+            game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
+            string main = game.Run("click GameOverCounttingView RecieveReturnButton", "wait 2", "screen");
+            Assert.DoesNotContain("GameOverLevelUpView", main);
+            Assert.Contains("MainView/CoinNumLable: 500", main);
+            Assert.Equal(500, game.Get("FromUser", "coin", game.User));
         }
     }
 
