@@ -83,6 +83,11 @@ public class SceneManager
     /// </summary>
     public static void UIChangeTo(UIStatus status, UIMainSubStatus sub, UIGameOverSubStatus over)
     {
+        // 从别的页面 (形象详情的返回除外) 进入商店时是商店的菜单.
+        if (sub == UIMainSubStatus.Shop && SubState != UIMainSubStatus.Shop && SubState != UIMainSubStatus.AvartarInfo)
+        {
+            ShowShopModel(ShopStatus.SelectShop);
+        }
         MainState = status;
         SubState = sub;
         SubView view = MySubView;
@@ -148,12 +153,8 @@ public class SceneManager
             view.LiBaoModel.gameObject.SetActive(true);
             return;
         }
-        ShopView shop = view.ShopView;
-        shop.SelectModel.SetActive(status == ShopStatus.SelectShop);
-        shop.PetModel.SetActive(status == ShopStatus.Pet);
-        shop.AvatarModel.SetActive(status == ShopStatus.Avatar);
-        shop.GrowingModel.SetActive(status == ShopStatus.Growing);
         UIChangeTo(UIStatus.MainView, UIMainSubStatus.Shop);
+        ShopView shop = ShowShopModel(status);
         if (status == ShopStatus.Pet)
         {
             PetmodelView pet = shop.PetModel.GetComponent<PetmodelView>();
@@ -171,6 +172,17 @@ public class SceneManager
         {
             shop.AvatarModel.GetComponent<AvatarmodelView>().SetIsToReady(isToReady);
         }
+    }
+
+    private static ShopView ShowShopModel(ShopStatus status)
+    {
+        MyShopStatus = status;
+        ShopView shop = MySubView.ShopView;
+        shop.SelectModel.SetActive(status == ShopStatus.SelectShop);
+        shop.PetModel.SetActive(status == ShopStatus.Pet);
+        shop.AvatarModel.SetActive(status == ShopStatus.Avatar);
+        shop.GrowingModel.SetActive(status == ShopStatus.Growing);
+        return shop;
     }
 
     public static void UIChangeToHelp(HelpType type, bool isToReady, ShopPetStatus petStatus)

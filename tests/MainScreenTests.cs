@@ -88,6 +88,18 @@ public class MainScreenTests
     }
 
     [Fact]
+    public void TheShopEnteredFromAnotherPageOpensOnItsMenuNotTheLastShopPage()
+    {
+        using (Game game = new Game())
+        {
+            Ready(game);
+            game.Run("click ReadyView ChangeAvatarButton", "wait 1", "click AvatarmodelView GoBackButton", "wait 1", "click MainView MyShopButton", "wait 1");
+            Assert.True(Shown(game, "SelectModelView") && !Shown(game, "AvatarmodelView"));
+            Assert.Equal("SelectShop", game.Get("SceneManager", "MyShopStatus").ToString());
+        }
+    }
+
+    [Fact]
     public void OutOfEnergyConfirmOpensTheBuyEnergyConfirmWhichStaysOpen()
     {
         using (Game game = new Game())
