@@ -139,11 +139,15 @@ public static class Scenes
     };
 
     // A part of an item prefab that sits inside another (which shows or hides it): the price label in its price
-    // group, the select button's background in the button.
+    // group, the select button's background in the button, an achievement's progress in its progress group, a
+    // ranking row's countdown in the group it shows with.
     static readonly Dictionary<string, string> s_nested = new Dictionary<string, string>
     {
         ["PriceLable"] = "PriceItem",
         ["SelectButtonBackGround"] = "SelectFlagButton",
+        ["ProText"] = "GameProgress",
+        ["Progress"] = "GameProgress",
+        ["LeftTimeLabe"] = "NoHandleGroup",
     };
 
     static readonly Assembly s_game = typeof(View).Assembly;

@@ -46,7 +46,7 @@ public class MissionTests
             Assert.Contains("Table/01/MissionName: 分数达人 Ⅰ", screen);
             Assert.Contains("Table/11/MissionName: 超级奖励 Ⅱ", screen);
             Assert.Contains("Table/11/MissionDes: 累计进入超级奖励10次", screen);
-            Assert.Contains("Table/11/ProText: 4/10", screen);
+            Assert.Contains("Table/11/GameProgress/ProText: 4/10", screen);
             Assert.Contains("Table/11/NumLabel: 800", screen);
             Assert.Contains("Table/30/MissionName: 清屏 Ⅳ", screen);
             Assert.DoesNotContain("NoticeAchiGetNumLable", screen);
@@ -58,11 +58,14 @@ public class MissionTests
     {
         using (Game game = Player(g => g.Set("FromUser", "totalCoins", 19999, g.User)))
         {
+            Assert.Contains("Table/18/GameProgress/ProText: 1万/2万", game.Run("click MainView MyMissionButton", "wait 1", "screen", "click MissionView MyReturnButton", "wait 1"));
             string screen = PlayACoin(game);
             Assert.Contains("toastView/lable: 完成成就：金币收集", screen);
             Assert.Contains("MainView/NoticeAchiGetNumItem/NoticeAchiGetNumLable: 1", screen);
             Assert.True((bool)game.Get(null, "IsAchieve", Achi(game, 2041)));
             Assert.Equal(1, game.Call("FromUser", "getAchieveStatus", game.User, "2041"));
+            // The reached achievement's row hides its progress.
+            Assert.DoesNotContain("1万/2万", game.Run("click MainView MyMissionButton", "wait 1", "screen"));
         }
     }
 

@@ -33,6 +33,7 @@ public class SocialTests
             Assert.Contains("RankView/Table/000/RecordLable: 12,345", screen);
             Assert.Contains("RankView/Table/000/RankSprite: [icon_1]", screen);
             Assert.DoesNotContain("RankView/Table/001", screen);
+            Assert.DoesNotContain("LeftTimeLabe", screen);
             Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("RankViewRankItem", "SendButton", game.Find("RankViewRankItem"))));
         }
     }
