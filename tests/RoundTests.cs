@@ -92,7 +92,7 @@ public class RoundTests
     [Fact]
     public void TheRoundsExpLevelsThePlayerUpWithTheLevelBonus()
     {
-        using (Game game = Round())
+        using (Game game = Round(g => g.Set("FromUser", "exp", 100L, g.User)))
         {
             game.Set(null, "Exp", 100, game.Get("ObjectManager", "MyLucasModel"));
             game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
@@ -103,6 +103,21 @@ public class RoundTests
             Assert.Contains("MainView/LVLable: 2", main);
             Assert.Contains("MainView/CoinNumLable: 600", main);
             Assert.Contains("MainView/EnergyNumSprite: [2_5]", main);
+            Assert.Equal(600, game.Get("FromUser", "coin", game.User));
+        }
+    }
+
+    [Fact]
+    public void ExpExactlyOnALevelsBoundaryLevelsUpNeitherOnTheSettleNorInTheSavedWallet()
+    {
+        using (Game game = Round(g => g.Set("FromUser", "exp", 100L, g.User)))
+        {
+            game.Set(null, "Exp", 50, game.Get("ObjectManager", "MyLucasModel"));
+            game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
+            string main = game.Run("click GameOverCounttingView RecieveReturnButton", "wait 2", "screen");
+            Assert.DoesNotContain("GameOverLevelUpView", main);
+            Assert.Contains("MainView/CoinNumLable: 500", main);
+            Assert.Equal(500, game.Get("FromUser", "coin", game.User));
         }
     }
 
@@ -162,6 +177,29 @@ public class RoundTests
     }
 
     [Fact]
+    public void TheLevelFilesSpringsThrowTheHeroHigher()
+    {
+        foreach (string level in new[] { "10100", "10200" })
+            using (Game game = Round())
+            {
+                object ids = game.Get(null, "NetLevelIDs", game.Get("ObjectManager", "MyPlanetModel"));
+                game.Call(null, "Clear", ids);
+                game.Call(null, "Enqueue", ids, level);
+                object hero = game.Find("LucasBody"), model = game.Get("ObjectManager", "MyLucasModel");
+                Func<float, float, object> at = (x, y) => Activator.CreateInstance(game.TypeOf("UnityEngine.Vector3"), x, y, 0f);
+                game.Set(null, "position", at(0, 1000), game.Get(null, "transform", hero));
+                game.Run("wait 0.05");
+                object spring = ((IList)game.Get("PhyItemView", "All")).Cast<object>().Single(v => Y(game, v) > 1000 && game.Get(null, "PhyItemModel", v).ToString() == "SpringModel");
+                game.Set(null, "Ground", null, hero);
+                game.Set(null, "MovingSpeed", at(0, 0), model);
+                game.Set(null, "position", at(X(game, spring), Y(game, spring) + 20), game.Get(null, "transform", hero));
+                game.Run("wait 1");
+                Assert.Equal("Spring", game.Lucas("State").ToString());
+                Assert.True(Y(game, hero) > Y(game, spring) + 160);
+            }
+    }
+
+    [Fact]
     public void AFullBonusWordStartsFeverAndTheHeroLandsAfterIt()
     {
         using (Game game = Round())
@@ -196,13 +234,14 @@ public class RoundTests
     }
 
     [Fact]
-    public void APaidRescueRevivesTheHeroAndTheRoundGoesOn()
+    public void APaidRescueRevivesTheHeroAndTheRoundGoesOnAlsoAfterAPauseResumedUnderTheOffer()
     {
         using (Game game = Round())
         {
             game.Set("SDKManager", "Paid", true, game.Get("SDKManager", "getInstance"));
             FirstIs(game, "PhyItemView", "PhyItemModel", "PhyItemModel", "Obstacle");
-            game.Run(Jump, "release", "wait 5", "click RescueNoticView OnRescueButtonClick", "wait 1");
+            game.Run(Jump, "release", "wait 5", "click GamingView MyStopButton", "click GamePauseView MyGoOnButton");
+            game.Run("click RescueNoticView OnRescueButtonClick", "wait 1");
             Assert.Equal("Rescue", game.Lucas("State").ToString());
             Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
             Assert.DoesNotContain("RescueNoticView", game.Run("screen"));
