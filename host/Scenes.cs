@@ -72,6 +72,8 @@ public static class Scenes
             "UI Root/SubView/ShopView.GrowingDragPanel = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel", "UI Root/SubView/ShopView.GrowingTable = UI Root/SubView/ShopView/GrowingBackGround/GrowingDragPanel/GrowingTable",
             "UI Root/SubView/ShopView.AvatarDragPanel = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel", "UI Root/SubView/ShopView.AvatarTable = UI Root/SubView/ShopView/AvatarBackGround/AvatarDragPanel/AvatarTable",
             "PetViewFactory: PetViewFactory",
+            // The diamond shop opens on its diamond tab; its energy tab (MyPowerButton) shows the energy table.
+            "-UI Root/SubView/DiamondShopView/PowerTable: UITable",
             // The pet screen: the browsing group (its pet mode and egg mode parts) and the group of a pet just hatched.
             N + "/PetGroupObject/PetNameLable: UILabel", N + "/PetGroupObject/PetLevelSprite: UISprite", N + "/PetGroupObject/MyPetGrid: MyGrid",
             N + "/PetGroupObject/LeveUpButton: UIButton", N + "/PetGroupObject/LeveUpButton/LeveUpCreamCount: UILabel",

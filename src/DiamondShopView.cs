@@ -32,6 +32,7 @@ public class DiamondShopView : View
             {
                 CreateAnDiamondShopItem(ObjectManager.MyPkgModel.DiamondItemList[i]);
             }
+            ObjectManager.MyPkgModel.EnergyItemList.ForEach(CreateAnDiamondShopItem);
             PowerTable.repositionNow = true;
             DiamondTable.repositionNow = true;
             m_hasInitShopData = true;
@@ -45,26 +46,30 @@ public class DiamondShopView : View
 
     private void CreateAnDiamondShopItem(DiamondShopItemData data)
     {
-        if (data.GoodsShopType == 2)
+        if (data.GoodsShopType == 2 || data.GoodsShopType == 1)
         {
             if (BuyDiamondItem == null)
             {
                 BuyDiamondItem = Resources.Load("Prefabs/UIPrefabs/Buttons/BuyDiamondItem") as GameObject;
+                BuyEnegyItem = Resources.Load("Prefabs/UIPrefabs/Buttons/BuyEnegyItem") as GameObject;
             }
 
-            GameObject obj = Instantiate(BuyDiamondItem) as GameObject;
-            obj.transform.parent = DiamondTable.transform;
+            // 体力 (1) 放在体力页, 钻石 (2) 放在钻石页
+            bool energy = data.GoodsShopType == 1;
+            GameObject obj = Instantiate(energy ? BuyEnegyItem : BuyDiamondItem) as GameObject;
+            obj.transform.parent = (energy ? PowerTable : DiamondTable).transform;
             obj.transform.localPosition = new Vector3(133.44f, 0f, 0);
             obj.transform.localScale = new Vector3(1f, 1f, 1f);
             obj.name = data.ItemID.ToString();
             DiamondShopItemView diamonditemView = obj.GetComponent<DiamondShopItemView>();
             diamonditemView.MyData = data;
-            DiamondItems.Add(diamonditemView);
+            (energy ? EnergyItems : DiamondItems).Add(diamonditemView);
             diamonditemView.SetData();
         }
     }
 
     private GameObject BuyDiamondItem;
+    private GameObject BuyEnegyItem;
 
     private void MyReturnButton()
     {

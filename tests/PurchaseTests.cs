@@ -45,14 +45,13 @@ public class PurchaseTests
         {
             game.Set("FromUser", "diamond", 30, game.User);
             game.Login();
-            // Opened as the code's one caller does (GetEnergyFromFrdView's return).
-            Scene(game, "UIChangeTo", "MainView", "EnergyShop");
-            string shop = game.Run("click 3点体力 BuyButton", "wait 3", "screen");
+            game.Run("click MainView MyGoToDiamondShop", "wait 1", "click DiamondShopView MyPowerButton", "wait 1");
+            string shop = game.Run("click 5001004 BuyButton", "wait 3", "screen");
             Assert.Equal(2, Wallet(game, "diamond"));
             Assert.Equal(8, Wallet(game, "life"));
             Assert.Contains("MainView/DiamondLable: 2", shop);
             Assert.Contains("MainView/ExtraEnergyLable: +3", shop);
-            string tooFew = game.Run("click 1点体力 BuyButton", "wait 1", "screen");
+            string tooFew = game.Run("click 5001003 BuyButton", "wait 1", "screen");
             Assert.Equal(2, Wallet(game, "diamond"));
             Assert.Equal(8, Wallet(game, "life"));
             Assert.Contains("MainView/DiamondLable: 2", tooFew);
