@@ -48,13 +48,17 @@ public class HostSession
                 Input.SetButton(false);
                 Engine.Frame(FrameTime);
                 return string.Empty;
+            case "back" when words.Length == 1:
+                Input.SetKeyDown(KeyCode.Escape);
+                Engine.Frame(FrameTime);
+                return string.Empty;
             case "screen" when words.Length == 1:
                 return Screen();
             case "quit" when words.Length == 1:
                 Application.Quit();
                 return string.Empty;
             default:
-                return "commands: click OBJECT METHOD, wait SECONDS, press X Y, move X Y, release, screen, quit";
+                return "commands: click OBJECT METHOD, wait SECONDS, press X Y, move X Y, release, back, screen, quit";
         }
     }
 

@@ -73,6 +73,12 @@ public class GameManager : MonoBehaviour
         {
             StartJumpingCommand.Timing();
         }
+        // 返回键: 暂停并打开离开游戏确认, 取消时恢复
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            Time.timeScale = 0;
+            SceneManager.UINotice(UINoticeStatus.QuiteConfirm);
+        }
     }
 
     /// <summary>

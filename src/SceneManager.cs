@@ -332,9 +332,10 @@ public class SceneManager
                 popup = notice.noticeInfoView.gameObject;
                 show = false;
                 break;
+            case UINoticeStatus.QuiteConfirm:
             case UINoticeStatus.CloseQuiteConfirm:
                 popup = notice.QuitConfirmView.gameObject;
-                show = false;
+                show = status == UINoticeStatus.QuiteConfirm;
                 break;
         }
         if (show)

@@ -917,6 +917,7 @@ public enum UINoticeStatus
     CloseChallengeTask,
     CloseFangchenmi,
     CloseNoticeInfo,
+    QuiteConfirm,
     CloseQuiteConfirm
 }
 

@@ -213,7 +213,7 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void QuitConfirmSavesThePlayerToFileAndQuits()
+    public void BackKeyPausesIntoQuitConfirmWhereCancelGoesOnAndOkSavesAndQuits()
     {
         string dataDir;
         using (Game game = new Game())
@@ -221,10 +221,13 @@ public class MainScreenTests
             dataDir = game.DataDir;
             Ready(game);
             SetUser(game, "coin", 777);
-            object quit = game.Get(null, "QuitConfirmView", game.Get("SceneManager", "MyNoticeView"));
-            object go = game.Get(null, "gameObject", quit);
-            go.GetType().GetMethod("SetActive").Invoke(go, new object[] { true });
-            game.Run("click QuitConfirmView MySureButton");
+            game.Run("back");
+            Assert.True(Shown(game, "QuitConfirmView"));
+            Assert.Equal(0f, game.Get("UnityEngine.Time", "timeScale"));
+            game.Run("click QuitConfirmView MyCancelButton");
+            Assert.False(Shown(game, "QuitConfirmView"));
+            Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
+            game.Run("back", "click QuitConfirmView MySureButton");
             Assert.True((bool)game.Get("UnityEngine.Application", "isQuitting"));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(dataDir, "savefile.dat")));
         }

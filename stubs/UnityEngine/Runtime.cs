@@ -30,16 +30,21 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The finger on the screen; the host sets it between frames.</summary>
+    public enum KeyCode { None, Escape = 27 }
+
+    /// <summary>The finger on the screen and the phone's back key (Escape); the host sets them between frames.</summary>
     public static class Input
     {
         static bool s_down, s_wasDown;
+        static KeyCode s_key;
         public static Vector3 mousePosition;
         public static void SetButton(bool down) { s_down = down; }
+        public static void SetKeyDown(KeyCode key) { s_key = key; }
+        public static bool GetKeyDown(KeyCode key) { return key == s_key; }
         public static bool GetMouseButton(int button) { return button == 0 && s_down; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && s_down && !s_wasDown; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && !s_down && s_wasDown; }
-        internal static void EndFrame() { s_wasDown = s_down; }
+        internal static void EndFrame() { s_wasDown = s_down; s_key = KeyCode.None; }
     }
 
     public static class Screen
