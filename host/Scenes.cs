@@ -124,18 +124,20 @@ public static class Scenes
         }.Concat(Pictures("JumpingScene/GuidesManager/", "-", "guide_", "Click", "TiltLeft", "TiltRight", "Clear", "Pet", "BONUS")).ToArray(),
     };
 
-    // A prefab: the components of its root ("Child/Component" puts one on a child; "Component.field=text"
+    // A prefab: the components of its root ("Child/Component" puts one on a child; "[Child/]Component.field=text"
     // sets a text); a path not named here holds the project class of its last name.
     static readonly Dictionary<string, string> s_prefabs = new Dictionary<string, string>
     {
         ["BuyEnegyItem"] = "DiamondShopItemView",
         ["BuyDiamondItem"] = "DiamondShopItemView",
-        ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView",
+        ["GetEnergyFromFrdItem"] = "GetEnergyFromFrdItemView m_clickButton/BoxCollider m_clickButton/UIButtonMessage",
         ["HelpItem"] = "HelpItemView",
         ["PetIconItem"] = "PetIconItemView UIButtonMessage Icon/UISprite Icon1/UISprite",
         ["SelectItem"] = "SelectObject UICheckbox UICheckbox.functionName=OnSelectItem",
         ["Lucas"] = "LucasBody MyCollider",
         ["Planet"] = "PlanetView",
+        ["RankViewRankItem"] = "RankViewRankItem GetLifeGroup/UISprite SendLifeGroup/UISprite NoHandleGroup/UISprite GetLifeGroup/UISprite.spriteName=rank_GetLife"
+            + " SendLifeGroup/UISprite.spriteName=rank_SendLife NoHandleGroup/UISprite.spriteName=rank_NoHandle",
     };
 
     // A part of an item prefab that sits inside another (which shows or hides it): the price label in its price
@@ -144,6 +146,7 @@ public static class Scenes
     {
         ["PriceLable"] = "PriceItem",
         ["SelectButtonBackGround"] = "SelectFlagButton",
+        ["LeftTimeLabe"] = "NoHandleGroup",
     };
 
     static readonly Assembly s_game = typeof(View).Assembly;
@@ -235,8 +238,8 @@ public static class Scenes
         List<Component> made = words.Where(w => !w.Contains('=')).Select(type => type.Contains('/')
             ? prefab.transform.Find(type.Split('/')[0]).gameObject.AddComponent(TypeOf(type.Split('/')[1]), null)
             : prefab.AddComponent(TypeOf(type), null)).ToList();
-        foreach (string[] set in words.Where(w => w.Contains('=')).Select(w => w.Split('.', '=')))
-            TypeOf(set[0]).GetField(set[1]).SetValue(prefab.GetComponent(TypeOf(set[0])), set[2]);
+        foreach (string[] set in words.Where(w => w.Contains('=')).Select(w => w.Split('.', '=', '/')))
+            TypeOf(set[^3]).GetField(set[^2]).SetValue((set.Length > 3 ? prefab.transform.Find(set[0]) : prefab.transform).GetComponent(TypeOf(set[^3])), set[^1]);
         if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
         Transform[] parts = prefab.transform.Cast<Transform>().ToArray();

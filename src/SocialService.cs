@@ -59,6 +59,7 @@ public class SocialService : Service
         {
             FriendData friend = ObjectManager.MyFrdModel.FrdList.Find(item => item.FriendID == ItemID);
             friend.IHaveSendLifeToHim = true;
+            ShowSendState(friend);
             SceneManager.ShowToast(string.Empty, CommonTools.LanguageEnumToContentString(LanguageType.SendEnergySucess));
         }
     }
@@ -69,8 +70,23 @@ public class SocialService : Service
         {
             FriendData friend = ObjectManager.MyFrdModel.FrdList.Find(item => item.SNSID == ItemID);
             friend.HasSendLifeToMe = false;
+            ShowSendState(friend);
             ObjectManager.MyPkgModel.RecSendEnergy++;
             ObjectManager.MyPkgModel.AddEnergy(1);
+        }
+    }
+
+    /// <summary>
+    /// 排行榜上这个好友的一行显示新的赠送状态.
+    /// </summary>
+    private void ShowSendState(FriendData friend)
+    {
+        foreach (RankViewRankItem item in UnityEngine.Object.FindObjectsOfType(typeof(RankViewRankItem)))
+        {
+            if (item.MyData == friend)
+            {
+                item.SendTimeCountEvent();
+            }
         }
     }
 }

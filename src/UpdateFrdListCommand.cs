@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// 好友排行 friends ([{id, sns_uid, name, img, score}]) 按分数从高到低填入好友模型.
+/// 好友排行 friends ([{id, sns_uid, name, img, score, gift, sent}]) 按分数从高到低填入好友模型.
 /// </summary>
 public class UpdateFrdListCommand : Command
 {
@@ -20,6 +20,8 @@ public class UpdateFrdListCommand : Command
             data.Name = friend["name"].ToString();
             data.PictureURL = friend["img"].ToString();
             data.Score = Convert.ToInt32(friend["score"]);
+            data.HasSendLifeToMe = Convert.ToBoolean(friend["gift"]);
+            data.IHaveSendLifeToHim = Convert.ToBoolean(friend["sent"]);
             list.Add(data);
         }
         list = list.OrderByDescending(item => item.Score).ToList();

@@ -1,6 +1,5 @@
-using System;
 using System.Collections;
-using System.Linq;
+using System.IO;
 using Xunit;
 
 public class SocialTests
@@ -105,21 +104,30 @@ public class SocialTests
     }
 
     [Fact]
-    public void FriendsSortByScoreAndTheRoundsEndSeesThePlacesAndTheBeatenFriends()
+    public void FriendsFromTheFileRankByScoreAndTheirRowsTakeAndSendEnergyKeptAfterARestart()
     {
+        string dataDir;
         using (Game game = new Game())
         {
-            game.Login();
-            Func<string, int, Hashtable> row = (id, score) => new Hashtable { ["id"] = id, ["sns_uid"] = id, ["name"] = "n" + id, ["img"] = "", ["score"] = score };
-            object command = Activator.CreateInstance(game.Get("ObjectManager", "MyFrdModel").GetType().Assembly.GetType("UpdateFrdListCommand"));
-            command.GetType().GetMethod("Execute").Invoke(command, new object[] { new Hashtable { ["friends"] = new ArrayList { row("7", 50), row("491", 300), row("9", 900) } } });
-            object model = game.Get("ObjectManager", "MyFrdModel");
-            IList list = (IList)game.Get("FrdModel", "FrdList", model);
-            Assert.Equal(new[] { "9", "491", "7" }, list.Cast<object>().Select(f => (string)game.Get("FriendData", "FriendID", f)));
-            Assert.Equal(new[] { "000", "001", "002" }, list.Cast<object>().Select(f => (string)game.Get("FriendData", "SortName", f)));
-            Assert.Equal(2, game.Get("FrdModel", "GetRank", model));
-            game.Set("LucasModel", "Score", 600, game.Get("ObjectManager", "MyLucasModel"));
-            Assert.Equal("[7]", game.Get("FrdModel", "GetFrdsBeatedList", model));
+            dataDir = game.DataDir;
+            Directory.CreateDirectory(dataDir);
+            File.WriteAllText(Path.Combine(dataDir, "friends.json"), "[{'id': 7, 'sns_uid': 'a7', 'name': 'Amy', 'img': '', "
+                + "'score': 900, 'gift': true}, {'id': 9, 'sns_uid': 'b9', 'name': 'Bob', 'img': '', 'score': 50, 'gift': false}]");
+            game.Set("FromUser", "score", 300, game.User);
+            string rank = ToRank(game);
+            foreach (string row in new[] { "000/NameLable: Amy", "000/GetLifeGroup: [rank_GetLife]", "001/NameLable: 491", "002/NameLable: Bob", "002/NoHandleGroup: [rank_NoHandle]" })
+                Assert.Contains("RankView/Table/" + row, rank);
+            rank = game.Run("click 000 TheButton", "click 002 TheButton", "wait 1", "screen");
+            Assert.Contains("RankView/Table/000/NoHandleGroup: [rank_NoHandle]", rank);
+            Assert.Contains("RankView/Table/002/SendLifeGroup: [rank_SendLife]", rank);
+            Assert.Contains("MainView/ExtraEnergyLable: +1", rank);
+        }
+        using (Game again = new Game(dataDir))
+        {
+            string rank = ToRank(again);
+            Assert.Contains("RankView/Table/000/NoHandleGroup: [rank_NoHandle]", rank);
+            Assert.Contains("RankView/Table/002/SendLifeGroup: [rank_SendLife]", rank);
+            Assert.Contains("MainView/ExtraEnergyLable: +1", rank);
         }
     }
 
