@@ -5,10 +5,9 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+    public enum Pivot { Left, Center }
     public Color color = Color.white;
     public Pivot pivot = Pivot.Center;
-    public int depth;
     public float alpha { get { return color.a; } set { color.a = value; } }
     public virtual void MakePixelPerfect() { }
 }
@@ -26,7 +25,6 @@ public class UIAtlas : MonoBehaviour { }
 
 public class UISprite : UIWidget
 {
-    public UIAtlas atlas;
     public string spriteName = string.Empty;
 }
 

@@ -16,19 +16,14 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1 : 0; } }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_owner;
-        internal IEnumerator m_root;
-        internal string m_method;
         internal readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
         internal object m_wait;
         internal float m_resumeAt;
@@ -55,8 +50,6 @@ namespace UnityEngine
 
         /// <summary>Builds a scene by name (the host's scene table).</summary>
         public static Action<string> SceneBuilder;
-
-        public static int FrameCount { get { return s_frame; } }
 
         // ---- the tree
         internal static IEnumerable<GameObject> Tree(GameObject g)
@@ -104,7 +97,7 @@ namespace UnityEngine
             try
             {
                 object ret = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (ret is IEnumerator routine) StartCoroutine(mb, routine, name);
+                if (ret is IEnumerator routine) StartCoroutine(mb, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             return true;
@@ -148,7 +141,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines and Invoke
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -156,7 +149,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { m_owner = owner, m_root = routine, m_method = method };
+            Coroutine co = new Coroutine { m_owner = owner };
             co.m_stack.Push(routine);
             owner.m_coroutines.Add(co);
             s_coroutines.Add(co);
@@ -187,11 +180,10 @@ namespace UnityEngine
             }
         }
 
-        static bool Ready(Coroutine co, bool endOfFrame)
+        static bool Ready(Coroutine co)
         {
             if (co.m_done || co.m_owner.m_destroyed) return false;
-            if (co.m_wait is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame || co.m_frame >= s_frame) return false;
+            if (co.m_frame >= s_frame) return false;
             switch (co.m_wait)
             {
                 case WaitForSeconds _: return Time.time >= co.m_resumeAt;
@@ -201,10 +193,10 @@ namespace UnityEngine
             }
         }
 
-        static void ResumeCoroutines(bool endOfFrame)
+        static void ResumeCoroutines()
         {
             foreach (Coroutine co in s_coroutines.ToList())
-                if (Ready(co, endOfFrame)) Step(co);
+                if (Ready(co)) Step(co);
             s_coroutines.RemoveAll(c => c.m_done);
         }
 
@@ -213,7 +205,6 @@ namespace UnityEngine
             s_invokes.Add(new Invocation { Owner = mb, Method = method, At = Time.time + time, Repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour mb, string method) { s_invokes.RemoveAll(i => i.Owner == mb && (method == null || i.Method == method)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string method) { return s_invokes.Any(i => i.Owner == mb && i.Method == method); }
 
         static void RunInvokes()
         {
@@ -327,11 +318,11 @@ namespace UnityEngine
             return load.Op;
         }
 
-        /// <summary>Loads a scene now: a plain load first destroys every object not kept on load.</summary>
+        /// <summary>Loads a scene now: a plain load first destroys every object.</summary>
         public static void LoadScene(string name, bool additive)
         {
             if (!additive)
-                foreach (GameObject r in SceneRoots().Where(r => !r.m_keepOnLoad)) DestroyNow(r);
+                foreach (GameObject r in SceneRoots()) DestroyNow(r);
             BeginLoad();
             try { SceneBuilder(name); }
             finally { EndLoad(); }
@@ -358,9 +349,8 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in live) if (Runs(mb) && mb.m_started) CallMessage(mb, "Update", null);
             RunInvokes();
-            ResumeCoroutines(false);
+            ResumeCoroutines();
             foreach (MonoBehaviour mb in live) if (Runs(mb) && mb.m_started) CallMessage(mb, "LateUpdate", null);
-            ResumeCoroutines(true);
             foreach (KeyValuePair<Object, float> d in s_destroy.Where(d => d.Value <= Time.time).ToList())
             {
                 s_destroy.Remove(d);

@@ -32,12 +32,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
         public static void Destroy(Object obj) { Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go != null) go.transform.root.gameObject.m_keepOnLoad = true;
-        }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static Object[] FindObjectsOfType(Type type)
@@ -52,7 +46,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> m_components = new List<Component>();
         internal bool m_activeSelf = true;
-        internal bool m_keepOnLoad;
         internal bool m_isPrefab;
         /// <summary>Made by a scene or prefab stand-in: a missing child asked for by name is made blank.</summary>
         internal bool m_placeholder;
@@ -61,7 +54,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -81,8 +73,6 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>() ?? (m_placeholder ? AddComponent<Animation>() : null); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         void Attach(Component c) { c.m_gameObject = this; m_components.Add(c); }
 
@@ -119,7 +109,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return m_components.FirstOrDefault(c => !c.m_destroyed && type.IsInstanceOfType(c)); }
         public Component GetComponent(string type) { return m_components.FirstOrDefault(c => !c.m_destroyed && c.GetType().Name == type); }
         public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return Engine.Tree(this).Where(g => includeInactive || g.activeInHierarchy)
@@ -127,9 +116,6 @@ namespace UnityEngine
         }
         public T[] GetComponents<T>() { return m_components.Where(c => !c.m_destroyed).OfType<T>().ToArray(); }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
@@ -139,11 +125,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (GameObject g in Engine.Tree(this).ToList()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-        }
-        public bool CompareTag(string t) { return tag == t; }
         public void SampleAnimation(AnimationClip clip, float time) { }
 
         /// <summary>The active object of that name, or at that path ("a/b").</summary>
@@ -161,7 +142,6 @@ namespace UnityEngine
             }
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
-        public static GameObject FindWithTag(string tag) { return Engine.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -176,21 +156,10 @@ namespace UnityEngine
         public Animation animation { get { return m_gameObject.animation; } }
         public Renderer renderer { get { return m_gameObject.renderer; } }
         public Camera camera { get { return m_gameObject.camera; } }
-        public Collider collider { get { return m_gameObject.collider; } }
-        public Rigidbody rigidbody { get { return m_gameObject.rigidbody; } }
         public ParticleEmitter particleEmitter { get { return m_gameObject.GetComponent<ParticleEmitter>(); } }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_gameObject.BroadcastMessage(methodName, value, options); }
-        public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
     }
 
     public class Behaviour : Component
@@ -214,25 +183,18 @@ namespace UnityEngine
         internal bool m_awoken, m_started;
         internal readonly List<Coroutine> m_coroutines = new List<Coroutine>();
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
             object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
+            return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args));
         }
-        public void StopCoroutine(string methodName) { m_coroutines.Where(c => c.m_method == methodName).ToList().ForEach(c => c.Stop()); }
-        public void StopCoroutine(IEnumerator routine) { m_coroutines.Where(c => c.m_root == routine).ToList().ForEach(c => c.Stop()); }
-        public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
         public void StopAllCoroutines() { m_coroutines.ToList().ForEach(c => c.Stop()); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -248,7 +210,6 @@ namespace UnityEngine
             get { return m_parent; }
             set { SetParent(value, true); }
         }
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_parent) return;
@@ -285,15 +246,8 @@ namespace UnityEngine
             set { localRotation = m_parent == null ? value : Quaternion.Euler(value.eulerAngles - m_parent.rotation.eulerAngles); }
         }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Transform root { get { return m_parent == null ? this : m_parent.root; } }
-        public int childCount { get { return m_children.Count; } }
-        public Transform GetChild(int index) { return m_children[index]; }
         public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
-        public void Translate(Vector3 v) { localPosition += v; }
-        public void Translate(float x, float y, float z) { localPosition += new Vector3(x, y, z); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-        public void DetachChildren() { foreach (Transform c in m_children.ToList()) c.parent = null; }
 
         public Transform FindChild(string name) { return Find(name); }
         /// <summary>The child of that name or path; on a stand-in object a missing child is made blank.</summary>

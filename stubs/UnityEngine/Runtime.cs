@@ -11,8 +11,6 @@ namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
     public static class Time
     {
@@ -88,13 +86,10 @@ namespace UnityEngine
                 return s_values;
             }
         }
-        public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Values[key] = value; }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue; }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); }
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -126,25 +121,21 @@ namespace UnityEngine
                 s_prefabs[path] = prefab = PrefabBuilder(path);
             return prefab;
         }
-        public static Object Load(string path, Type type) { return Load(path); }
         /// <summary>Scene objects of the type, inactive ones too.</summary>
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
             return Engine.SceneObjects().SelectMany(g => g.m_components).Where(c => !c.m_destroyed && type.IsInstanceOfType(c)).ToArray<Object>();
         }
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public static class Debug
     {
-        public static int ErrorCount;
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
-        public static void LogError(object message) { ErrorCount++; Console.Error.WriteLine("error: " + message); }
+        public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
         public static void LogException(Exception e) { LogError(e); }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2 }
 
     /// <summary>A camera with a linear viewport-to-world map (no rendering).</summary>
     public class Camera : Behaviour
@@ -166,13 +157,6 @@ namespace UnityEngine
             float h = orthographicSize * 2, w = h * Screen.width / Screen.height;
             return transform.position + new Vector3((v.x - 0.5f) * w, (v.y - 0.5f) * h, v.z);
         }
-        public Vector3 WorldToViewportPoint(Vector3 p)
-        {
-            float h = orthographicSize * 2, w = h * Screen.width / Screen.height;
-            Vector3 d = p - transform.position;
-            return new Vector3(d.x / w + 0.5f, d.y / h + 0.5f, d.z);
-        }
-        public Vector3 ScreenToWorldPoint(Vector3 s) { return ViewportToWorldPoint(new Vector3(s.x / Screen.width, s.y / Screen.height, s.z)); }
     }
 
     public class AnimationClip : Object
@@ -195,9 +179,6 @@ namespace UnityEngine
         public bool Play() { m_until = Time.time + (clip ?? GetClip("default")).length; return true; }
         public bool Play(string name) { clip = GetClip(name); return Play(); }
         public void Blend(string name) { Play(name); }
-        public void Blend(string name, float weight, float fade = 0.3f) { Play(name); }
-        public void CrossFade(string name) { Play(name); }
-        public bool IsPlaying(string name) { return isPlaying && clip != null && clip.name == name; }
         public void Stop() { m_until = -1; }
     }
 
@@ -211,27 +192,21 @@ namespace UnityEngine
     public class Material : Object
     {
         public Texture mainTexture;
-        public Color color = Color.white;
     }
     public class Renderer : Component
     {
-        public bool enabled = true;
         public Material material = new Material();
     }
-    public class MeshRenderer : Renderer { }
 
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+    public enum RigidbodyConstraints { FreezeAll = 126 }
     public class Rigidbody : Component
     {
         public bool useGravity = true;
-        public bool isKinematic;
-        public Vector3 velocity;
         public RigidbodyConstraints constraints;
     }
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
     public class BoxCollider : Collider
     {
