@@ -58,8 +58,6 @@ public static class Scenes
             "-UI Root/NoticeView/noticeInfoView: NoticeInfoView", "-UI Root/NoticeView/FangchenmiNoticeView: FangchenmiNoticeView",
             "-UI Root/GameOverView: GameOverView", "-UI Root/GameOverView/GameOverCounttingView: GameOverCounttingView",
             "-UI Root/GameOverView/GameOverLevelUpView: GameOverLevelUpView", "-UI Root/GameOverView/GameOverRankChangeView: GameOverRankChangeView",
-            "UI Root/SubView/LiBaoModel.Btns = LiBaoBtn1 LiBaoBtn2 LiBaoBtn3 LiBaoBtn4", "UI Root/SubView/LiBaoModel.libaoicons = Icon1 Icon2 Icon3",
-            "UI Root/SubView/LiBaoModel.libaoShop = UI Root/SubView/LiBaoModel",
             "UI Root/GameOverView/GameOverLevelUpView/ReturnButton: LevelChange",
             // The shop's three lists (each a table in a drag panel) and the parts of the avatar screen and the preview.
             "UI Root/SubView/ShopView/PetBackGround/PetDragPanel: UIPanel", "UI Root/SubView/ShopView/PetBackGround/PetDragPanel/PetTable: UITable",
@@ -245,7 +243,6 @@ public static class Scenes
             : prefab.AddComponent(TypeOf(type), null)).ToList();
         foreach (string[] set in words.Where(w => w.Contains('=')).Select(w => w.Split('.', '=', '/')))
             TypeOf(set[^3]).GetField(set[^2]).SetValue((set.Length > 3 ? prefab.transform.Find(set[0]) : prefab.transform).GetComponent(TypeOf(set[^3])), set[^1]);
-        if (path.StartsWith("Prefabs/Avatars/")) prefab.transform.Find("Avatar").gameObject.AddComponent<Animation>();
         foreach (Component c in made) Fill(c);
         Transform[] parts = prefab.transform.Cast<Transform>().ToArray();
         foreach (KeyValuePair<string, string> nest in s_nested)

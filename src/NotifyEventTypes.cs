@@ -78,6 +78,5 @@ public enum NotifyEventTypes
     UIEnergyTimeClick,
     UIMainChange,
     UIMainViewEnable,
-    UITipsDown,
-    X
+    UITipsDown
 }

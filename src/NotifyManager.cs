@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 /// <summary>
-/// 全局事件, 按事件名 (NotifyEventTypes.X.ToString()) 分发.
+/// 全局事件, 按事件名 (NotifyEventTypes 的 ToString()) 分发.
 /// </summary>
 public class NotifyManager
 {
@@ -17,15 +17,6 @@ public class NotifyManager
             m_handlers[eventName] = list;
         }
         list.Add(handler);
-    }
-
-    public static void RemoveEventHandler(string eventName, StandardDelegate handler)
-    {
-        List<StandardDelegate> list;
-        if (m_handlers.TryGetValue(eventName, out list))
-        {
-            list.Remove(handler);
-        }
     }
 
     /// <summary>

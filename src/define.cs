@@ -985,15 +985,9 @@ public enum PriceType
     RMB
 }
 
-//技能类型
+//技能类型 (配置里的数字)
 public enum SkillType
 {
-    None,
-    Score,
-    Coin,
-    Exp,
-    Item,
-    Life
 }
 
 //技能升级
