@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -12,8 +11,15 @@ public class HelpView : View
 
     public void SetData(HelpType type)
     {
-        HelpConfigData[] pages = ConfigManager.Instance.HelpDB._dataTable.Where(item => item.Type == type).ToArray();
-        for (int i = 0; i < pages.Length; i++)
+        List<HelpConfigData> pages = new List<HelpConfigData>();
+        foreach (HelpConfigData page in ConfigManager.Instance.HelpDB._dataTable)
+        {
+            if (page.Type == type)
+            {
+                pages.Add(page);
+            }
+        }
+        for (int i = 0; i < pages.Count; i++)
         {
             if (i == m_items.Count)
             {
@@ -26,7 +32,7 @@ public class HelpView : View
             m_items[i].gameObject.SetActive(true);
             m_items[i].SetData(pages[i]);
         }
-        for (int i = pages.Length; i < m_items.Count; i++)
+        for (int i = pages.Count; i < m_items.Count; i++)
         {
             m_items[i].gameObject.SetActive(false);
         }

@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 
 /// <summary>
 /// 取得背包里的数据.
@@ -11,8 +11,11 @@ public class PackageFactory
     public static DiamondShopItemData GetDiamondShopItemData(int itemID)
     {
         PackageModel pkg = ObjectManager.MyPkgModel;
-        return pkg.EnergyItemList.Concat(pkg.DiamondItemList).Concat(pkg.CoinItemList).Concat(pkg.CreamItemList)
-            .FirstOrDefault(item => item.ItemID == itemID);
+        List<DiamondShopItemData> items = new List<DiamondShopItemData>(pkg.EnergyItemList);
+        items.AddRange(pkg.DiamondItemList);
+        items.AddRange(pkg.CoinItemList);
+        items.AddRange(pkg.CreamItemList);
+        return items.Find(item => item.ItemID == itemID);
     }
 
     /// <summary>
@@ -20,7 +23,7 @@ public class PackageFactory
     /// </summary>
     public static PetData GetPetData(int petID, int level)
     {
-        PetData pet = ObjectManager.MyPkgModel.allPetDatas.First(item => item.PetID == petID);
+        PetData pet = ObjectManager.MyPkgModel.allPetDatas.Find(item => item.PetID == petID);
         pet.PetLevel = level;
         return pet;
     }

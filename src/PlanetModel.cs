@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>
 /// 关卡: 服务器给的关卡编号队列, 由它们一段一段地往上建楼层.
@@ -32,7 +31,22 @@ public class PlanetModel : Notifier
         }
         int difficulty = int.Parse(id.Substring(1, 2));
         List<XMLHandler> levels = XMLData.Instance.gameLevelXMLs;
-        int best = levels.Where(item => item.MyDifficulty <= difficulty).Select(item => item.MyDifficulty).DefaultIfEmpty(levels.Min(item => item.MyDifficulty)).Max();
+        int best = int.MinValue, lowest = int.MaxValue;
+        foreach (XMLHandler level in levels)
+        {
+            if (level.MyDifficulty <= difficulty && level.MyDifficulty > best)
+            {
+                best = level.MyDifficulty;
+            }
+            if (level.MyDifficulty < lowest)
+            {
+                lowest = level.MyDifficulty;
+            }
+        }
+        if (best == int.MinValue)
+        {
+            best = lowest;
+        }
         List<XMLHandler> same = levels.FindAll(item => item.MyDifficulty == best);
         return Place(same[int.Parse(id.Substring(3, 2)) % same.Count]);
     }
@@ -48,7 +62,11 @@ public class PlanetModel : Notifier
 
     private List<ItemIDAndPos> Place(XMLHandler level)
     {
-        List<ItemIDAndPos> items = level.Items.Select(item => new ItemIDAndPos() { ID = item.ID, X = item.X, Y = item.Y + BuiltHeight }).ToList();
+        List<ItemIDAndPos> items = new List<ItemIDAndPos>();
+        foreach (ItemIDAndPos item in level.Items)
+        {
+            items.Add(new ItemIDAndPos() { ID = item.ID, X = item.X, Y = item.Y + BuiltHeight });
+        }
         BuiltHeight += level.Height * LucasBody.FloorHeight;
         return items;
     }

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -41,7 +40,8 @@ public class SceneManager
     #region 查找界面
     private static T Find<T>() where T : Component
     {
-        return Resources.FindObjectsOfTypeAll(typeof(T)).Cast<T>().FirstOrDefault();
+        UnityEngine.Object[] all = Resources.FindObjectsOfTypeAll(typeof(T));
+        return all.Length > 0 ? all[0] as T : null;
     }
 
     private static SubView MySubView { get { return Find<SubView>(); } }
@@ -405,7 +405,7 @@ public class SceneManager
     /// </summary>
     public static void SelectAnItem(int itemID)
     {
-        if (itemID == 0 || SelectedItem.Contains(itemID))
+        if (itemID == 0 || System.Array.IndexOf(SelectedItem, itemID) >= 0)
         {
             return;
         }
