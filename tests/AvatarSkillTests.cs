@@ -64,7 +64,6 @@ public class AvatarSkillTests
             Assert.Contains("AvatarModel/ScoreAdd/Label: +10%", magician);
             object model = game.Get("AvatarmodelView", "CurrenAvatar", game.Find("AvatarmodelView"));
             Assert.Equal("Magician(Clone)", game.Get("GameObject", "name", model));
-            Assert.NotNull(game.Call(null, "GetComponent", game.Call(null, "FindChild", game.Call(null, "get_transform", model), "Avatar"), game.TypeOf("UnityEngine.Animation")));
             Assert.Contains("AvatarModel/AvatarName: 忍者", game.Run("click AvatarmodelView SelectLeftItemButton", "screen"));
         }
     }

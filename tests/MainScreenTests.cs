@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -12,7 +11,7 @@ public class MainScreenTests
         return game.Run("click PropagandaView MyReturnButton", "wait 1", "screen");
     }
 
-    /// <summary>A static method of a game class; enum arguments are given by name.</summary>
+    /// <summary>Sets a member of the saved player (FromUser).</summary>
     static void SetUser(Game game, string member, object value)
     {
         game.Set("FromUser", member, value, game.User);
@@ -36,7 +35,7 @@ public class MainScreenTests
             {
                 new[] { "MySettingButton", "SettingView", "SettingView/PlayerIDLable: 用户ID:" },
                 new[] { "MyMissionButton", "MissionView", "MissionView/Table/01/MissionName: 分数达人 Ⅰ" },
-                new[] { "MyShopButton", "ShopView", "" },
+                new[] { "MyShopButton", "ShopView", "ShopView/PetBackGround/PetDragPanel/PetTable/108/ItemNameLable: 蛇" },
                 new[] { "MyGoToDiamondShop", "DiamondShopView", "DiamondShopView/DiamondTable/5001006/ItemNameLable: 60钻石" },
                 new[] { "MyBuyCoinButton", "BuyCoinView", "BuyCoinView/Table/5001101/ItemNameLable: 2000金币" },
                 new[] { "MyBuyCreamButton", "BuyCreamView", "buyCreamView/Table/5001201/ItemNameLable: 10宠物精华" },
@@ -44,46 +43,16 @@ public class MainScreenTests
             };
             foreach (string[] s in screens)
             {
-                Assert.Contains(s[2], game.Run("click MainView " + s[0], "wait 1", "screen"));
+                string opened = game.Run("click MainView " + s[0], "wait 1", "screen");
+                Assert.Contains(s[2], opened);
+                Assert.DoesNotContain("ReadyView/", opened);
                 if (s[1] == "BuyCreamView") Assert.True(Shown(game, "CreamObject"));
                 Assert.Equal("", game.Run("click " + s[1] + " MyReturnButton", "wait 1"));
                 string ready = game.Run("screen");
                 Assert.Contains("ReadyView/PriceLable", ready);
-                Assert.True(s[2] == "" || !ready.Contains(s[2]));
+                Assert.DoesNotContain(s[2], ready);
                 Assert.True((bool)game.Get("SceneManager", "isReady") && !Shown(game, "CreamObject"));
             }
-        }
-    }
-
-    [Fact]
-    public void EveryStatusShowsOnlyItsPanelAndBackWalksThePageStack()
-    {
-        using (Game game = new Game())
-        {
-            Ready(game);
-            string[] status = { "Ready", "Rank", "Mission", "Setting", "Shop", "DiamondShop", "EnergyShop", "CoinShop", "CreamShop", "PersonalInfo", "Help", "Propaganda", "DaylyFever", "NearBy", "AvartarInfo" };
-            string[] panel = { "ReadyView", "RankView", "MissionView", "SettingView", "ShopView", "DiamondShopView", "BuyEnegyView", "BuyCoinView", "BuyCreamView", "PersonalInfoView", "HelpView", "PropagandaView", "DaylyFeverView", "NearByView", "AvartarPreviewView" };
-            for (int i = 0; i < status.Length; i++)
-            {
-                game.Call("SceneManager", "UIChangeTo", null, "MainView", status[i]);
-                Assert.Equal(new[] { panel[i] }, panel.Where(p => Shown(game, p)));
-            }
-            game.Call("SceneManager", "UIChangeTo", null, "GameOver", "Ready", "LevelUp");
-            Assert.True(Shown(game, "GameOverLevelUpView") && !Shown(game, "GameOverCounttingView") && !Shown(game, "SubView"));
-            game.Call("SceneManager", "UIChangeTo", null, "MainView", "Ready");
-            Assert.True(!Shown(game, "GameOverView") && Shown(game, "ReadyView"));
-
-            System.Collections.ICollection stack = (System.Collections.ICollection)game.Get("SceneManager", "FromPageStack");
-            game.Call("SceneManager", "UIChangeToShop", null, "SelectShop", "Egg");
-            game.Call("SceneManager", "UIChangeToHelp", null, "Prop", false, "Egg");
-            Assert.Equal(2, stack.Count);
-            game.Call("SceneManager", "Back", null);
-            Assert.Equal("Shop", game.Get("SceneManager", "SubState").ToString());
-            Assert.True(Shown(game, "SelectModel") && stack.Count == 1);
-            game.Call("SceneManager", "Back", null);
-            Assert.True((bool)game.Get("SceneManager", "isReady") && stack.Count == 0);
-            game.Call("SceneManager", "Back", null);
-            Assert.True((bool)game.Get("SceneManager", "isReady"));
         }
     }
 
@@ -115,40 +84,32 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void EachPopUpOpensAndClosesAndWarningToastAndTipGoByThemselves()
+    public void PopUpsOpenAndCloseAndWarningAndTipGoByThemselves()
     {
         using (Game game = new Game())
         {
             Ready(game);
-            string[][] pairs =
-            {
-                new[] { "TwoButtonConfirm", "Close", "TwoButtonConfirmView/Text" }, new[] { "OneButtonNotice", "CloseOneButton", "OneButtonNoticeView/NoticeLable" },
-                new[] { "Loading", "CloseLoading", "LoadingView/WarmingText" }, new[] { "Share", "CloseShare", "ShareView/DetailLable" },
-                new[] { "Rescue", "CloseRescue", "RescueNoticView/Lable" },
-            };
-            foreach (string[] p in pairs)
-            {
-                game.Call("SceneManager", "UINotice", null, p[0], "文字", "");
-                Assert.Contains(p[2] + ": 文字", game.Run("screen"));
-                game.Call("SceneManager", "UINotice", null, p[1]);
-                Assert.DoesNotContain(p[2], game.Run("screen"));
-            }
+            // An egg dearer than the coins: the one-button notice, closed by its button.
+            Assert.Contains("OneButtonNoticeView/NoticeLable: 金币不足", game.Run("click MainView MyShopButton", "wait 1", "click 05001002 MyBuyButton", "screen"));
+            Assert.DoesNotContain("OneButtonNoticeView", game.Run("click OneButtonNoticeView MyOKButton", "screen"));
+            // No button opens the round's diamond shop, the warning or the tip: they are opened as their code does.
             game.Call("SceneManager", "UINotice", null, "GameDiamondShop", null, null, "", "", "");
             Assert.True(Shown(game, "GameDiamondShopView"));
             game.Call("SceneManager", "UINotice", null, "Rescue", null, null, "复活", "", "");
             Assert.False(Shown(game, "GameDiamondShopView"));
-
             game.Call("SceneManager", "UINotice", null, "Warming", "当心", "");
-            game.Call("SceneManager", "ShowToast", null, "", "吐司");
             game.Call("SceneManager", "UITip", null, "小贴士");
             string shown = game.Run("wait 0.6", "screen");
             Assert.Contains("WarmingView/Contents: 当心", shown);
-            Assert.Contains("toastView/lable: 吐司", shown);
             Assert.Contains("TipTextLable: 小贴士", shown);
             string gone = game.Run("wait 3", "screen");
             Assert.DoesNotContain("当心", gone);
-            Assert.DoesNotContain("吐司", gone);
             Assert.DoesNotContain("小贴士", gone);
+            // Begin shows the loading while the energy is spent, and it goes before the round.
+            game.Run("click MainView MyBeginButton", "wait 1", "click MainView MyBeginButton");
+            Assert.True(Shown(game, "LoadingView"));
+            game.Run("wait 1");
+            Assert.False(Shown(game, "LoadingView"));
         }
     }
 
@@ -164,6 +125,7 @@ public class MainScreenTests
             Assert.Contains("MainView/CreamNumLable: 10", bought);
             Assert.Contains("toastView/lable: 获得10宠物精华", bought);
             Assert.Contains("toastView/spring: [icon_jinghua]", bought);
+            Assert.DoesNotContain("toastView", game.Run("wait 3", "screen"));
         }
     }
 

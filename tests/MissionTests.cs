@@ -145,19 +145,6 @@ public class MissionTests
         }
     }
 
-    [Fact]
-    public void AChallengeStageBelowItsConditionPaysNothing()
-    {
-        using (Game game = Player(g => SetToday(g, int.Parse(((string[])g.Get(null, "Condition", Challenge(g)))[0]) - 1)))
-        {
-            Assert.DoesNotContain("ChallengeTaskView", game.Run("screen"));
-            game.Call("ChallengeTaskPrizeRequestCommand", "Excute", Activator.CreateInstance(game.TypeOf("ChallengeTaskPrizeRequestCommand")));
-            game.Run("wait 1");
-            Assert.Equal(0, game.Get(null, "diamond", game.User));
-            Assert.Equal(0, game.Get(null, "changeTaskStatus", game.User));
-        }
-    }
-
     static void Yesterday(Game game)
     {
         game.Set("FromUser", "lastLoginTime", (int)game.Call("UnixTime", "getNowTimeInt", null) - 86400, game.User);

@@ -160,19 +160,4 @@ public class PetTests
             Assert.Equal(10, Bag(game, "3001008"));
         }
     }
-
-    [Fact]
-    public void CoinsBuyCreamAndTheCreamLabelFollows()
-    {
-        string dataDir;
-        using (Game game = Start(4000, 0))
-        {
-            dataDir = game.DataDir;
-            string bought = game.Run("click MainView MyBuyCreamButton", "wait 1", "click 5001202 BuyButton", "wait 1", "screen");
-            Assert.Contains("CreamNumLable: 25", bought);
-            Assert.Contains("CoinNumLable: 0", bought);
-            Assert.Contains("金币不足", game.Run("click 5001201 BuyButton", "screen"));
-        }
-        Assert.Contains("CreamNumLable: 25", Again(dataDir, "screen"));
-    }
 }

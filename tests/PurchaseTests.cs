@@ -90,6 +90,7 @@ public class PurchaseTests
             Assert.Equal(240, Wallet(game, "diamond"));
             Assert.Equal(500, Wallet(game, "coin"));
             game.Run("click DiamondShopView MyReturnButton", "wait 1");
+            // No button opens the round's diamond shop (only an uncalled rescue path does): it is opened as that code does.
             Scene(game, "UINotice", "GameDiamondShop");
             game.Run("click 5001006 BuyButton");
             Confirm(game);

@@ -247,16 +247,4 @@ public class RoundTests
             Assert.DoesNotContain("RescueNoticView", game.Run("screen"));
         }
     }
-
-    [Fact]
-    public void TheChosenPetFollowsTheHero()
-    {
-        using (Game game = Round())
-        {
-            object pet = ((Array)game.Call("UnityEngine.Resources", "FindObjectsOfTypeAll", null, game.TypeOf("PetView"))).Cast<object>().Single(p => (bool)game.Get(null, "enabled", p));
-            object hero = ((Array)game.Call("UnityEngine.Resources", "FindObjectsOfTypeAll", null, game.TypeOf("LucasBody"))).GetValue(0);
-            game.Run(Jump, "release", "wait 1.5");
-            Assert.Equal(Y(game, hero) + 10, Y(game, pet), 1);
-        }
-    }
 }

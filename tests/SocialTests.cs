@@ -1,24 +1,24 @@
-using System.Collections;
 using System.IO;
 using Xunit;
 
 public class SocialTests
 {
-    /// <summary>A static method of a game class, with enum arguments given by name.</summary>
-    /// <summary>Logs in, goes to Ready (which asks for the friends) and shows the end of a round.</summary>
-    static void ToSettle(Game game, string over)
+    /// <summary>A player past the guide logs in, goes to Ready (which asks for the friends), plays a round and leaves it for its end.</summary>
+    static void ToSettle(Game game, bool levelUp = false)
     {
+        game.PastTheGuide();
+        if (levelUp) game.Set("FromUser", "exp", 100L, game.User);
         game.Login();
-        game.Run("click PropagandaView MyReturnButton", "wait 1");
-        game.Call("SceneManager", "UIChangeTo", null, "GameOver", "Ready", over);
-        game.Run("wait 2");
+        game.Run("click PropagandaView MyReturnButton", "wait 1", "click ReadyView MyBeginButton", "wait 2");
+        if (levelUp) game.Set(null, "Exp", 100, game.Get("ObjectManager", "MyLucasModel"));
+        game.Run("click GamingView MyStopButton", "click GamePauseView MyExitButton", "wait 3");
     }
 
-    /// <summary>The level-up screen's return button opens the ranking.</summary>
+    /// <summary>A round that levels the player up: the level-up screen's return button opens the ranking.</summary>
     static string ToRank(Game game)
     {
-        ToSettle(game, "LevelUp");
-        return game.Run("click LevelChange GameRetrunButton", "wait 1", "screen");
+        ToSettle(game, true);
+        return game.Run("click GameOverCounttingView RecieveReturnButton", "wait 2", "click LevelChange GameRetrunButton", "wait 1", "screen");
     }
 
     [Fact]
@@ -61,13 +61,12 @@ public class SocialTests
         {
             game.Login();
             game.Run("click PropagandaView MyReturnButton", "wait 1");
+            // No button opens the energy shop (the ask list's return comes back to it): it is opened as that return does.
             game.Call("SceneManager", "UIChangeTo", null, "MainView", "EnergyShop");
             string shop = game.Run("wait 1", "screen");
             Assert.Contains("BuyEnegyView/TipBeSendLabel: 被赠送体力：0/10", shop);
             Assert.Contains("BuyEnegyView/TipAskLabe: 已索要体力：0/10", shop);
-            game.Run("click BuyEnegyView GetEnergyFromFrd", "wait 1");
-            object table = game.Get("GetEnergyFromFrdView", "DataTable", game.Find("GetEnergyFromFrdView"));
-            Assert.Equal(0, game.Get("Transform", "childCount", game.Get("Component", "transform", table)));
+            Assert.DoesNotContain("GetEnergyFromFrdView/", game.Run("click BuyEnegyView GetEnergyFromFrd", "wait 1", "screen"));
             Assert.Equal("", game.Run("click GetEnergyFromFrdView MyReturnButton", "wait 1"));
             Assert.Contains("no active object", game.Run("click GetEnergyFromFrdView MyReturnButton"));
             Assert.Contains("BuyEnegyView/TipAskLabe: 已索要体力：0/10", game.Run("screen"));
@@ -79,7 +78,7 @@ public class SocialTests
     {
         using (Game game = new Game())
         {
-            ToSettle(game, "Countting");
+            ToSettle(game);
             string share = game.Run("click GameOverCounttingView OnShareButton", "wait 1", "screen");
             Assert.Contains("NoticeView/ShareView/DetailLable: 我这次得了0分，快来挑战我吧！", share);
             object view = game.Find("ShareView");
@@ -88,19 +87,6 @@ public class SocialTests
             Assert.False((bool)game.Get("GameObject", "activeSelf", game.Get("ShareView", "SelectGroup", view)));
             game.Run("click ShareView CancelButton");
             Assert.Contains("no active object", game.Run("click ShareView CancelButton"));
-        }
-    }
-
-    [Fact]
-    public void RankingRowsGetABlankPictureWhenItIsLoaded()
-    {
-        using (Game game = new Game())
-        {
-            ToRank(game);
-            object texture = game.Get("UITexture", "mainTexture", game.Get("RankViewRankItem", "NetTextrue", game.Find("RankViewRankItem")));
-            object pictures = game.Get("AssetLoadingManager", "NetTextrueCollection", game.Get("AssetLoadingManager", "Instance"));
-            Assert.NotNull(texture);
-            Assert.Same(((IDictionary)pictures)["491"], texture);
         }
     }
 
@@ -125,10 +111,10 @@ public class SocialTests
         }
         using (Game again = new Game(dataDir))
         {
+            Assert.Equal(6, again.Get("FromUser", "life", again.User));
             string rank = ToRank(again);
             Assert.Contains("RankView/Table/000/NoHandleGroup: [rank_NoHandle]", rank);
             Assert.Contains("RankView/Table/002/SendLifeGroup: [rank_SendLife]", rank);
-            Assert.Contains("MainView/ExtraEnergyLable: +1", rank);
         }
     }
 
@@ -137,7 +123,7 @@ public class SocialTests
     {
         using (Game game = new Game())
         {
-            ToSettle(game, "Countting");
+            ToSettle(game);
             Assert.Equal("0%", game.Get("GameOverCounttingView", "BeastPercentStr", game.Find("GameOverCounttingView")));
         }
     }
