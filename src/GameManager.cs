@@ -73,11 +73,11 @@ public class GameManager : MonoBehaviour
         {
             StartJumpingCommand.Timing();
         }
-        // 返回键: 暂停并打开离开游戏确认, 取消时恢复
+        // 返回键: 打开离开游戏确认并暂停, 取消时恢复打开前的 timeScale
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            Time.timeScale = 0;
             SceneManager.UINotice(UINoticeStatus.QuiteConfirm);
+            Time.timeScale = 0;
         }
     }
 

@@ -6,9 +6,15 @@ using UnityEngine;
 public class QuitConfirmView : MonoBehaviour{
 
     public bool MyIsLoading;
+    float m_timeScale;      //打开时的 timeScale
 	// Use this for initialization
 	public QuitConfirmView () {
 	}
+
+    void OnEnable()
+    {
+        m_timeScale = Time.timeScale;
+    }
 
     /// <summary>
     /// User data is saved before quitting so progress is kept.
@@ -21,8 +27,8 @@ public class QuitConfirmView : MonoBehaviour{
 
     void MyCancelButton()
     {
-        // Time scale is restored to 1 because the confirm may have paused the game.
-        Time.timeScale = 1;
+        // The time scale is put back as the confirm found it: a stopped round stays stopped.
+        Time.timeScale = m_timeScale;
         SceneManager.UINotice(UINoticeStatus.CloseQuiteConfirm, string.Empty, string.Empty);
     }
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// 结算: 和服务器一样算经验 (这一局经验的两倍, 暴击再翻倍) 和金币 (暴击翻倍, 升级每级 100, 任务奖励), 记下最高分,
-/// 排名上升时显示排名变化, 显示结算界面.
+/// 排名上升时显示超越好友, 显示结算界面.
 /// </summary>
 public class SettleCommand : Command
 {
@@ -54,10 +54,5 @@ public class SettleCommand : Command
         SceneManager.UIChangeTo(UIStatus.GameOver, UIMainSubStatus.Ready, UIGameOverSubStatus.Countting);
         GameOverView gameOver = UnityEngine.Resources.FindObjectsOfTypeAll(typeof(GameOverView))[0] as GameOverView;
         gameOver.GameOverCounttingView.SetData(args);
-        if (GameOverView.hasRankChange)
-        {
-            int rank = frd.GetRank();
-            gameOver.GameOverRankChangeView.SetData(new RankChangeArgs() { CurrentRank = rank, MyData = me, FriendData = frd.FrdList[rank] });
-        }
     }
 }

@@ -187,20 +187,24 @@ public class MainScreenTests
     }
 
     [Fact]
-    public void BackKeyPausesIntoQuitConfirmWhereCancelGoesOnAndOkSavesAndQuits()
+    public void BackKeyPausesIntoQuitConfirmWhereCancelLeavesTimeAsFoundAndOkSavesAndQuits()
     {
         string dataDir;
         using (Game game = new Game())
         {
             dataDir = game.DataDir;
+            game.PastTheGuide();
             Ready(game);
             SetUser(game, "coin", 777);
-            game.Run("back");
-            Assert.True(Shown(game, "QuitConfirmView"));
+            Assert.Contains("NoticeView/QuitConfirmView: [quit_confirm]", game.Run("back", "screen"));
             Assert.Equal(0f, game.Get("UnityEngine.Time", "timeScale"));
-            game.Run("click QuitConfirmView MyCancelButton");
+            game.Run("back", "click QuitConfirmView MyCancelButton");
             Assert.False(Shown(game, "QuitConfirmView"));
             Assert.Equal(1f, game.Get("UnityEngine.Time", "timeScale"));
+            // Over a stopped round, the cancel leaves it stopped under the pause menu.
+            game.Run("click ReadyView MyBeginButton", "wait 2", "click GamingView MyStopButton", "back", "click QuitConfirmView MyCancelButton");
+            Assert.Equal(0f, game.Get("UnityEngine.Time", "timeScale"));
+            Assert.True(Shown(game, "GamePauseView"));
             game.Run("back", "click QuitConfirmView MySureButton");
             Assert.True((bool)game.Get("UnityEngine.Application", "isQuitting"));
             Assert.True(System.IO.File.Exists(System.IO.Path.Combine(dataDir, "savefile.dat")));

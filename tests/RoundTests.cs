@@ -46,10 +46,12 @@ public class RoundTests
     }
 
     [Fact]
-    public void ARoundClimbsPicksACoinDiesUnpaidAndSettlesIntoTheSavedWallet()
+    public void ARoundClimbsPicksACoinDiesUnpaidPassesAFriendAndSettlesIntoTheSavedWallet()
     {
         string dataDir, wallet;
-        using (Game game = Round())
+        // The round passes a friend: the settle adds no reward beyond the round's.
+        using (Game game = Round(g => { System.IO.Directory.CreateDirectory(g.DataDir); System.IO.File.WriteAllText(System.IO.Path.Combine(g.DataDir, "friends.json"),
+            "[{'id': 9, 'sns_uid': 'b9', 'name': 'Bob', 'img': '', 'score': 3, 'gift': false}]"); }))
         {
             dataDir = game.DataDir;
             game.Run(Jump, "release", "wait 1.5", Jump, "release", "wait 1.5");
