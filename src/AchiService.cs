@@ -65,10 +65,9 @@ public class AchiService : Service
     private void FinishTaskRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType) {
         if (theType == RET_TYPE.SUCESS_GATE_RET) {
             try {
-                // The task marked done is the current TaskChoice, not ItemID. Changing TaskChoice
-                // between the request and the reply would mark the wrong task. Any exception is
-                // logged and swallowed.
-                ObjectManager.MyTaskModel.TaskOK(ObjectManager.MyTaskModel.TaskChoice);
+                // The task marked done is the one of ItemID, the task the request was sent for.
+                // Any exception is logged and swallowed.
+                ObjectManager.MyTaskModel.TaskOK(ObjectManager.MyTaskModel.TaskList.Find(item => item.ID.ToString() == ItemID));
             } catch (Exception ex) {
                 Common.CommonTrace.Log(ex);
             }

@@ -61,9 +61,11 @@ public class AvatarmodelView : View
         }
 
 
-        // This runs even before net data loads. TheAvatarList is then still null, and
-        // ShowSelectButton reads its Count.
-        ShowSelectButton();
+        // Before net data loads TheAvatarList is still null, and the arrows wait for it.
+        if (TheAvatarList != null)
+        {
+            ShowSelectButton();
+        }
 
         // 提示
         if (showSkillLevelUpTip())
@@ -268,9 +270,11 @@ public class AvatarmodelView : View
         }
         ShowSkillItems(CurrentData.Skills);
         ShowScoreAdd(CurrentData.ScoreAdd);
-        // Assumes InstanceAvatar set CrtAvatarTrf. If the factory returned null, this uses the
-        // previous transform, which may already be destroyed.
-        CrtAvatarTrf.animation.Play("Show");
+        // With no model (ID 0 or none from the factory) there is nothing to animate.
+        if (CurrenAvatar != null)
+        {
+            CrtAvatarTrf.animation.Play("Show");
+        }
     }
 
     private void ShowScoreAdd(float p)
@@ -451,7 +455,10 @@ public class AvatarmodelView : View
         // 隐藏时 (如在预览里买或选) 技能标签取不到; OnEnable 会再刷新.
         if (!gameObject.activeInHierarchy) return;
         SetData();
-        CrtAvatarTrf.animation.Play("Selected");
+        if (CurrenAvatar != null)
+        {
+            CrtAvatarTrf.animation.Play("Selected");
+        }
     }
 
     private void RigistEventHandllers()

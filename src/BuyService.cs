@@ -27,9 +27,8 @@ public class BuyService : Service
         Hashtable hashtable = new Hashtable();
         hashtable.Add(0, obj2Hashtable["0"].ToString());
         // The handler is registered before the request so the response invoker can dispatch it.
-        // ItemID is passed as empty here, so BuyAvatarrRespone gets string.Empty and int.Parse in
-        // it would throw.
-        AddToResponeInvoker(new ResponeHandle(BuyAvatarrRespone), string.Empty);
+        // The avatar ID goes with it as ItemID, which BuyAvatarrRespone looks the avatar up by.
+        AddToResponeInvoker(new ResponeHandle(BuyAvatarrRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
         RET_TYPE ss = RequestAction("UserService", "buyAvatar", hashtable, out responeHashtable);
     }

@@ -99,13 +99,12 @@ public class ChallengeTaskView : View
     }
 
     /// <summary>
-    /// After a prize is claimed the task event is raised again so listeners refresh, then this view
-    /// redraws from the current model.
+    /// After a prize is claimed the task event is raised again so listeners refresh; this view
+    /// redraws from the current model in its own handler (GetChallengeTask).
     /// </summary>
     void GetChallengeTaskPrize(NotifyArgs e)
     {
         RaiseEvent(NotifyEventTypes.ActionGetChallengeTask.ToString(), null);
-        setData();
     }
 
     void GetChallengeTask(NotifyArgs e)

@@ -230,7 +230,6 @@ public class FromUserService
                 flag = 1;
                 item = prizeMap[num];
                 FromUser.getInstance().cream += item;
-                num = item;
             }
             else
             {
@@ -462,9 +461,9 @@ public class FromUserService
 		int clear = int.Parse(paramTable[5].ToString());
 		
 		int currentLevel = int.Parse(paramTable[6].ToString());
-		if (exp > FromUser.getInstance().maxLevel)
+		if (currentLevel > FromUser.getInstance().maxLevel)
 		{
-			FromUser.getInstance().maxLevel = exp;
+			FromUser.getInstance().maxLevel = currentLevel;
 		}
 		
 		score = Convert.ToInt32(FromUser.getInstance().scoreAddRatio * score);

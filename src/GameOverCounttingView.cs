@@ -141,7 +141,7 @@ public class GameOverCounttingView : View
         get
         {
             string str = string.Empty;
-            if (BeastPercent.ToString().Length > 2)
+            if (BeastPercent < 100 && BeastPercent.ToString().Length > 2)
             {
                 str = BeastPercent.ToString().Substring(0, 2).TrimEnd('.') + "%";
             }
@@ -317,12 +317,13 @@ public class GameOverCounttingView : View
 #else
         Application.CaptureScreenshot("Screenshot.jpg");
 #endif
-        ButtonGroup.transform.localPosition = temp;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(temp));
     }
-    IEnumerator  ShowShare()
+    IEnumerator  ShowShare(Vector3 temp)
     {
         yield return new WaitForSeconds(0.1f);
+        // The buttons come back after the frame that the screenshot is taken at.
+        ButtonGroup.transform.localPosition = temp;
         SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.Countting),string.Empty);
     }
 

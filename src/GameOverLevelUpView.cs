@@ -75,13 +75,14 @@ public class GameOverLevelUpView : MonoBehaviour {
         Application.CaptureScreenshot("Screenshot.jpg");
 #endif
        
-        ButtonGroup.transform.localPosition = temp;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(temp));
     }
 
-    IEnumerator ShowShare()
+    IEnumerator ShowShare(Vector3 temp)
     {
         yield return new WaitForSeconds(0.1f);
+        // The buttons come back after the frame that the screenshot is taken at.
+        ButtonGroup.transform.localPosition = temp;
         SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.Countting),string.Empty);
     }
 

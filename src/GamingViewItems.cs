@@ -45,8 +45,7 @@ public class GamingViewItems :View {
         {
             m_myItems.Add(_GameObject);
             // Icons line up leftward 70 units apart from x = 140, e.g. 1st at 70, 2nd at 0, 3rd at
-            // -70. Removing one does not move the others, so a later icon can land on a slot that
-            // is already taken.
+            // -70. Removing one closes the gap (LoseItem), so the next icon takes a free slot.
             m_itemPos.x = 140 - (70 * m_myItems.Count);
             _GameObject.transform.localPosition = m_itemPos;
             _GameObject.SetActive(true);
@@ -81,6 +80,10 @@ public class GamingViewItems :View {
         {
             m_myItems.Remove(_GameObject);
             _GameObject.SetActive(false);
+            for (int i = 0; i < m_myItems.Count; i++)
+            {
+                m_myItems[i].transform.localPosition = new Vector3(140 - (70 * (i + 1)), m_itemPos.y, m_itemPos.z);
+            }
         }
     }
 

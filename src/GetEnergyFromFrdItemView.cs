@@ -22,6 +22,7 @@ public class GetEnergyFromFrdItemView : View
     public void SetData(int index, AskFriendData data)
     {
         m_myData = data;
+        m_bLoadPicture = false;
         m_friendName.text = m_myData.friendName;
         m_content.text = m_myData.content;
         m_clickButtonLabel.text = "索要";

@@ -25,12 +25,14 @@ public class InitService : Service
                 PlayerSetting.UserKey = responeHashtable["server_time"].ToString();
                 PlayerSetting.ServerTime = int.Parse(responeHashtable["server_time"].ToString());
                 // The direct cast requires email_num to be boxed as int. Any other type throws,
-                // and the catch then skips notice_info and the completion event.
+                // and the catch then fails the login.
                 new UpdateMessageNumCommand().Execute((int)responeHashtable["email_num"]);
                 ObjectManager.MyPkgModel.NoticeInfo = responeHashtable["notice_info"].ToString();
                 RaiseEvent(NotifyEventTypes.ActionLoadNetLogInDataOver.ToString(), null);
             } catch (Exception ex) {
                 Debug.Log(ex);
+                // A reply that cannot be read fails the login as below: retry or quit.
+                SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(new LoginCommand().Login), new CancelButton(Application.Quit), CommonTools.LanguageEnumToContentString(LanguageType.LoginErrorContent), string.Empty, string.Empty);
             }
         } else {
             // On failure the player can retry login or quit the application.

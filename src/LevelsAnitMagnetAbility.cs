@@ -35,7 +35,12 @@ public class LevelsAnitMagnetAbility : LevelsAbility
 
     private void AnitMagnetHideHandle(NotifyArgs e)
     {
-        Lose();
+        // Only a held effect is lost, and its floor count ends with it.
+        if (m_lucasModel.IsHaveAdditionState(LucasAdditionState.AntiMagnet))
+        {
+            Lose();
+            m_beginlevel = 0;
+        }
     }
 
     protected override void Gain(int totalLevel, int crtLevel)
@@ -61,7 +66,7 @@ public class LevelsAnitMagnetAbility : LevelsAbility
         base.RegistEventHandler();
         AddEventHandler(NotifyEventTypes.EventHitItem.ToString(), EventHitItemHandle);
         AddEventHandler(NotifyEventTypes.OperateBoost.ToString(), OperateBoostHandle);
-        // The same handler serves both events, and it calls Lose directly.
+        // The same handler serves both events.
         AddEventHandler(NotifyEventTypes.EventFeverEnter.ToString(), AnitMagnetHideHandle);
         AddEventHandler(NotifyEventTypes.EventChangeTheme.ToString(), AnitMagnetHideHandle);
     }

@@ -28,6 +28,7 @@ public class LucasEffectFactory : MonoBehaviour {
 	public void ShowDust(Vector3 pos){
 		DustObj.transform.position = pos;
 		DustObj.SetActive (true);
+		CancelInvoke ("HideDust");
 		Invoke ("HideDust", 1f);
 	}
 

@@ -457,8 +457,10 @@ public class MissionViewAchieveItem : View
     }
     void GetAchievementSucess(NotifyArgs e)
     {
-        if (m_activeFlag)
+        // Only this item's own reward, once collected, turns it to the collected state.
+        if (m_activeFlag && MyData.IsCollect)
         {
+            m_activeFlag = false;
             GetObj.SetActive(false);
             GotObj.SetActive(true);
 

@@ -67,7 +67,10 @@ public class MyGrid : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		CountSize();
+		if(MyPetModelView.ThePetList != null)
+		{
+			CountSize();
+		}
 		if(RepositionNow && MyPetModelView.ThePetList != null)
 		{
 			Reposition();

@@ -329,9 +329,11 @@ public class PetmodelView : View
             }
             m_hasInitShopData = true;
         }
-        // Runs on every enable. It throws if TheEggList has not been built yet because network
-        // data was not loaded.
-        ShowSelectButton();
+        // Runs on every enable once TheEggList is built (network data loaded).
+        if (TheEggList != null)
+        {
+            ShowSelectButton();
+        }
     }
     /// <summary>
     /// With newadd false, this creates both the model item and the grid icon. With newadd true, it

@@ -314,11 +314,20 @@ public class ShopView : View
 
     /// <summary>
     /// Assumes a PetList change means one pet was appended, so only the last entry gets an item; an
-    /// empty list would throw.
+    /// empty list would throw. A pet the list already shows (from the catalogue) takes the owned
+    /// data in its item instead of a second item.
     /// </summary>
     private void PetListChange(NotifyArgs e)
     {
-        CreateAPetItem(ObjectManager.MyPkgModel.PetList[ObjectManager.MyPkgModel.PetList.Count - 1]);
+        PetData newPet = ObjectManager.MyPkgModel.PetList[ObjectManager.MyPkgModel.PetList.Count - 1];
+        ShopViewPetItem listed = PetItems.Find(item => !item.IsEgg && item.MyData.PetID == newPet.PetID);
+        if (listed != null)
+        {
+            listed.MyData = newPet;
+            listed.SetData();
+            return;
+        }
+        CreateAPetItem(newPet);
     }
 
     public void LoginInitEvent(NotifyArgs e)

@@ -89,6 +89,7 @@ public class TextFactory : MonoBehaviour {
 		Vector3 pos = localPos;
 		GameObject textEffectObj = GetEffect (effectType, num, iconName);
 		textEffectObj.SetActive (true);
+		textEffectObj.transform.parent = targetTrf;
 		textEffectObj.transform.localPosition = pos;
 		StartCoroutine (RecycleText (textEffectObj, effectType));
 	}

@@ -70,6 +70,10 @@ public class PetTests
             Assert.Contains("GetNewPetPetNameLable: 牛", got);
             Assert.Contains("MainView/CoinNumLable: 0", got);
             Assert.Equal(1, Bag(game, "3001010"));
+            // The shop's pet list, built when the pet screen opened, shows the new pet once, as owned.
+            string shop = game.Run("screen");
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(shop, "ItemNameLable: 牛"));
+            Assert.Contains("PetTable/110/PetLevelLable: Lv1", shop);
             string shown = game.Run("click PetmodelView CheckPetDataSynthesisButton", "wait 1", "screen");
             Assert.Contains("PetNameLable: 牛", shown);
             Assert.Contains("LeveUpCreamCount: 15", shown);

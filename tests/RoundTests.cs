@@ -65,6 +65,7 @@ public class RoundTests
             game.Run("click GameOverCounttingView RecieveReturnButton", "wait 1");
             wallet = "MainView/CoinNumLable: " + (500 + coin);
             Assert.Contains(wallet, game.Run("screen"));
+            Assert.Equal(game.Lucas("PosLevel"), game.Get(null, "maxLevel", game.User));
         }
         using (Game again = new Game(dataDir))
         {
@@ -133,6 +134,26 @@ public class RoundTests
             Assert.Contains("GamingViewItems/Magnet: [icon_magnet]", game.Run("screen"));
             game.Run("wait 5");
             Assert.DoesNotContain("icon_magnet", game.Run("screen"));
+        }
+    }
+
+    [Fact]
+    public void TheIconsOfHeldItemsCloseTheGapOfALostOne()
+    {
+        using (Game game = Round())
+        {
+            Action<string, string> item = (happening, type) =>
+            {
+                object args = Activator.CreateInstance(game.TypeOf("ItemGetWarnLoseArgs"));
+                game.Set(null, "Type", game.Enum("ItemTypes", type), args);
+                game.Call("NotifyManager", "RaiseEvent", null, happening, args);
+            };
+            item("EventItemGet", "Magnet");
+            item("EventItemGet", "Shield");
+            item("EventItemLose", "Magnet");
+            item("EventItemGet", "Rocket");
+            Func<string, object> at = name => game.Get(null, "localPosition", game.Get(null, "transform", game.Call("UnityEngine.GameObject", "Find", null, name)));
+            Assert.NotEqual(at("Shield"), at("Rocket"));
         }
     }
 

@@ -29,6 +29,19 @@ public class StartTests
     }
 }
 
+public class LoginFailureTests
+{
+    [Fact]
+    public void ASaveTheLoginCannotReadOffersToRetryOrQuit()
+    {
+        using (Game game = new Game())
+        {
+            ((System.Collections.Hashtable)game.Get("FromUser", "_userBaseData", game.User)).Remove("cur_pet");
+            Assert.Contains("TwoButtonConfirmView/Text: 登录失败，是否重试？", game.Login());
+        }
+    }
+}
+
 public class LoginRuleTests
 {
     static int LoginCountAfter(int daysSinceLastLogin, int loginCount)

@@ -194,6 +194,7 @@ namespace UnityEngine
         public void StopAllCoroutines() { m_coroutines.ToList().ForEach(c => c.Stop()); }
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1); }
+        public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
     }
 
