@@ -757,7 +757,7 @@ class FromUser
 	{
 		get 
 		{
-			return 1 + level/200;
+			return 1 + level/200f;
 		}
 	}
 

@@ -41,6 +41,8 @@ public class GameOverLevelUpView : MonoBehaviour {
         if ( Service.HasLoadNetData)
         {
             Star.SetActive(false );
+            RewardGroup.SetActive(false);
+            ButtonGroup.SetActive(false);
 
 
             LevelLable.text = (ObjectManager.MyPkgModel.Level - 1).ToString();

@@ -158,13 +158,14 @@ public class GameOverRankChangeView : View
 #endif
 
 
-        ButtonGroup.transform.localPosition = temp;
-        StartCoroutine(ShowShare());
+        StartCoroutine(ShowShare(temp));
     }
 
-    IEnumerator ShowShare()
+    IEnumerator ShowShare(Vector3 temp)
     {
         yield return new WaitForSeconds(0.1f);
+        // The buttons come back after the frame that the screenshot is taken at.
+        ButtonGroup.transform.localPosition = temp;
         if (ToBeNumber1.activeSelf)
         {
             SceneManager.UINotice(UINoticeStatus.Share, CommonTools.GetShareContext(ShareType.BeFirst), string.Empty);

@@ -32,7 +32,12 @@ public class LevelsSuperGravityAbility : LevelsAbility
     }
     private void ItemHideHandle(NotifyArgs e)
     {
-        Lose();
+        // Only a held effect is lost, and its floor count ends with it.
+        if (m_lucasModel.IsHaveAdditionState(LucasAdditionState.SuperGravity))
+        {
+            Lose();
+            m_beginlevel = 0;
+        }
     }
 
     protected override void Gain(int totalLevel, int crtLevel)

@@ -39,6 +39,7 @@ public class LucasEffectFactory : MonoBehaviour {
 	public void ShowDTJump(Vector3 pos){
 		DTJumpObj.transform.position = pos;
 		DTJumpObj.SetActive (true);
+		CancelInvoke ("HideDTJump");
 		Invoke ("HideDTJump", 1f);
 	}
 

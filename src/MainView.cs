@@ -497,7 +497,7 @@ public class MainView : View
 
     void ExpChangeHandle(NotifyArgs e)
     {
-        ExpNumLable.text = ObjectManager.MyPkgModel.Exp.ToString();
+        ExpNumLable.text = ((int)(((float)ObjectManager.MyPkgModel.Exp/(float)ObjectManager.MyPkgModel.ExpNeed)*100)).ToString() + "%";
     }
 
     void CoinChangeHandle(NotifyArgs e)

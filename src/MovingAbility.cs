@@ -38,8 +38,8 @@ public class MovingAbility : BaseAbility
         {
 
 
-            // Values in no band, such as 0.12 or 0.27, keep the previous speed. Between -0.35 and
-            // -0.3 both negative bands match, and the later one leaves -100.
+            // Values in no band, such as 0.12 or 0.27, keep the previous speed. The negative bands
+            // mirror the positive ones.
             if (tmpArgs.Value > 0.3f)
             {
                 m_lucasModel.MovingSpeed.x = 100;
@@ -52,7 +52,7 @@ public class MovingAbility : BaseAbility
             {
                 m_lucasModel.MovingSpeed.x = 0;
             }
-            if (tmpArgs.Value > -0.35f && tmpArgs.Value < -0.15f)
+            if (tmpArgs.Value > -0.25f && tmpArgs.Value < -0.15f)
             {
                 m_lucasModel.MovingSpeed.x = -50;
             }

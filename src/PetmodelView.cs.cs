@@ -337,7 +337,7 @@ public class PetmodelView : View
     }
     /// <summary>
     /// With newadd false, this creates both the model item and the grid icon. With newadd true, it
-    /// only marks every matching catalogue entry as owned and hides its locked overlay.
+    /// puts the player's pet in every matching entry, marks it owned and hides its locked overlay.
     /// </summary>
     private void CreateAPetItem(PetData data,bool newadd=false)
     {
@@ -373,6 +373,7 @@ public class PetmodelView : View
             {
                 if(data.PetID == ThePetList[i].PetData.PetID)
                 {
+                    ThePetList[i].PetData = data;
                     ThePetList[i].IconObject.transform.FindChild("Icon1").gameObject.SetActive(false);
                     ThePetList[i].PetData.own = true;
                 }
