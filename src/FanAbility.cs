@@ -19,10 +19,10 @@ public class FanAbility : BaseAbility
 	private void EventHitPhyItemHandle(NotifyArgs e)
     {
         PhyItemArgs tmpArgs = e as PhyItemArgs;
-        // Fans are not entered while in Rush or in any state numbered 100 or above.
+        // Fans are not entered while in Rush or in a fever or theme state (PrepareFeverTime and above).
         if (tmpArgs.TargetView.PhyItemModel.Type == PhyItemTypes.Fan
             && m_lucasModel.State != LucasStates.Rush
-            && (int)m_lucasModel.State < 100)
+            && m_lucasModel.State < LucasStates.PrepareFeverTime)
         {
             m_lucasModel.FanViews.Add(tmpArgs.TargetView as FanView);
         }

@@ -21,14 +21,14 @@ public class LevelsAnitMagnetAbility : LevelsAbility
     }
 
     /// <summary>
-    /// Boost 2001004 reads its duration from the config entry with the same ID.
+    /// The anti-magnet boost reads its duration from the config entry with the same ID.
     /// </summary>
     private void OperateBoostHandle(NotifyArgs e)
     {
         BoostArgs args = e as BoostArgs;
-        if (args.BoostID == 2001004)
+        if (args.BoostID == (int)ItemTypes.AntiMagnet)
         {
-            int time = ConfigManager.Instance.GetItemByID(2001004).Duration;
+            int time = ConfigManager.Instance.GetItemByID((int)ItemTypes.AntiMagnet).Duration;
             Gain(time, m_lucasModel.PosLevel);
         }
     }

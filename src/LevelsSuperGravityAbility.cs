@@ -20,12 +20,12 @@ public class LevelsSuperGravityAbility : LevelsAbility
     }
 
     /// <summary>
-    /// Boost 2001005 uses a fixed length of 10, not a config value.
+    /// The iron ball boost uses a fixed length of 10, not a config value.
     /// </summary>
     private void OperateBoostHandle(NotifyArgs e)
     {
         BoostArgs args = e as BoostArgs;
-        if (args.BoostID == 2001005)
+        if (args.BoostID == (int)ItemTypes.IronBall)
         {
             Gain(10, m_lucasModel.PosLevel);
         }

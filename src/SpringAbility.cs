@@ -20,9 +20,9 @@ public class SpringAbility : BaseAbility
         PhyItemArgs tmpArgs = e as PhyItemArgs;
         PhyItemView tmpView = tmpArgs.TargetView;
         PhyItemModel tmpItemModel = tmpView.PhyItemModel;
-        // Springs are ignored in Rush, Struggle, Rescue and any state numbered 100 or above.
+        // Springs are ignored in Rush, Struggle, Rescue and any fever or theme state (PrepareFeverTime and above).
         if (m_lucasModel.State != LucasStates.Rush && m_lucasModel.State != LucasStates.Struggle
-            && (int)m_lucasModel.State < 100
+            && m_lucasModel.State < LucasStates.PrepareFeverTime
 			&& m_lucasModel.State != LucasStates.Rescue)
         {
             // Both item types are read as SpringModel to copy their speeds.

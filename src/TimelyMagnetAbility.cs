@@ -23,11 +23,11 @@ public class TimelyMagnetAbility : TimelyAbility
     private void OperateBoostHandle(NotifyArgs e)
     {
         BoostArgs args = e as BoostArgs;
-        if (args.BoostID == 2001003)
+        if (args.BoostID == (int)ItemTypes.Magnet)
         {
             // The boost length is the config Duration plus MyItemTime added twice. For example, 8
             // + 2 + 2 gives 12.
-            int time = ConfigManager.Instance.GetItemByID(2001003).Duration;
+            int time = ConfigManager.Instance.GetItemByID((int)ItemTypes.Magnet).Duration;
             Gain(time + m_lucasModel.MyItemTime + m_lucasModel.MyItemTime);
         }
     }

@@ -7,8 +7,8 @@ public class TimelyPrepareThemeAbility:TimelyAbility
 
     private void EventPrepareThemeHandle(NotifyArgs e)
     {
-        // States numbered 17 and above ignore theme preparation.
-        if ((int)m_lucasModel.State >= 17) 
+        // Dying and the states after it ignore theme preparation.
+        if (m_lucasModel.State >= LucasStates.Dying) 
         {
             return;
         }

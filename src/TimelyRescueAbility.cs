@@ -46,7 +46,7 @@ public class TimelyRescueAbility : TimelyAbility
     private void OperateBoostHandle(NotifyArgs e)
     {
         BoostArgs args = e as BoostArgs;
-        if (args.BoostID == 2001006)//狼司机使用冲刺
+        if (args.BoostID == (int)ItemTypes.Rocket)//狼司机使用冲刺
         {
             if (m_lucasModel.State == LucasStates.Rescue)//如果还在狼化中
             {

@@ -32,7 +32,7 @@ public class TimelyRushAbility : TimelyAbility
     private void OperateBoostHandle(NotifyArgs e)
     {
         BoostArgs args =e as BoostArgs;
-        if(args.BoostID == 2001006)//狼司机使用冲刺
+        if(args.BoostID == (int)ItemTypes.Rocket)//狼司机使用冲刺
         {
             // The boost sprint lasts 10 plus MyItemTime.
             float timeReal = 10 + m_lucasModel.MyItemTime;

@@ -14,9 +14,9 @@ public class TimelyShieldAbility : TimelyAbility
 
     private void OperateBoostHandle(NotifyArgs e)
     {
-        if ((e as BoostArgs).BoostID == 2001001)
+        if ((e as BoostArgs).BoostID == (int)ItemTypes.Shield)
         {
-            Gain(ConfigManager.Instance.GetItemByID(2001001).Duration + m_lucasModel.MyItemTime);
+            Gain(ConfigManager.Instance.GetItemByID((int)ItemTypes.Shield).Duration + m_lucasModel.MyItemTime);
         }
     }
 

@@ -14,9 +14,9 @@ public class TimelySuperShoeAbility : TimelyAbility
 
     private void OperateBoostHandle(NotifyArgs e)
     {
-        if ((e as BoostArgs).BoostID == 2001002)
+        if ((e as BoostArgs).BoostID == (int)ItemTypes.SuperShoe)
         {
-            Gain(ConfigManager.Instance.GetItemByID(2001002).Duration + m_lucasModel.MyItemTime);
+            Gain(ConfigManager.Instance.GetItemByID((int)ItemTypes.SuperShoe).Duration + m_lucasModel.MyItemTime);
         }
     }
 

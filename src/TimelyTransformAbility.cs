@@ -18,11 +18,11 @@ public class TimelyTransformAbility : TimelyAbility
         BoostArgs args = e as BoostArgs;
         switch (args.BoostID)
         {
-            case 2006001: m_lucasModel.Type = LucasTypes.Ninja; Gain(10); break;
-            case 2006002: m_lucasModel.Type = LucasTypes.Paratrooper; Gain(10); break;
-            case 2006003: m_lucasModel.Type = LucasTypes.RocketMan; Gain(10); break;
-            case 2006004: m_lucasModel.Type = LucasTypes.Magician; Gain(10); break;
-            case 2006005: m_lucasModel.Type = LucasTypes.DeathWarrior; Gain(10); break;
+            case (int)ItemTypes.Ninja: m_lucasModel.Type = LucasTypes.Ninja; Gain(10); break;
+            case (int)ItemTypes.Paratrooper: m_lucasModel.Type = LucasTypes.Paratrooper; Gain(10); break;
+            case (int)ItemTypes.RocketMan: m_lucasModel.Type = LucasTypes.RocketMan; Gain(10); break;
+            case (int)ItemTypes.Magician: m_lucasModel.Type = LucasTypes.Magician; Gain(10); break;
+            case (int)ItemTypes.DeathWarrior: m_lucasModel.Type = LucasTypes.DeathWarrior; Gain(10); break;
         }
     }
 
