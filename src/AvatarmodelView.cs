@@ -277,33 +277,32 @@ public class AvatarmodelView : View
         }
     }
 
-    private void ShowScoreAdd(float p)
+    private void ShowScoreAdd(float scoreAdd)
     {
-        if (p <= 0)
+        if (scoreAdd <= 0)
         {
             ScoreAdd.SetActive(false);
         }
         else
         {
             ScoreAdd.SetActive(true);
-            // p is a fraction, so 0.15 shows as "+15%". Zero or a negative value hides the bonus.
-            ScoreAdd.GetComponentInChildren<UILabel>().text = "+" + p * 100 + "%";
+            // scoreAdd is a fraction, so 0.15 shows as "+15%". Zero or a negative value hides the bonus.
+            ScoreAdd.GetComponentInChildren<UILabel>().text = "+" + scoreAdd * 100 + "%";
         }
     }
 
     
 
-    private GameObject InstanceAvatar(int index)
+    private GameObject InstanceAvatar(int avatarID)
     {
         // An ID of 0 means no model, and CurrenAvatar stays null.
-        if (index == 0)
+        if (avatarID == 0)
         {
             return null;
         }
         else
         {
-            GameObject ret = null;
-            ret = AvatarFactory.Instance.GetAvatarByID(index);
+            GameObject ret = AvatarFactory.Instance.GetAvatarByID(avatarID);
 
 
             if (ret != null)

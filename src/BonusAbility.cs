@@ -14,7 +14,7 @@ public class BonusAbility : BaseAbility
     }
 
 	#region event handle
-    private void EventHitPhyItemHandle(NotifyArgs e)
+    private void EventHitItemHandle(NotifyArgs e)
     {
         ItemArgs tmpArgs = e as ItemArgs;
         ItemView tmpView = tmpArgs.TargetView;
@@ -38,6 +38,6 @@ public class BonusAbility : BaseAbility
 
 	protected override void RegistEventHandler()
     {
-        AddEventHandler(NotifyEventTypes.EventHitItem.ToString(), EventHitPhyItemHandle);
+        AddEventHandler(NotifyEventTypes.EventHitItem.ToString(), EventHitItemHandle);
     }
 }

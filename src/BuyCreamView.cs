@@ -14,14 +14,14 @@ public class BuyCreamView : View
         {
             for (int i = 0; i < ObjectManager.MyPkgModel.CreamItemList.Count; i++)
             {
-                CreateAnCoinShopItem(ObjectManager.MyPkgModel.CreamItemList[i]);
+                CreateAnCreamShopItem(ObjectManager.MyPkgModel.CreamItemList[i]);
             }
             Table.repositionNow = true;
             m_hasInitShopData = true;
         }
     }
 
-    void CreateAnCoinShopItem(DiamondShopItemData data)
+    void CreateAnCreamShopItem(DiamondShopItemData data)
     {
         if (data.GoodsShopType == 5)
         {
@@ -34,10 +34,10 @@ public class BuyCreamView : View
             obj.transform.localPosition = new Vector3(133.44f, 0f, 0);
             obj.transform.localScale = new Vector3(1f, 1f, 1f);
             obj.name = data.ItemID.ToString();
-            DiamondShopItemView CoinitemView = obj.GetComponent<DiamondShopItemView>();
-            CoinitemView.MyData = data;
-            CoinItems.Add(CoinitemView);
-            CoinitemView.SetData();
+            DiamondShopItemView creamItemView = obj.GetComponent<DiamondShopItemView>();
+            creamItemView.MyData = data;
+            CoinItems.Add(creamItemView);
+            creamItemView.SetData();
         }
     }
 

@@ -15,21 +15,21 @@ public class Camera3DView : View {
         switch (evArgs.AnimationType)
         {
             case Animation_Type.LevelUpAnimation:
-                m_AniType = LevelUp;
+                m_aniController = LevelUp;
                 break;
             case Animation_Type.NumberOneAnimation:
-                m_AniType = NumberOne;
+                m_aniController = NumberOne;
                 break;
             default:
                 break;
         }
-        AnimationControl(true, m_AniType);
+        AnimationControl(true, m_aniController);
     }
     void StopAnimation(NotifyArgs args)
     {
-        AnimationControl(false, m_AniType);
+        AnimationControl(false, m_aniController);
     }
-    private IAnimationManager m_AniType;
+    private IAnimationManager m_aniController;
 
     #region Animation Control
     /// <summary>

@@ -91,7 +91,7 @@ public class FromUserService
                 coinPrice += (diamondPrice * 40);
                 diamondPrice = 0;
             }
-            int num = 0;
+            int petId = 0;
             if (FromUser.getInstance().coin < coinPrice)
             {
                 return;
@@ -102,95 +102,95 @@ public class FromUserService
             {
                 if (random <= 200)
                 {
-                    num = 3001001;
+                    petId = 3001001;
                 }
                 else if (random > 200 && random <= 400)
                 {
-                    num = 3001002;
+                    petId = 3001002;
                 }
                 else if (random > 400 && random <= 600)
                 {
-                    num = 3001003;
+                    petId = 3001003;
                 }
                 else if (random > 600 && random <= 700)
                 {
-                    num = 3001004;
+                    petId = 3001004;
                 }
                 else if (random > 700 && random <= 800)
                 {
-                    num = 3001005;
+                    petId = 3001005;
                 }
                 else if (random > 800 && random <= 900)
                 {
-                    num = 3001006;
+                    petId = 3001006;
                 }
                 else if (random > 900 && random <= 925)
                 {
-                    num = 3001007;
+                    petId = 3001007;
                 }
                 else if (random > 925 && random <= 950)
                 {
-                    num = 3001008;
+                    petId = 3001008;
                 }
                 else if (random > 950 && random <= 970)
                 {
-                    num = 3001009;
+                    petId = 3001009;
                 }
                 else if (random > 970 && random <= 990)
                 {
-                    num = 3001010;
+                    petId = 3001010;
                 }
                 else if (random > 990 && random <= 1000)
                 {
-                    num = 3001011;
+                    petId = 3001011;
                 }
             }
             else if (itemKey == 5001002)
             {
                 if (random <= 220)
                 {
-                    num = 3001007;
+                    petId = 3001007;
                 }
                 else if (random > 220 && random <= 440)
                 {
-                    num = 3001008;
+                    petId = 3001008;
                 }
                 else if (random > 440 && random <= 660)
                 {
-                    num = 3001009;
+                    petId = 3001009;
                 }
                 else if (random > 660 && random <= 880)
                 {
-                    num = 3001010;
+                    petId = 3001010;
                 }
                 else if (random > 880 && random <= 905)
                 {
-                    num = 3001011;
+                    petId = 3001011;
                 }
                 else if (random > 905 && random <= 930)
                 {
-                    num = 3001012;
+                    petId = 3001012;
                 }
                 else if (random > 930 && random <= 955)
                 {
-                    num = 3001013;
+                    petId = 3001013;
                 }
                 else if (random > 955 && random <= 980)
                 {
-                    num = 3001014;
+                    petId = 3001014;
                 }
                 else if (random > 980 && random <= 990)
                 {
-                    num = 3001015;
+                    petId = 3001015;
                 }
                 else if (random > 990 && random <= 1000)
                 {
-                    num = 3001016;
+                    petId = 3001016;
                 }
             }
-            int flag;
-            int item;
-            if (FromUser.getInstance().bagHasItem(num.ToString()) || num == 3001015 || num == 3001006 || num == 3001016)
+            int type;
+            int prize;
+            if (FromUser.getInstance().bagHasItem(petId.ToString()) || petId == 3001015 || petId == 3001006 || petId == 3001016)
             {
                 Dictionary<int, int> prizeMap = new Dictionary<int, int>();
                 //狼
@@ -227,24 +227,24 @@ public class FromUserService
                 prizeMap.Add(3001016, 50);
                 // 空道具
                 prizeMap.Add(3002001, 0);
-                flag = 1;
-                item = prizeMap[num];
-                FromUser.getInstance().cream += item;
+                type = 1;
+                prize = prizeMap[petId];
+                FromUser.getInstance().cream += prize;
             }
             else
             {
-                flag = 0;
-                FromUser.getInstance().bagAddItem(num.ToString(), 1);
-                item = num;
+                type = 0;
+                FromUser.getInstance().bagAddItem(petId.ToString(), 1);
+                prize = petId;
             }
-            Hashtable table2 = new Hashtable();
-            table2["type"] = flag;
-            if (flag == 1)
+            Hashtable result = new Hashtable();
+            result["type"] = type;
+            if (type == 1)
             {
-                table2["num"] = item;
+                result["num"] = prize;
             }
-            table2["petId"] = num;
-            response(itemID, table2, RET_TYPE.SUCESS);
+            result["petId"] = petId;
+            response(itemID, result, RET_TYPE.SUCESS);
         }
     }
     /// <summary>
@@ -648,10 +648,10 @@ public class FromUserService
 	}
     public void useAvatar(Hashtable paramTable, ResponeHandle response, string itemID)
     {
-        int ranking = Convert.ToInt32(paramTable[0]);
-        if (FromUser.getInstance().bagHasItem(ranking.ToString()))
+        int avatarId = Convert.ToInt32(paramTable[0]);
+        if (FromUser.getInstance().bagHasItem(avatarId.ToString()))
         {
-            FromUser.getInstance().currentAvatar = ranking;
+            FromUser.getInstance().currentAvatar = avatarId;
             response(itemID, null, RET_TYPE.SUCESS);
         }
     }
@@ -660,8 +660,8 @@ public class FromUserService
     {
         int key = Convert.ToInt32(paramTable[0]);
         if (key >= 6001001 && key <= 6001004 ){
-			int maxLevel = FromUser.getInstance ().getProabilityLevel (key);
-			if (maxLevel >= 100) {
+			int level = FromUser.getInstance ().getProabilityLevel (key);
+			if (level >= 100) {
 				return;
 			}
             //计算skills中key对应的价格
@@ -708,13 +708,13 @@ public class FromUserService
     {
         if (FromUser.getInstance().loginPrIzeStatus == 1)
         {
-            int[] prices = { 500, 800, 1200, 1800, 2500, 3500, 5000 };
-            int price = prices[FromUser.getInstance().loginCount - 1];
+            int[] prizes = { 500, 800, 1200, 1800, 2500, 3500, 5000 };
+            int prize = prizes[FromUser.getInstance().loginCount - 1];
 
             FromUser.getInstance().loginPrIzeStatus = 0;
-            FromUser.getInstance().coin += price;
+            FromUser.getInstance().coin += prize;
             Hashtable table = new Hashtable();
-            table["coin"] = price;
+            table["coin"] = prize;
             response(itemID, table, RET_TYPE.SUCESS);
         }
     }

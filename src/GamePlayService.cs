@@ -22,12 +22,12 @@ public class GamePlayService : Service
         Hashtable obj2Hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable hashtable = new Hashtable();
         var theList = new List<int>();
-        // Argument "0" is a JSON array of pet IDs, for example "[3,7]". It is parsed into a
-        // List<int> for the request, and the raw string is kept as ItemID.
-        object ss = JsonConvertor<object>.Json2Object(obj2Hashtable["0"].ToString());
-        int[] petIDs = ObjectConvertor<object>.Object2ListInt(ss);
-        for (int i = 0; i < petIDs.Length; i++) {
-            theList.Add(petIDs[i]);
+        // Argument "0" is a JSON array of boost item IDs, for example "[2001001,2001006]". It is
+        // parsed into a List<int> for the request, and the raw string is kept as ItemID.
+        object parsedIDs = JsonConvertor<object>.Json2Object(obj2Hashtable["0"].ToString());
+        int[] itemIDs = ObjectConvertor<object>.Object2ListInt(parsedIDs);
+        for (int i = 0; i < itemIDs.Length; i++) {
+            theList.Add(itemIDs[i]);
         }
         hashtable.Add(0, theList);
         FromServiceManager.getInstance().RequestAction("UserService", "playGame", hashtable, new ResponeHandle(GamePrepareRespone), obj2Hashtable["0"].ToString());
@@ -173,8 +173,8 @@ public class GamePlayService : Service
             ObjectManager.MyPkgModel.DelCoin(int.Parse(responeHashtable["coin"].ToString()));
         } else if (theType == RET_TYPE.ERROR_GAME_LIVE) {
         }
-        // The event is raised for every outcome. ItemID is the pet ID JSON, so listeners can tell
-        // ERROR_GAME_LIVE apart from success.
+        // The event is raised for every outcome: RetType tells ERROR_GAME_LIVE apart from success,
+        // and ItemID is the item ID JSON.
         ReturnRetErrorEventArgs obj = new ReturnRetErrorEventArgs();
         obj.RetType = theType;
         obj.ItemID = ItemID;

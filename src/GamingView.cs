@@ -396,10 +396,10 @@ public class GamingView : View
 
     private void ChangeWarmingEvent(NotifyArgs e)
     {
-        EventWarningArgs _HideWarmingEvent = e as EventWarningArgs;
+        EventWarningArgs _ChangeWarmingEvent = e as EventWarningArgs;
         WarmingFlag _WarmingFlag = WarmingFlags.Find(item =>
             {
-                return item.ID == _HideWarmingEvent.PosX;
+                return item.ID == _ChangeWarmingEvent.PosX;
             });
         if (_WarmingFlag != null)
         {

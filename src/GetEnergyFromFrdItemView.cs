@@ -31,7 +31,7 @@ public class GetEnergyFromFrdItemView : View
         transform.name = index.ToString();
         m_buttonBG.spriteName = "btn_goumai";
         m_clickButtonLabel.effectColor = new Color(0.16862746f, 0.43137255f, 0.05882353f, 1.0f);
-        FriendData friendServer = ObjectManager.MyFrdModel.FrdList.Find(userId => userId.FriendID == m_myData.friendID + "");
+        FriendData friendServer = ObjectManager.MyFrdModel.FrdList.Find(friend => friend.FriendID == m_myData.friendID + "");
         if (friendServer != null)
         {
             m_SNSID = friendServer.SNSID;

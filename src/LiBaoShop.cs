@@ -466,15 +466,15 @@ public class LiBaoShop : MonoBehaviour
                 FromUser.getInstance().setPayKey("com.ellelin.jump.manGift_", 1);
                 // If no avatar in the list has ID 4001102, an empty AvatarData is passed to
                 // BuyAvatar.
-                AvatarData data2 = new AvatarData();
+                AvatarData giftAvatar = new AvatarData();
                 CommonTools.ApplyAllItem(ObjectManager.MyPkgModel.AvatarList, delegate (AvatarData item) //应用到全体Item的方法
                 {
                     if (item.AvatarID == 4001102)
                     {
-                        data2 = item;
+                        giftAvatar = item;
                     }
                 });
-                ObjectManager.MyPkgModel.BuyAvatar(data2);
+                ObjectManager.MyPkgModel.BuyAvatar(giftAvatar);
                 FromUser.getInstance().bagAddItem(4001102.ToString(), 1);
                 SceneManager.ShowToast(string.Empty, "打开超级任务特卖礼包,获得最牛X人物魔法师");
 

@@ -708,8 +708,8 @@ public class MainView : View
     /// <param name="e"></param>
     private void UpdateMailCountHandle(NotifyArgs e)
     {
-        EventMailCountArgs tsp = (EventMailCountArgs)e;
-        if (tsp.mailCount > 0)
+        EventMailCountArgs args = (EventMailCountArgs)e;
+        if (args.mailCount > 0)
         {
             this.NoticeMessageNumLabel.text = ObjectManager.MyPkgModel.MessageCount.ToString();
             this.MessageNumGroup.SetActive(true);

@@ -171,16 +171,16 @@ public class MyGrid : MonoBehaviour {
 		foreach(PetItemData TheData in MyPetModelView.ThePetList)
 		{
 			GameObject TheObject = TheData.IconObject;
-			float disRight = Mathf.Abs(TheObject.transform.localPosition.x + MoveObject.transform.localPosition.x);
-			if(disRight > m_disLimit)
+			float disCenter = Mathf.Abs(TheObject.transform.localPosition.x + MoveObject.transform.localPosition.x);
+			if(disCenter > m_disLimit)
 			{
 				TheObject.transform.localScale = new Vector3(0.80F,0.80F,1F);
 			}
 			else
 			{
 				
-				// For example, disRight 100 gives (1 - 0.5) * 0.2 + 0.8 = 0.9.
-				TheObject.transform.localScale = ((1F - disRight / m_disLimit) * 0.2F + 0.8F) * new Vector3(1F,1F,1F);
+				// For example, disCenter 100 gives (1 - 0.5) * 0.2 + 0.8 = 0.9.
+				TheObject.transform.localScale = ((1F - disCenter / m_disLimit) * 0.2F + 0.8F) * new Vector3(1F,1F,1F);
 			}
 			
 		}

@@ -301,8 +301,8 @@ public class PetmodelView : View
                 // so level and IsUsing come from the player's data.
                 if (useableIndexDic.ContainsKey(petlist[i].PetID))
                 {
-                    int used = useableIndexDic[petlist[i].PetID];
-                    usepet = ObjectManager.MyPkgModel.PetList[used];
+                    int ownedIndex = useableIndexDic[petlist[i].PetID];
+                    usepet = ObjectManager.MyPkgModel.PetList[ownedIndex];
                     usepet.own = true;
                 }
                 else

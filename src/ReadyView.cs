@@ -484,17 +484,17 @@ public class ReadyView : View
         int selectedPropPrice = 0;
 
         // An owned item adds nothing: the inner loop stops at the match without adding its price.
-        for (var index1 = 0; index1 < SceneManager.SelectedItem.Length; index1++)
+        for (var slot = 0; slot < SceneManager.SelectedItem.Length; slot++)
         {
             foreach (SelectObject currentSelectedItem in m_selectObjects)
             {
-                if (currentSelectedItem.MyData.ID == SceneManager.SelectedItem[index1])
+                if (currentSelectedItem.MyData.ID == SceneManager.SelectedItem[slot])
                 {
                     if (currentSelectedItem.MyData.OwnCount > 0)
                     {
                         break;
                     }
-                    selectedPropPrice += SceneManager.GetObjectPrice(SceneManager.SelectedItem[index1]);
+                    selectedPropPrice += SceneManager.GetObjectPrice(SceneManager.SelectedItem[slot]);
                     break;
                 }
             }
@@ -503,7 +503,7 @@ public class ReadyView : View
         return selectedPropPrice;
     }
     
-    public void ChangeSelectedItemState(ItemTypes type, int friendButtonNum = 0)
+    public void ChangeSelectedItemState(ItemTypes type, int slotIndex = 0)
     {
         int itemID = (int)type;
         BoostData item = ObjectManager.MyPkgModel.BoostList.FirstOrDefault(_item => _item.ID == itemID);
@@ -516,39 +516,39 @@ public class ReadyView : View
                 .Replace("{1}", item.LevelLimit.ToString()));
             return;
         }
-        SelectData(type, friendButtonNum);
+        SelectData(type, slotIndex);
     }
 
     /// <summary>
     /// 选中数据修改
     /// </summary>
     /// <param name="type">道具id</param>
-    /// <param name="friendButtonNum">摇摇乐显示位置</param>
-    void SelectData(ItemTypes type, int friendButtonNum)
+    /// <param name="slotIndex">摇摇乐显示位置</param>
+    void SelectData(ItemTypes type, int slotIndex)
     {
-        int buttonIndex = (int)type;
-        int priceOfItem = SceneManager.CheckPrice(buttonIndex);
+        int itemID = (int)type;
+        int priceOfItem = SceneManager.CheckPrice(itemID);
         if (priceOfItem <= ObjectManager.MyPkgModel.Coin)
         {
-            // Id 0 clears the slot given by friendButtonNum before SelectAnItem runs.
-            if (buttonIndex == 0)
+            // Id 0 clears the slot given by slotIndex before SelectAnItem runs.
+            if (itemID == 0)
             {
-                SceneManager.SelectedItem[friendButtonNum] = 0;
+                SceneManager.SelectedItem[slotIndex] = 0;
             }
-            SceneManager.SelectAnItem(buttonIndex);
+            SceneManager.SelectAnItem(itemID);
         }
         else
         {
             // When coins are short every slot holding this id is emptied, so the item cannot stay
             // selected.
-            for (var index1 = 0; index1 < SceneManager.SelectedItem.Length; index1++)
+            for (var slot = 0; slot < SceneManager.SelectedItem.Length; slot++)
             {
-                if (SceneManager.SelectedItem[index1] == buttonIndex)
+                if (SceneManager.SelectedItem[slot] == itemID)
                 {
-                    SceneManager.SelectedItem[index1] = 0;
+                    SceneManager.SelectedItem[slot] = 0;
                 }
             }
-            if (buttonIndex != 0)
+            if (itemID != 0)
             {
                 SceneManager.UINotice(UINoticeStatus.TwoButtonConfirm, new OKButton(() => { SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.CoinShop, UIGameOverSubStatus.Countting); }), null,
                 "金币不足\r\n\r\n是否购买？", "购买金币", "购买");

@@ -127,10 +127,10 @@ using UnityEngine;
 		/// <summary>
 		/// 设置选中状态，高亮道具框
 		/// </summary>
-		/// <param name="bSuccess">高亮选框或者取消高亮</param>
-		public void SetSelected(bool bSuccess)
+		/// <param name="isSelected">高亮选框或者取消高亮</param>
+		public void SetSelected(bool isSelected)
 		{
-			BGSprite.spriteName = bSuccess ? "bg_5_1" : "bg_5";
+			BGSprite.spriteName = isSelected ? "bg_5_1" : "bg_5";
 		}
 
         /// <summary>

@@ -116,12 +116,12 @@ public class SettingView : MonoBehaviour {
 
     private void TestAddExp()
     {
-        int tempAdd = ObjectManager.MyPkgModel.ExpNeed;
-        int tempSub = ObjectManager.MyPkgModel.Exp;
+        int expNeed = ObjectManager.MyPkgModel.ExpNeed;
+        int exp = ObjectManager.MyPkgModel.Exp;
         // Adds just enough experience to reach ExpNeed, to both FromUser and the model, then
         // reloads the settings screen.
-        FromUser.getInstance().exp += (tempAdd - tempSub);
-        ObjectManager.MyPkgModel.AddExp(tempAdd - tempSub);
+        FromUser.getInstance().exp += (expNeed - exp);
+        ObjectManager.MyPkgModel.AddExp(expNeed - exp);
         SceneManager.UIChangeTo(UIStatus.MainView, UIMainSubStatus.Setting, UIGameOverSubStatus.Countting);
     }
 

@@ -9,7 +9,7 @@ public class TimelyDyingAbility : TimelyAbility
 
     int[] expend = new int[] { 20, 50 ,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100,100 };
 
-    string not = "立即复活,继续冲刺之旅\n(￥2）";
+    string rescueNotice = "立即复活,继续冲刺之旅\n(￥2）";
 
     /// <summary>
     /// Each death starts a fixed 3 second dying period before Lose decides the outcome.
@@ -135,7 +135,7 @@ public class TimelyDyingAbility : TimelyAbility
     //弹出复活提示框，单击确定之后逻辑：复活，单击取消之后逻辑：放弃复活
     private void NoticeRescue()
     {
-        SceneManager.UINotice(UINoticeStatus.Rescue, new OKButton(() => { RaiseEvent(NotifyEventTypes.ActionRescue.ToString(), null); }), new CancelButton(() => { RaiseEvent(NotifyEventTypes.ActionCancelRescue.ToString(), null); }), not);
+        SceneManager.UINotice(UINoticeStatus.Rescue, new OKButton(() => { RaiseEvent(NotifyEventTypes.ActionRescue.ToString(), null); }), new CancelButton(() => { RaiseEvent(NotifyEventTypes.ActionCancelRescue.ToString(), null); }), rescueNotice);
     }
     //网络召回，清空复活次数
     private void GameOverNetRecall(NotifyArgs e)
