@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityEngine;
 /// <summary>
 /// 衣服展示id显示
 /// </summary>

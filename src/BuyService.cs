@@ -30,7 +30,7 @@ public class BuyService : Service
         // The avatar ID goes with it as ItemID, which BuyAvatarrRespone looks the avatar up by.
         AddToResponeInvoker(new ResponeHandle(BuyAvatarrRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("UserService", "buyAvatar", hashtable, out responeHashtable);
+        RequestAction("UserService", "buyAvatar", hashtable, out responeHashtable);
     }
 
     public void BuyCoinAction(object obj)
@@ -39,8 +39,8 @@ public class BuyService : Service
         Hashtable hashtable = new Hashtable();
         // The coin pack index is sent as an int, not a string. BuyCoinRespone compares it as the
         // text "0" to "3".
-        int iTheMoneyType = int.Parse(obj2Hashtable["0"].ToString());
-        hashtable.Add(0, iTheMoneyType);
+        int shopKey = int.Parse(obj2Hashtable["0"].ToString());
+        hashtable.Add(0, shopKey);
         FromServiceManager.getInstance().RequestAction("UserService", "buyCoin", hashtable, new ResponeHandle(BuyCoinRespone), obj2Hashtable["0"].ToString());
     }
 
@@ -48,8 +48,8 @@ public class BuyService : Service
     {
         Hashtable obj2Hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
         Hashtable hashtable = new Hashtable();
-        int iTheMoneyType = int.Parse(obj2Hashtable["0"].ToString());
-        hashtable.Add(0, iTheMoneyType);
+        int shopKey = int.Parse(obj2Hashtable["0"].ToString());
+        hashtable.Add(0, shopKey);
         // The second argument is passed through as received, without conversion to string.
         hashtable.Add(1, obj2Hashtable["1"]);
         FromServiceManager.getInstance().RequestAction("UserService", "buyDiamond", hashtable, new ResponeHandle(BuyDiamondRespone), obj2Hashtable["0"].ToString());
@@ -76,8 +76,7 @@ public class BuyService : Service
         // The server receives the shop item's GoodsBuyNum, not its ID. The ID goes back as ItemID
         // so the reply can look the item up again.
         DiamondShopItemData theData = PackageFactory.GetDiamondShopItemData(int.Parse(obj2Hashtable["0"].ToString()));
-        int iID = theData.GoodsBuyNum;
-        hashtable.Add(0, iID);
+        hashtable.Add(0, theData.GoodsBuyNum);
         FromServiceManager.getInstance().RequestAction("UserService", "buyLife", hashtable, new ResponeHandle(BuyLifeRespone), obj2Hashtable["0"].ToString());
     }
 
@@ -88,7 +87,7 @@ public class BuyService : Service
         hashtable.Add(0, obj2Hashtable["0"].ToString());
         AddToResponeInvoker(new ResponeHandle(ExchangeAvatarRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("UserService", "exchangeAvatar", hashtable, out responeHashtable);
+        RequestAction("UserService", "exchangeAvatar", hashtable, out responeHashtable);
     }
 
     public void ChargeStarAction(object obj)
@@ -98,7 +97,7 @@ public class BuyService : Service
         hashtable.Add(0, obj2Hashtable["0"].ToString());
         AddToResponeInvoker(new ResponeHandle(ChargeStarRespone), string.Empty);
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("UserService", "chargeStar", hashtable, out responeHashtable);
+        RequestAction("UserService", "chargeStar", hashtable, out responeHashtable);
     }
 
     private void ChargeStarRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)

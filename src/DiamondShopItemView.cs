@@ -25,8 +25,7 @@ public class DiamondShopItemView : MonoBehaviour
 
         GoodsDescription.text = MyData.GoodsDesciption;
         ItemNameLable.text = MyData.GoodsName;
-        int buyNum = MyData.GoodsBuyNum;
-        NumberLabel.text = buyNum.ToString();
+        NumberLabel.text = MyData.GoodsBuyNum.ToString();
 
         if (MyData.GoodsShopType == 4)
         {

@@ -382,8 +382,7 @@ public class FromUserService
             }
             if (FromUser.getInstance().coin >= coinUse)
             {
-                int mycoin = FromUser.getInstance().coin;
-                FromUser.getInstance().coin = mycoin - coinUse;
+                FromUser.getInstance().coin -= coinUse;
                 Hashtable table = new Hashtable();
                 table["life"] = --FromUser.getInstance().life;
                 table["last_game"] = FromUser.getInstance().lastGame;
@@ -402,7 +401,7 @@ public class FromUserService
     /// <param name="grade">Grade.</param>
     public int getMapNum(int level, int grade)
 	{
-		return UnityEngine.Mathf.Min(UnityEngine.Mathf.Max(Convert.ToInt32(grade / 3) - Convert.ToInt32(level / 20) + 3, 1), 6);
+		return UnityEngine.Mathf.Min(UnityEngine.Mathf.Max(grade / 3 - level / 20 + 3, 1), 6);
 	}
 
 	/// <summary>

@@ -67,12 +67,12 @@ public class GameOverCounttingView : View
         }
         if (ScreenScore < Score)
         {
-            ScreenScore += Time.deltaTime * (float)Score /2.0f ;
+            ScreenScore += Time.deltaTime * Score /2.0f ;
             AudioManager.Instance.Play(UIAudioTypes.CounttingTing);
         }
         else 
         {
-            ScreenScore = (float)Score;
+            ScreenScore = Score;
         }
         if (ScreenCoin < Coin)
         {
@@ -133,7 +133,7 @@ public class GameOverCounttingView : View
         {
            
 
-            return (float)((float)ObjectManager.MyFrdModel.FrdList.Count - (float)ObjectManager.MyFrdModel.GetRank())/ ObjectManager.MyFrdModel.FrdList.Count *100;
+            return ((float)ObjectManager.MyFrdModel.FrdList.Count - (float)ObjectManager.MyFrdModel.GetRank())/ ObjectManager.MyFrdModel.FrdList.Count *100;
         }
     }
     private string BeastPercentStr

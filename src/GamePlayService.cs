@@ -83,8 +83,8 @@ public class GamePlayService : Service
 
     public void GetServerTimeAction(object obj)
     {
-        Hashtable obj2Hashtable = new Hashtable();
-        FromServiceManager.getInstance().RequestAction("InitService", "serverTime", obj2Hashtable, new ResponeHandle(GetServerTimeRespone), string.Empty);
+        Hashtable hashtable = new Hashtable();
+        FromServiceManager.getInstance().RequestAction("InitService", "serverTime", hashtable, new ResponeHandle(GetServerTimeRespone), string.Empty);
     }
 
     public void UpgradePropertyAction(object obj)
@@ -96,7 +96,7 @@ public class GamePlayService : Service
         // The first argument is kept as ItemID for the handler.
         AddToResponeInvoker(new ResponeHandle(UpgradePropertyRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("UserService", "buyAndUpgradeProperty", hashtable, out responeHashtable);
+        RequestAction("UserService", "buyAndUpgradeProperty", hashtable, out responeHashtable);
     }
 
     private void GetMapRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)

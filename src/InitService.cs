@@ -71,7 +71,6 @@ public class InitService : Service
     public void LoginAction(object obj)
     {
         try {
-            Hashtable obj2Hashtable = new Hashtable();
             Hashtable hashtable = new Hashtable();
             FromServiceManager.getInstance().RequestAction("InitService", "loginGame", hashtable, new ResponeHandle(LoginRespone), "a");
         } catch (Exception ex) {
@@ -82,10 +81,10 @@ public class InitService : Service
     public void getNoticeInfoRequest(object obj)
     {
         try {
-            Hashtable obj2Hashtable = new Hashtable();
             Hashtable hashtable = new Hashtable();
             AddToResponeInvoker(new ResponeHandle(getNoticeInfoRespone), "a");
-            RET_TYPE ss = RequestAction("InitService", "getNoticeInfo", hashtable, out obj2Hashtable);
+            Hashtable responeHashtable;
+            RequestAction("InitService", "getNoticeInfo", hashtable, out responeHashtable);
         } catch (Exception ex) {
             Debug.Log(ex);
         }
@@ -94,11 +93,10 @@ public class InitService : Service
     public void CheckVersionAction(object obj) {
         try {
             Hashtable obj2Hashtable = ObjectConvertor<object>.Object2Hashtable(obj);
-            Hashtable hashtable = new Hashtable();        
-            Hashtable hashtable2 = new Hashtable();
-                // The version string from key "0" is the only argument sent.
-                hashtable2.Add(0, obj2Hashtable["0"].ToString());
-            FromServiceManager.getInstance().RequestAction("InitService", "checkVersion", hashtable2, new ResponeHandle(CheckVersionRespone), "a");
+            Hashtable hashtable = new Hashtable();
+            // The version string from key "0" is the only argument sent.
+            hashtable.Add(0, obj2Hashtable["0"].ToString());
+            FromServiceManager.getInstance().RequestAction("InitService", "checkVersion", hashtable, new ResponeHandle(CheckVersionRespone), "a");
         } catch (Exception ex) {
             Debug.Log(ex);
         }

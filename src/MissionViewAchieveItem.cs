@@ -59,7 +59,7 @@ public class MissionViewAchieveItem : View
                     }
 
                     float tempPro = model.MyFeverTime;
-                    this.Progress.sliderValue = (float)tempPro / (float)MyData.CountNeed;
+                    this.Progress.sliderValue = tempPro / (float)MyData.CountNeed;
                     this.ProText.text = model.MyFeverTime.ToString() + slesh + tempNeed + w;
                 }
                 break;
@@ -251,7 +251,7 @@ public class MissionViewAchieveItem : View
                     if (ObjectManager.MyPkgModel.Level >= 10000)
                     {
                         slesh = "万/";
-                        tempPro = (int)ObjectManager.MyPkgModel.Level / 10000;
+                        tempPro = ObjectManager.MyPkgModel.Level / 10000;
                     }
                     else
                     {
@@ -328,7 +328,7 @@ public class MissionViewAchieveItem : View
                     {
                         tempPro = model.Score;
                     }
-                    this.Progress.sliderValue = (float)curPro / (float)MyData.CountNeed;
+                    this.Progress.sliderValue = curPro / (float)MyData.CountNeed;
                     this.ProText.text = tempPro + slesh + tempNeed + w;
                 }
                 break;
@@ -342,7 +342,7 @@ public class MissionViewAchieveItem : View
                     int tempCount = ObjectManager.MyPkgModel.PetList.Count;
 
                     float curPro = ObjectManager.MyPkgModel.PetList.Count;
-                    this.Progress.sliderValue = (float)curPro / (float)MyData.CountNeed;
+                    this.Progress.sliderValue = curPro / (float)MyData.CountNeed;
                     this.ProText.text = tempCount.ToString() + "/" + MyData.CountNeed;
                 }
                 break;
@@ -377,7 +377,7 @@ public class MissionViewAchieveItem : View
                     {
                         tempPro = (int)(curPro);
                     }
-                    this.Progress.sliderValue = (float)curPro / (float)MyData.CountNeed;
+                    this.Progress.sliderValue = curPro / (float)MyData.CountNeed;
                     this.ProText.text = tempPro + slesh + tempNeed + w;
                 }
 

@@ -134,8 +134,7 @@ public class ReadyView : View
             // (20%), 3–4 play Stand2 (20%), the rest Stand1 (60%).
             if (this.CurrentAvatar.transform.FindChild("Avatar").animation.isPlaying == false)
             {
-                int num = UnityEngine.Random.Range(0, 10);
-                switch (num)
+                switch (UnityEngine.Random.Range(0, 10))
                 {
                     case 1:
                         this.CurrentAvatar.transform.FindChild("Avatar").animation.Play("Show");
@@ -351,8 +350,7 @@ public class ReadyView : View
                 "体力不足,6元获得5点体力值？", "购买体力", "购买");
             return;
         }
-        int totalPrice = 0;
-        totalPrice = GetSelectItemTotalPrice();
+        int totalPrice = GetSelectItemTotalPrice();
         // Coins are only compared here; any spending happens in GamePrepareCommand.
         if (totalPrice <= ObjectManager.MyPkgModel.Coin)
         {

@@ -30,10 +30,10 @@ public class SNSService : Service
     public void LoginGateServerGetWorldRankPlayerListAction(object obj)
     {
         Debug.Log("获取GATE服务器的世界排行榜玩家列表操作,无参");
-        Hashtable obj2Hashtable = new Hashtable();
+        Hashtable hashtable = new Hashtable();
         AddToResponeInvoker(new ResponeHandle(GetWordRankPlayerListRespone), string.Empty);
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("SnsService", "getWorldRank", obj2Hashtable, out responeHashtable);
+        RequestAction("SnsService", "getWorldRank", hashtable, out responeHashtable);
     }
 
     public void GateServerSubmitScoreAction(object obj)
@@ -44,16 +44,16 @@ public class SNSService : Service
         hashtable.Add(0, obj2Hashtable["0"].ToString());
         AddToResponeInvoker(new ResponeHandle(SubmitScoreRespone), obj2Hashtable["0"].ToString());
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("SnsService", "submitScore", hashtable, out responeHashtable);
+        RequestAction("SnsService", "submitScore", hashtable, out responeHashtable);
     }
 
     public void RqtNearByPlayerAction(object obj)
     {
         Debug.Log("请求附近好友");
-        Hashtable obj2Hashtable = new Hashtable();
+        Hashtable hashtable = new Hashtable();
         AddToResponeInvoker(new ResponeHandle(RqtNearByPlayerRespone), string.Empty);
         Hashtable responeHashtable;
-        RET_TYPE ss = RequestAction("SnsService", "getNearByPerson", obj2Hashtable, out responeHashtable);
+        RequestAction("SnsService", "getNearByPerson", hashtable, out responeHashtable);
     }
 
     private void SubmitScoreRespone(string ItemID, Hashtable responeHashtable, RET_TYPE theType)

@@ -29,7 +29,6 @@ public class SelectModelView : MonoBehaviour
     /// </summary>
     private ADConfigData GetTargetData(ADType theType)
     {
-        ADConfigData targetData = null;
         List<ADConfigData> theTypeDatas = new List<ADConfigData>();
         CommonTools.ApplyAllItem(ConfigManager.Instance.ADDB._dataTable, item =>
         {
@@ -41,8 +40,7 @@ public class SelectModelView : MonoBehaviour
 
         // Random.Range with int bounds excludes the max, so the index is always in range when the
         // list is non-empty; with no entries of this type, Count is 0 and the index lookup throws.
-        targetData = theTypeDatas[UnityEngine.Random.Range(0, theTypeDatas.Count)];
-        return targetData;
+        return theTypeDatas[UnityEngine.Random.Range(0, theTypeDatas.Count)];
     }
 
     string PetADContent

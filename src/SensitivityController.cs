@@ -27,7 +27,7 @@ public class SensitivityController : MonoBehaviour
         {
             // Maps sensitivity to a bar width of 0–264. Example: 1.25 with range 0.5–2 gives
             // 0.75/1.5*264 = 132.
-            return new Vector3((PlayerSetting.Sensitivity + - MinSensitivity) / SensitivityBound * 264, SlidBar.transform.localScale.y, SlidBar.transform.localScale.z);
+            return new Vector3((PlayerSetting.Sensitivity - MinSensitivity) / SensitivityBound * 264, SlidBar.transform.localScale.y, SlidBar.transform.localScale.z);
         }
     }
 

@@ -67,10 +67,9 @@ public class TextFactory : MonoBehaviour {
 	/// Shows the text effect.
 	/// </summary>
 	/// <param name="num">Number.</param>
-	/// <param name="Pos">Position.</param>
+	/// <param name="pos">Position.</param>
 	/// <param name="effectType">Effect type.</param>
-	public void ShowTextEffect (int num, Vector3 Pos, EffectTypes effectType) {   
-		Vector3 pos = Pos;         
+	public void ShowTextEffect (int num, Vector3 pos, EffectTypes effectType) {   
 		GameObject textEffectObj = GetEffect (effectType, num, string.Empty);
 		textEffectObj.SetActive (true);
 		textEffectObj.transform.position = pos;
@@ -81,16 +80,15 @@ public class TextFactory : MonoBehaviour {
 	/// Shows the text effect.
 	/// </summary>
 	/// <param name="num">Number.</param>
-	/// <param name="trf">Trf.</param>
+	/// <param name="targetTrf">Target transform.</param>
 	/// <param name="localPos">Local position.</param>
 	/// <param name="effectType">Effect type.</param>
 	/// <param name="iconName">Icon name.</param>
 	public void ShowTextEffect(int num, Transform targetTrf, Vector3 localPos, EffectTypes effectType, string iconName = "") {
-		Vector3 pos = localPos;
 		GameObject textEffectObj = GetEffect (effectType, num, iconName);
 		textEffectObj.SetActive (true);
 		textEffectObj.transform.parent = targetTrf;
-		textEffectObj.transform.localPosition = pos;
+		textEffectObj.transform.localPosition = localPos;
 		StartCoroutine (RecycleText (textEffectObj, effectType));
 	}
 

@@ -10,9 +10,7 @@ public class TimelyChangeThemeAbility : TimelyAbility
     /// </summary>
     private void EventChangeThemeHandle(NotifyArgs e)
     {
-        float counter = ThemeManager.Instance.ChangeTheme();
-
-        Gain(counter);
+        Gain(ThemeManager.Instance.ChangeTheme());
     }
 
     protected override void Gain(float time)

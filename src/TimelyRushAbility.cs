@@ -35,8 +35,7 @@ public class TimelyRushAbility : TimelyAbility
         if(args.BoostID == (int)ItemTypes.Rocket)//狼司机使用冲刺
         {
             // The boost sprint lasts 10 plus MyItemTime.
-            float timeReal = 10 + m_lucasModel.MyItemTime;
-            Gain(timeReal);
+            Gain(10 + m_lucasModel.MyItemTime);
 
         }
     }

@@ -4,20 +4,17 @@ class UnixTime
 {
     public static DateTime ConvertIntDateTime(int d)
     {
-        DateTime time = DateTime.MinValue;
         // The epoch is taken as UTC and shifted to local time, so d is plain Unix seconds. At
         // UTC+8 the epoch reads 8 hours later.
-        time = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
-        return time;
+        return TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(d);
     }
     public static int ConvertDateTimeInt(System.DateTime time)
     {
-        double intResult = 0;
         System.DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        intResult = (time - startTime).TotalSeconds;
+        double seconds = (time - startTime).TotalSeconds;
         // Convert.ToInt32 rounds to the nearest second and throws OverflowException once the
         // seconds leave int range.
-        return Convert.ToInt32(intResult);
+        return Convert.ToInt32(seconds);
     }
     // 获取现在时间
     public static int getNowTimeInt()
