@@ -68,7 +68,7 @@ public class DiamondShopItemView : MonoBehaviour
 
 
         }
-        //购买 奶油
+        //金币商店
         else if (MyData.GoodsShopType == 4)
         {
             string moneyString = string.Empty;
@@ -90,7 +90,7 @@ public class DiamondShopItemView : MonoBehaviour
                 sureBuy();
             }
         }
-        //金币商店
+        //购买 奶油
         else if (MyData.GoodsShopType == 5)
         {
             if (MyData.GoodsPrice * 40 <= ObjectManager.MyPkgModel.Coin)
