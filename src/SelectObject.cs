@@ -39,9 +39,9 @@ using UnityEngine;
             this.SetSelected(this.CheckBox.isChecked);
             this.ItemSprite.spriteName = MyData.IconName;
             this.gameObject.name = MyData.LocationIndex_ObjectName;
-            // The magnet and the shield are unlocked by a purchase, not by level, and once unlocked
+            // Ids 2001003 and 2001001 are unlocked by a purchase, not by level, and once unlocked
             // show as free.
-            if (MyData.ID != (int)ItemTypes.Magnet && MyData.ID != (int)ItemTypes.Shield)
+            if (MyData.ID != 2001003 && MyData.ID != 2001001)
             {
                 if (MyData.LevelLimit <= ObjectManager.MyPkgModel.Level)
                 {
@@ -86,11 +86,11 @@ using UnityEngine;
                 this.PriceGroup.SetActive(false);
                 this.CountObject.SetActive(false);
                 // A pay value of -1 means the unlock has not been bought.
-                if (MyData.ID == (int)ItemTypes.Magnet && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
+                if (MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
                 {
                     this.NeedLevelLable.text = "已锁";
                 }
-                else if (MyData.ID == (int)ItemTypes.Shield && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
+                else if (MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
                 {
                     this.NeedLevelLable.text = "已锁";
                 }
@@ -141,11 +141,11 @@ using UnityEngine;
             UICheckbox uc = this.gameObject.GetComponent<UICheckbox>();
             // A tap that ticks an item that needs unlocking opens the purchase, with a confirm dialog
             // if the SDK asks for one, and the click is not passed on as a selection.
-            if (MyData.ID != (int)ItemTypes.Magnet && MyData.ID != (int)ItemTypes.Shield)
+            if (MyData.ID != 2001003 && MyData.ID != 2001001)
             {
                 MyReadyView.ItemSelect(MyData.ID, uc.isChecked);
             }
-            else if (uc.isChecked && MyData.ID == (int)ItemTypes.Magnet && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
+            else if (uc.isChecked && MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
             {
                 if (SDKManager.getInstance().isShowPayConfirm())
                 {
@@ -158,7 +158,7 @@ using UnityEngine;
                 }
                 return;
             }
-            else if (uc.isChecked && MyData.ID == (int)ItemTypes.Shield && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
+            else if (uc.isChecked && MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
             {
                 if (SDKManager.getInstance().isShowPayConfirm())
                 {
@@ -181,12 +181,12 @@ using UnityEngine;
         private void sureBuy()
         {
             // The unlock state is checked again, so a key already bought is never charged twice.
-            if (MyData.ID == (int)ItemTypes.Magnet && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
+            if (MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
             {
                 SDKManager.payCallBack payBack = open;
                 SDKManager.getInstance().pay("com.ellelin.jump.unLockMagnet", payBack, null);
             }
-            else if (MyData.ID == (int)ItemTypes.Shield && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
+            else if (MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
             {
                 SDKManager.payCallBack payBack = open;
                 SDKManager.getInstance().pay("com.ellelin.jump.unLockSafe", payBack, null);
@@ -199,11 +199,11 @@ using UnityEngine;
             {
                 // The key is set to 1 only on success and only if still unset; SetData then
                 // redraws the button as free.
-                if (MyData.ID == (int)ItemTypes.Magnet && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
+                if (MyData.ID == 2001003 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockMagnet") == -1)
                 {
                     FromUser.getInstance().setPayKey("com.ellelin.jump.unLockMagnet", 1);
                 }
-                else if (MyData.ID == (int)ItemTypes.Shield && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
+                else if (MyData.ID == 2001001 && FromUser.getInstance().getPayValue("com.ellelin.jump.unLockSafe") == -1)
                 {
                     FromUser.getInstance().setPayKey("com.ellelin.jump.unLockSafe", 1);
                 }
